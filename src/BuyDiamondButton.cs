@@ -184,6 +184,7 @@ public class BuyDiamondButton : MonoBehaviour {
 		Diamond,
 		Coin,
 		EventCoin,
+		Hamster = Diamond,
 	}
 
 	/// <summary>

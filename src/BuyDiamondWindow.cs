@@ -71,6 +71,10 @@ public class BuyDiamondWindow : MonoBehaviour
         DressCapacity = 81,
 
         DressGachaTicket = 84,
+
+        HamsterGacha = Diamond,
+        CoinGacha = Coin,
+        Permission = Cat,
     }
 
     /// <summary>
@@ -1102,7 +1106,7 @@ public class BuyDiamondWindow : MonoBehaviour
     /// Sets the icon for a shop or reward item and returns the sprite name used. Categories not
     /// listed here, such as AdFree or Cash, end up with an empty sprite name on the normal atlas.
     /// </summary>
-    public static string SetSpriteName(UISprite sprite, Category category, int itemId)
+    public static string SetSpriteName(UISprite sprite, Category category, int itemId = 0)
     {
         string spriteName = string.Empty;
         bool isEnd = false;

@@ -1,6 +1,6 @@
 using UnityEngine;
-using CrossField.MonoBehaviour.WWW;
-using CrossField.MonoBehaviour.WWW.Json;
+using ObveZa.MonoBehaviour.WWW;
+using ObveZa.MonoBehaviour.WWW.Json;
 using System;
 using System.Collections.Generic;
 

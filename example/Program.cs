@@ -1,0 +1,49 @@
+// The host's part (Unity is not rebuilt): starts the game-server stand-in and the game's first scene, then reads
+// typed commands, runs frames, passes taps and clicks, and prints what the screen shows.
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+
+public static class Program
+{
+	const string Help = "commands: load <scene> | frames <n> | tap <x> <y> | drag <x1> <y1> <x2> <y2> | click <object> | send <object> <method> [arg] | screen | quit";
+
+	public static int Main(string[] args)
+	{
+		string url = Environment.GetEnvironmentVariable("GAME_SERVER_URL");
+		if (string.IsNullOrEmpty(url)) Environment.SetEnvironmentVariable("GAME_SERVER_URL", url = "http://127.0.0.1:8765");
+		var server = new GameServerStandIn.GameServer(new Uri(url).Port, Path.Combine(AppContext.BaseDirectory, "responses"));
+		server.Start();
+		Scenes.Start();
+		Console.WriteLine(Help);
+		string line;
+		while ((line = Console.ReadLine()) != null)
+		{
+			string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			if (w.Length == 0 || w[0].StartsWith("#")) continue;
+			Console.WriteLine("> " + line);
+			if (w[0] == "quit") break;
+			try { Run(w); }
+			catch (Exception e) { Console.WriteLine("! " + e.Message); }
+		}
+		ObveZa.MonoBehaviour.WWW.Json.JsonManager.WaitAll(3000);
+		server.Stop();
+		return 0;
+	}
+
+	static void Run(string[] w)
+	{
+		switch (w[0])
+		{
+			case "load": Application.LoadLevel(w[1]); break;
+			case "frames": Engine.Frames(int.Parse(w[1])); break;
+			case "tap": Scenes.Tap(new Vector3(float.Parse(w[1]), float.Parse(w[2]))); break;
+			case "drag": Scenes.Drag(new Vector3(float.Parse(w[1]), float.Parse(w[2])), new Vector3(float.Parse(w[3]), float.Parse(w[4]))); break;
+			case "click": Scenes.Click(w[1]); break;
+			case "send": Scenes.Find(w[1]).SendMessage(w[2], w.Length > 3 ? string.Join(" ", w.Skip(3)) : null, SendMessageOptions.RequireReceiver); Engine.Frame(); break;
+			case "screen": Console.Write(Engine.Screen()); break;
+			default: Console.WriteLine(Help); break;
+		}
+	}
+}

@@ -1,0 +1,236 @@
+// The host's scenes (Unity's scene files are not written): builds the objects each scene holds, wired as the
+// game's code expects, and passes taps, drags and clicks to them.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+public static class Scenes
+{
+	/// <summary>Types a scene holds once: a field of such a type points at the scene's one object.</summary>
+	static readonly Type[] shared = { typeof(StageModeManager), typeof(GameManager), typeof(BlockManager), typeof(CageManager),
+		typeof(DressUpWindow), typeof(AchieveManager), typeof(BuyDiamondWindow), typeof(HamsterAnimation), typeof(TimeGauge),
+		typeof(ResultWindow), typeof(StarManager), typeof(LevelMeter), typeof(LevelUpManager), typeof(LoadManager) };
+
+	/// <summary>Starts the game as the engine does: the first scene, "Start".</summary>
+	public static void Start()
+	{
+		Engine.SceneBuilder = Build;
+		Application.LoadLevel("Start");
+	}
+
+	public static void Build(string name)
+	{
+		switch (name)
+		{
+			case "Start": BuildStart(); break;
+			case "Title": BuildTitle(); break;
+			case "StageSelect000": BuildStageSelect(); break;
+			case "Stage": BuildStage(); break;
+			case "Cage": BuildCage(); break;
+		}
+	}
+
+	static void BuildStart()
+	{
+		GameObject main = New("Main", null, false);
+		main.AddComponent<SaveData>();
+		CatAtlasList atlases = main.AddComponent<CatAtlasList>();
+		for (int i = 0; i < 3; i++) atlases.catAtlasList.Add(New("CatAtlas" + i, main.transform).AddComponent<UIAtlas>());
+		main.AddComponent<MainManager>().catAtlasList = atlases;
+		main.AddComponent<SceneManager2>();
+		Activate(main);
+		Activate(New("StartManager", null, false), typeof(StartManager));
+	}
+
+	static void BuildTitle()
+	{
+		GameObject root = New("SceneManager", null, false);
+		SceneManager manager = root.AddComponent<SceneManager>();
+		manager.develop = new SceneManager.Develop(false, SceneManager.Scene.None);
+		manager.load = Activate(New("Load", root.transform, false), typeof(LoadManager)).GetComponent<LoadManager>();
+		manager.sceneObject = new[] { SceneManager.Scene.Title, SceneManager.Scene.Main, SceneManager.Scene.Game, SceneManager.Scene.Ranking }
+			.Select(s => new SceneManager.SceneObject(Label(New(s + "Scene", null), s.ToString()), s)).ToArray();
+		Activate(root);
+	}
+
+	static void BuildStageSelect()
+	{
+		GameObject map = New("Map", null);
+		map.AddComponent<UISprite>();
+		map.transform.localScale = new Vector3(1536, 2048, 1);
+		GameObject camera = New("MapCamera", null, false);
+		camera.AddComponent<Camera>();
+		camera.AddComponent<TouchMove>().background = map;
+		Activate(camera);
+
+		GameObject achieve = New("AchieveManager", null, false);
+		AchieveManager achieveManager = achieve.AddComponent<AchieveManager>();
+		achieveManager.framePrefab = Activate(New("AchieveFrame", achieve.transform, false), typeof(AchieveBase)).GetComponent<AchieveBase>();
+		Activate(achieve);
+
+		GameObject shop = New("ShopWindow", null, false);
+		BuyDiamondWindow window = shop.AddComponent<BuyDiamondWindow>();
+		Activate(shop);
+		GameObject button = New("ShopButton", null, false);
+		button.AddComponent<BuyDiamondButton>().buyDiamondWindow = window;
+		Activate(button);
+	}
+
+	static void BuildStage()
+	{
+		GameObject root = New("StageModeManager", null, false);
+		GameObject board = New("Board", null, false);
+		BlockManager blocks = board.AddComponent<BlockManager>();
+		blocks.eyeCamera = New("EyeCamera", board.transform).AddComponent<Camera>();
+		blocks.eyeCamera.orthographicSize = 480;
+		blocks.blockScale = New("BlockScale", board.transform);
+		Activate(board);
+		StageModeManager stage = root.AddComponent<StageModeManager>();
+		stage.blockManager = blocks;
+		GameObject icon = New("ColorIcon", root.transform);
+		New("Sprite", icon.transform).AddComponent<UISprite>();
+		New("Label", icon.transform).AddComponent<UILabel>();
+		Set(stage, "colorIconOriginal", icon);
+		Activate(root);
+	}
+
+	static void BuildCage()
+	{
+		GameObject root = New("CageManager", null, false);
+		CageManager cage = root.AddComponent<CageManager>();
+		Activate(root);
+		foreach (Mst_Cat cat in SaveData.instance.mst_catList.Take(4))
+		{
+			GameObject iconObject = New("CatIcon" + cat.id, root.transform, false);
+			CatIcon icon = iconObject.AddComponent<CatIcon>();
+			icon.cageManager = cage;
+			CatManager catManager = New("Cat", iconObject.transform).AddComponent<CatManager>();
+			catManager.catNo = cat.id;
+			icon.catManager = catManager;
+			Activate(iconObject);
+		}
+		GameObject dress = New("DressUpWindow", null, false);
+		DressUpWindow dressWindow = dress.AddComponent<DressUpWindow>();
+		dressWindow.cageManager = cage;
+		dressWindow.itemPrefab = Activate(New("DressUpItem", dress.transform, false), typeof(DressUpItem)).GetComponent<DressUpItem>();
+		dressWindow.itemPrefab.gameObject.SetActive(false);
+		Activate(dress);
+		Activate(New("Gacha", null, false), typeof(GachaTest));
+		Activate(New("ShareButton", null, false), typeof(NormalTweetButton));
+	}
+
+	/// <summary>A tap at a screen point: the finger goes down and comes up there.</summary>
+	public static void Tap(Vector3 pos) { Drag(pos, pos); }
+
+	/// <summary>One finger down at a, moved to b, up at b (a frame each).</summary>
+	public static void Drag(Vector3 a, Vector3 b)
+	{
+		Input.SetMouseDown(a);
+		Input.SetTouches(new Touch { position = a, phase = TouchPhase.Began });
+		Engine.Frame();
+		Input.SetTouches(new Touch { position = b, phase = TouchPhase.Moved });
+		Engine.Frame();
+		Input.SetMouseUp(b);
+		Input.SetTouches(new Touch { position = b, phase = TouchPhase.Ended });
+		Engine.Frame();
+		Input.SetTouches();
+		Engine.Frame();
+	}
+
+	/// <summary>NGUI's click on a shown object: OnClick goes to its scripts (the TouchMessage on it among them).</summary>
+	public static void Click(string name)
+	{
+		GameObject target = Engine.Objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
+		if (target == null) throw new ArgumentException("no shown object named " + name);
+		target.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
+		Engine.Frame();
+	}
+
+	public static GameObject Find(string name)
+	{
+		return Engine.Objects.FirstOrDefault(o => o.name == name) ?? throw new ArgumentException("no object named " + name);
+	}
+
+	static GameObject New(string name, Transform parent, bool active = true)
+	{
+		var go = new GameObject(name);
+		go.SetActive(active);
+		go.transform.parent = parent;
+		return go;
+	}
+
+	static GameObject Label(GameObject go, string text)
+	{
+		go.AddComponent<UILabel>().text = text;
+		return go;
+	}
+
+	static void Set(object target, string field, object value)
+	{
+		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
+	}
+
+	/// <summary>Adds the given scripts, fills what the scene leaves unset, then shows the object (Awake runs then).</summary>
+	static GameObject Activate(GameObject go, params Type[] scripts)
+	{
+		foreach (Type t in scripts) go.AddComponent(t);
+		foreach (Component c in go.GetComponents<MonoBehaviour>()) Fill(c, go, 0);
+		go.SetActive(true);
+		return go;
+	}
+
+	/// <summary>
+	/// Fills the serialized fields a scene would set and this one leaves unset: an object of its own (named after the
+	/// field, under the owner) for each GameObject or component, the scene's one object for shared types, empty lists.
+	/// </summary>
+	static void Fill(object target, GameObject owner, int depth)
+	{
+		for (Type t = target.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(object); t = t.BaseType)
+		{
+			if (t.Assembly != typeof(SaveData).Assembly) continue;
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			{
+				if (f.IsInitOnly || f.IsNotSerialized || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null)) continue;
+				object value = f.GetValue(target);
+				if (value is UnityEngine.Object o ? (bool)o : value != null)
+				{
+					if (depth < 2 && !(value is UnityEngine.Object) && f.FieldType.IsSerializable && f.FieldType.IsClass && !(value is IEnumerable)) Fill(value, owner, depth + 1);
+					continue;
+				}
+				object made = Make(f.FieldType, f.Name, owner, depth);
+				if (made != null) f.SetValue(target, made);
+			}
+		}
+	}
+
+	static object Make(Type type, string name, GameObject owner, int depth)
+	{
+		if (type == typeof(string)) return "";
+		if (type == typeof(GameObject)) return New(name, owner.transform);
+		if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
+		{
+			if (shared.Contains(type))
+			{
+				UnityEngine.Object[] existing = Resources.FindObjectsOfTypeAll(type);
+				if (existing.Length > 0) return existing[0];
+			}
+			GameObject go = New(name, owner.transform, false);
+			Component c = go.AddComponent(type);
+			if (depth < 2) Fill(c, go, depth + 1);
+			go.SetActive(true);
+			return c;
+		}
+		if (type.IsArray) return Array.CreateInstance(type.GetElementType(), 0);
+		if (typeof(IList).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null) return Activator.CreateInstance(type);
+		if (type.IsClass && type.IsSerializable && type.GetConstructor(Type.EmptyTypes) != null && !typeof(Delegate).IsAssignableFrom(type))
+		{
+			object value = Activator.CreateInstance(type);
+			if (depth < 2) Fill(value, owner, depth + 1);
+			return value;
+		}
+		return null;
+	}
+}
