@@ -7,13 +7,14 @@ using UnityEngine;
 
 public static class Program
 {
-	const string Help = "commands: load <scene> | frames <n> | tap <x> <y> | drag <x1> <y1> <x2> <y2> | click <object> | send <object> <method> [arg] | screen | quit";
+	const string Help = "commands: load <scene> | stage <n> | frames <n> | tap <x> <y> | drag <x1> <y1> <x2> <y2> | click <object> | send <object> <method> [arg] | screen | quit";
 
 	public static int Main(string[] args)
 	{
 		string url = Environment.GetEnvironmentVariable("GAME_SERVER_URL");
 		if (string.IsNullOrEmpty(url)) Environment.SetEnvironmentVariable("GAME_SERVER_URL", url = "http://127.0.0.1:8765");
 		var server = new GameServerStandIn.GameServer(new Uri(url).Port, Path.Combine(AppContext.BaseDirectory, "responses"));
+		server.log = Console.Out;
 		server.Start();
 		Scenes.Start();
 		Console.WriteLine(Help);
@@ -37,12 +38,13 @@ public static class Program
 		switch (w[0])
 		{
 			case "load": Application.LoadLevel(w[1]); break;
+			case "stage": WorldManager.SetStageNumber(int.Parse(w[1])); break;
 			case "frames": Engine.Frames(int.Parse(w[1])); break;
 			case "tap": Scenes.Tap(new Vector3(float.Parse(w[1]), float.Parse(w[2]))); break;
 			case "drag": Scenes.Drag(new Vector3(float.Parse(w[1]), float.Parse(w[2])), new Vector3(float.Parse(w[3]), float.Parse(w[4]))); break;
 			case "click": Scenes.Click(w[1]); break;
 			case "send": Scenes.Find(w[1]).SendMessage(w[2], w.Length > 3 ? string.Join(" ", w.Skip(3)) : null, SendMessageOptions.RequireReceiver); Engine.Frame(); break;
-			case "screen": Console.Write(Engine.Screen()); break;
+			case "screen": Console.Write(Scenes.Screen()); break;
 			default: Console.WriteLine(Help); break;
 		}
 	}

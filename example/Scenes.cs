@@ -149,6 +149,18 @@ public static class Scenes
 		Engine.Frame();
 	}
 
+	/// <summary>What the screen shows; the board as a grid of block colours (type in brackets when not a plain block).</summary>
+	public static string Screen()
+	{
+		string shown = Engine.Screen(go => go.GetComponent<BlockManager>() != null);
+		BlockManager board = Engine.Objects.Select(o => o.GetComponent<BlockManager>()).FirstOrDefault(b => b != null && b.gameObject.activeInHierarchy);
+		if (board == null || board.blocks == null) return shown;
+		var lines = new List<string>();
+		for (int y = board.blockTotalY - 1; y >= 0; y--)
+			lines.Add("  " + string.Join(" ", Enumerable.Range(0, board.blockTotalX).Select(x => board.blocks[y, x] == null ? "." : board.blocks[y, x].blockColor + (board.blocks[y, x].type == 0 ? "" : "[" + board.blocks[y, x].type + "]"))));
+		return shown + "Board (row " + (board.blockTotalY - 1) + " at the top, x 0 to " + (board.blockTotalX - 1) + "):\n" + string.Join("\n", lines) + "\n";
+	}
+
 	public static GameObject Find(string name)
 	{
 		return Engine.Objects.FirstOrDefault(o => o.name == name) ?? throw new ArgumentException("no object named " + name);
@@ -223,7 +235,7 @@ public static class Scenes
 			go.SetActive(true);
 			return c;
 		}
-		if (type.IsArray) return Array.CreateInstance(type.GetElementType(), 0);
+		if (type.IsArray) return type.GetArrayRank() == 1 ? Array.CreateInstance(type.GetElementType(), 0) : null;
 		if (typeof(IList).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null) return Activator.CreateInstance(type);
 		if (type.IsClass && type.IsSerializable && type.GetConstructor(Type.EmptyTypes) != null && !typeof(Delegate).IsAssignableFrom(type))
 		{

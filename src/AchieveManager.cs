@@ -40,7 +40,7 @@ public class AchieveManager : MonoBehaviour
 		new Achieve( AchieveType.PlayTime,    3, 30, BuyDiamondWindow.Category.Diamond, 0, 3 ),
 		new Achieve( AchieveType.StageClear,  1, 10, BuyDiamondWindow.Category.Hammer,  0, 1 ),
 		new Achieve( AchieveType.StageClear,  2, 50, BuyDiamondWindow.Category.Diamond, 0, 2 ),
-		new Achieve( AchieveType.CatCapacity, 1,  5, BuyDiamondWindow.Category.Diamond, 0, 1 ),
+		new Achieve( AchieveType.CatCapacity, 1, 15, BuyDiamondWindow.Category.Diamond, 0, 1 ),
 	};
 
 	const string AchieveSaveIdKey = "AchieveSaveId";

@@ -431,19 +431,19 @@ namespace UnityEngine
 		}
 
 		/// <summary>The plain renderer: the active objects that show something, with label texts and sprite names.</summary>
-		public static string Screen()
+		public static string Screen(Func<GameObject, bool> hide = null)
 		{
 			var sb = new StringBuilder();
-			foreach (GameObject go in objects.Where(o => o.transform.parent == null).ToArray()) Print(go, 0, sb);
+			foreach (GameObject go in objects.Where(o => o.transform.parent == null).ToArray()) Print(go, 0, sb, hide);
 			return sb.ToString();
 		}
 
-		static void Print(GameObject go, int depth, StringBuilder sb)
+		static void Print(GameObject go, int depth, StringBuilder sb, Func<GameObject, bool> hide)
 		{
-			if (!go.activeInHierarchy) return;
+			if (!go.activeInHierarchy || (hide != null && hide(go))) return;
 			string shown = string.Join(" ", go.components.Where(c => !(c is Behaviour b) || b.enabled).Select(c => c.Describe()).Where(s => !string.IsNullOrEmpty(s)));
 			if (shown.Length > 0) sb.Append(new string(' ', depth * 2)).Append(go.name).Append(": ").Append(shown).Append('\n');
-			foreach (Transform child in go.transform.children.ToArray()) Print(child.go, shown.Length > 0 ? depth + 1 : depth, sb);
+			foreach (Transform child in go.transform.children.ToArray()) Print(child.go, shown.Length > 0 ? depth + 1 : depth, sb, hide);
 		}
 	}
 }
