@@ -16,6 +16,7 @@ public static class Program
 		var server = new GameServerStandIn.GameServer(new Uri(url).Port, Path.Combine(AppContext.BaseDirectory, "responses"));
 		server.log = Console.Out;
 		server.Start();
+		UnityEngine.Random.InitState(args.Length > 0 ? int.Parse(args[0]) : 1);
 		Scenes.Start();
 		Console.WriteLine(Help);
 		string line;

@@ -7,7 +7,7 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
-public static class Scenes
+public static partial class Scenes
 {
 	/// <summary>Types a scene holds once: a field of such a type points at the scene's one object.</summary>
 	static readonly Type[] shared = { typeof(StageModeManager), typeof(GameManager), typeof(BlockManager), typeof(CageManager),
@@ -40,6 +40,8 @@ public static class Scenes
 		CatAtlasList atlases = main.AddComponent<CatAtlasList>();
 		for (int i = 0; i < 3; i++) atlases.catAtlasList.Add(New("CatAtlas" + i, main.transform).AddComponent<UIAtlas>());
 		main.AddComponent<MainManager>().catAtlasList = atlases;
+		atlases.normalSprite = New("NormalSprite", main.transform).AddComponent<UISprite>();
+		atlases.normalSprite.atlas = New("Normal", main.transform).AddComponent<UIAtlas>();
 		main.AddComponent<SceneManager2>();
 		Activate(main);
 		Activate(New("StartManager", null, false), typeof(StartManager));
@@ -50,9 +52,17 @@ public static class Scenes
 		GameObject root = New("SceneManager", null, false);
 		SceneManager manager = root.AddComponent<SceneManager>();
 		manager.develop = new SceneManager.Develop(false, SceneManager.Scene.None);
-		manager.load = Activate(New("Load", root.transform, false), typeof(LoadManager)).GetComponent<LoadManager>();
+		manager.load = New("Load", root.transform, false).AddComponent<LoadManager>();
+		UISprite fade = New("Fade", manager.load.transform).AddComponent<UISprite>();
+		fade.spriteName = "black";
+		manager.load.fade = fade;
+		Activate(manager.load.gameObject);
 		manager.sceneObject = new[] { SceneManager.Scene.Title, SceneManager.Scene.Main, SceneManager.Scene.Game, SceneManager.Scene.Ranking }
 			.Select(s => new SceneManager.SceneObject(Label(New(s + "Scene", null), s.ToString()), s)).ToArray();
+		// each scene's buttons to the others (the authored buttons call SceneChange with their scene)
+		foreach (SceneManager.SceneObject from in manager.sceneObject)
+			foreach (SceneManager.SceneObject to in manager.sceneObject.Where(o => o != from))
+				Label(New(to.scene + "Button", from.gameObject.transform), "> " + to.scene).AddComponent<SceneButton>().scene = to.scene;
 		Activate(root);
 	}
 
@@ -69,14 +79,12 @@ public static class Scenes
 		GameObject achieve = New("AchieveManager", null, false);
 		AchieveManager achieveManager = achieve.AddComponent<AchieveManager>();
 		achieveManager.framePrefab = Activate(New("AchieveFrame", achieve.transform, false), typeof(AchieveBase)).GetComponent<AchieveBase>();
+		achieveManager.framePrefab.getButton.AddComponent<ParentMessage>().methodName = "GetItem";
+		achieveManager.framePrefab.gameObject.SetActive(false);
 		Activate(achieve);
+		WireAchieves(achieveManager);
 
-		GameObject shop = New("ShopWindow", null, false);
-		BuyDiamondWindow window = shop.AddComponent<BuyDiamondWindow>();
-		Activate(shop);
-		GameObject button = New("ShopButton", null, false);
-		button.AddComponent<BuyDiamondButton>().buyDiamondWindow = window;
-		Activate(button);
+		BuildShop();
 	}
 
 	static void BuildStage()
@@ -90,36 +98,24 @@ public static class Scenes
 		Activate(board);
 		StageModeManager stage = root.AddComponent<StageModeManager>();
 		stage.blockManager = blocks;
-		GameObject icon = New("ColorIcon", root.transform);
+		// the colour targets' template (hidden): InitMission clones it per colour
+		GameObject icon = New("ColorIcon", root.transform, false);
 		New("Sprite", icon.transform).AddComponent<UISprite>();
 		New("Label", icon.transform).AddComponent<UILabel>();
 		Set(stage, "colorIconOriginal", icon);
+		BuildStageParts(root, stage, blocks);
 		Activate(root);
 	}
 
 	static void BuildCage()
 	{
-		GameObject root = New("CageManager", null, false);
-		CageManager cage = root.AddComponent<CageManager>();
-		Activate(root);
-		foreach (Mst_Cat cat in SaveData.instance.mst_catList.Take(4))
-		{
-			GameObject iconObject = New("CatIcon" + cat.id, root.transform, false);
-			CatIcon icon = iconObject.AddComponent<CatIcon>();
-			icon.cageManager = cage;
-			CatManager catManager = New("Cat", iconObject.transform).AddComponent<CatManager>();
-			catManager.catNo = cat.id;
-			icon.catManager = catManager;
-			Activate(iconObject);
-		}
-		GameObject dress = New("DressUpWindow", null, false);
-		DressUpWindow dressWindow = dress.AddComponent<DressUpWindow>();
-		dressWindow.cageManager = cage;
-		dressWindow.itemPrefab = Activate(New("DressUpItem", dress.transform, false), typeof(DressUpItem)).GetComponent<DressUpItem>();
-		dressWindow.itemPrefab.gameObject.SetActive(false);
-		Activate(dress);
-		Activate(New("Gacha", null, false), typeof(GachaTest));
-		Activate(New("ShareButton", null, false), typeof(NormalTweetButton));
+		BuildCageParts();
+		GameObject share = New("ShareButton", null, false);
+		NormalTweetButton tweet = share.AddComponent<NormalTweetButton>();
+		tweet.text = "#catlife_game";
+		tweet.errorWindow = (MessageWindow)Make(typeof(MessageWindow), "ErrorWindow", share, 0);
+		tweet.errorLabel = tweet.errorWindow.textLabel;
+		Activate(share);
 	}
 
 	/// <summary>A tap at a screen point: the finger goes down and comes up there.</summary>
@@ -153,6 +149,8 @@ public static class Scenes
 	public static string Screen()
 	{
 		string shown = Engine.Screen(go => go.GetComponent<BlockManager>() != null);
+		TouchMove map = Engine.Objects.Select(o => o.GetComponent<TouchMove>()).FirstOrDefault(t => t != null && t.gameObject.activeInHierarchy);
+		if (map != null) shown += "MapCamera: view at (" + map.camera.transform.localPosition.x + ", " + map.camera.transform.localPosition.y + "), size " + map.camera.orthographicSize.ToString("0.###") + "\n";
 		BlockManager board = Engine.Objects.Select(o => o.GetComponent<BlockManager>()).FirstOrDefault(b => b != null && b.gameObject.activeInHierarchy);
 		if (board == null || board.blocks == null) return shown;
 		var lines = new List<string>();
@@ -222,6 +220,7 @@ public static class Scenes
 	{
 		if (type == typeof(string)) return "";
 		if (type == typeof(GameObject)) return New(name, owner.transform);
+		if (type == typeof(Transform)) return New(name, owner.transform).transform;
 		if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
 		{
 			if (shared.Contains(type))
@@ -231,7 +230,14 @@ public static class Scenes
 			}
 			GameObject go = New(name, owner.transform, false);
 			Component c = go.AddComponent(type);
+			if (c is UISprite sprite && MainManager.instance != null) sprite.atlas = MainManager.instance.catAtlasList.normalSprite.atlas;
 			if (depth < 2) Fill(c, go, depth + 1);
+			if (c is MessageWindow message)
+			{
+				// a scene's windows start closed, their text inside them
+				message.textLabel.transform.parent = message.window.transform;
+				message.window.SetActive(false);
+			}
 			go.SetActive(true);
 			return c;
 		}
@@ -245,4 +251,12 @@ public static class Scenes
 		}
 		return null;
 	}
+}
+
+/// <summary>A button of the Title scene: its click changes to its scene through the SceneManager (NGUI's click event).</summary>
+public class SceneButton : MonoBehaviour
+{
+	public SceneManager.Scene scene;
+
+	void OnClick() { Global.scene.SceneChange(scene); }
 }

@@ -65,6 +65,7 @@ public class AchieveManager : MonoBehaviour
 	AchieveBase CreateAchieveFrame( Achieve achieve )
 	{
 		AchieveBase frame = Instantiate( framePrefab );
+		frame.gameObject.name = framePrefab.name + achieve.achieveType + achieve.id;
 		frame.transform.parent = frameGrid;
 		frame.achieveManager = this;
 		frame.achieve = achieve;

@@ -53,6 +53,9 @@ public class CageManager : MonoBehaviour {
 	public List<GameObject> dressFingerList = new List<GameObject>();	// 着せ替えチュートリアルの指(段階順)
 
 	void Start(){
+		// 着せ替えガチャのルーレットをサーバーから読み込む(失敗したら組み込みのまま)
+		GachaTest.LoadCollectionRoulette();
+		if( homeCat != null ) homeCat.ChangeCatCage();
 		ShowDressFinger( PlayerPrefs.GetInt( DressTutorialKey, 0 ) );
 		CheckAchieve();
 	}

@@ -8,10 +8,10 @@ public class DressUp
 	/// </summary>
 	public enum Type
 	{
-		Head,
-		Face,
-		Body,
-		Back,
+		Head,	// 頭
+		Body,	// 服
+		Face,	// 顔
+		Tail,	// 尻尾
 		Max,
 	}
 }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 public class DressUpWindow : MonoBehaviour
 {
-	public const int ItemMax = 8;						// 1カテゴリのアイテム数
+	public const int ItemMax = 10;						// 1カテゴリのアイテム数
 	const string OldDressUpKey = "OldDressUp";			// 見たことのあるアイテム(カテゴリごと ",1,3,")
 
 	public CageManager cageManager;
@@ -37,6 +37,7 @@ public class DressUpWindow : MonoBehaviour
 		for( int no = 1; no <= ItemMax; no++ )
 		{
 			DressUpItem item = Instantiate( itemPrefab );
+			item.gameObject.name = itemPrefab.name + no;
 			item.transform.parent = itemGrid;
 			item.transform.localPosition = new Vector3( 0.0f, -itemSpace * ( no - 1 ), 0.0f );
 			item.cageManager = cageManager;

@@ -462,7 +462,7 @@ public class GachaTest : MonoBehaviour {
 	{
 		int itemUnique = BuyDiamondWindow.GetItem(categoryList[prizeNo].category[pieceListNo],
 		                                    categoryList[prizeNo].itemId[pieceListNo],
-		                                    categoryList[prizeNo].itemNum[pieceListNo]);
+		                                    categoryList[prizeNo].itemNum[pieceListNo], 0, false);
 		
 		float categorySum = 0;
 		for(int i = 0,ii = categoryList.Count;i < ii;++i)

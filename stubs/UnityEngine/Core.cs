@@ -422,6 +422,14 @@ namespace UnityEngine
 				foreach (object item in list) copy.Add(Remap(item, map));
 				return copy;
 			}
+			if (value != null && value.GetType().IsClass && value.GetType().Assembly != typeof(object).Assembly && !(value is Delegate) && value.GetType().IsDefined(typeof(SerializableAttribute), false))
+			{
+				// serialized classes are copied with the object, as Unity does
+				object copy = ShallowCopy(value);
+				foreach (FieldInfo f in value.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+					if (!f.IsInitOnly) f.SetValue(copy, Remap(f.GetValue(value), map));
+				return copy;
+			}
 			return value;
 		}
 

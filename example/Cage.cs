@@ -1,0 +1,184 @@
+// The host's cage ("Cage") and the achievement list of "StageSelect000" (the scenes' authored objects, which the
+// fragment does not hold): the cage's buy window, a cat icon per owned cat and per locked cat, the dress-up window
+// with its item template, the dress-up gacha window with its capsule, and the achievement frames' labels and buttons.
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	/// <summary>The cage's objects.</summary>
+	static void BuildCageParts()
+	{
+		BuyDiamondWindow shop = BuildBuyWindow();
+
+		GameObject root = New("CageManager", null, false);
+		CageManager cage = root.AddComponent<CageManager>();
+		cage.descriptionWindow = (MessageWindow)Make(typeof(MessageWindow), "DescriptionWindow", root, 0);
+		Transform buttons = (cage.descriptionButtons = New("DescriptionButtons", cage.descriptionWindow.window.transform)).transform;
+		cage.catSelectWindow.catBuyButton = Label(New("CatBuyButton", buttons), "Buy").AddComponent<Cross.Android.BillingControllerCustom>();
+		cage.catSelectWindow.diamondButton = PayButton("CatDiamondButton", buttons, shop, BuyDiamondButton.ItemType.Cat22, "Buy with cat food");
+		cage.catSelectWindow.valueLabel = New("valueLabel", buttons).AddComponent<UILabel>();
+		cage.achieveNewSprite = Label(New("AchieveNew", root.transform), "NEW achievement");
+		for (int i = 0; i < 3; i++) cage.dressFingerList.Add(Sprite("DressFinger" + i, root.transform, "finger").gameObject);
+		Activate(root);
+
+		// a cat icon per owned cat, then the locked ones: the first stage cats and the exchange cats
+		List<Tbl_User_Item> owned = SaveData.instance.tbl_user_catList;
+		foreach (Tbl_User_Item item in owned)
+			CatIconFor(cage, "CatIcon" + item.item_id + "_" + item.id, item.item_id, item.id, item.scale > 0 ? item.scale / 100f : 1f, (int)item.use_flag, false);
+		foreach (Mst_Cat cat in SaveData.instance.mst_catList.Where(c => (c.id <= 4 || c.stage_no == (int)StageManager.CatPlacement.SelectExchange) && !owned.Any(o => o.item_id == c.id)))
+			CatIconFor(cage, "CatIcon" + cat.id, cat.id, 0, 1f, 0, true);
+
+		GameObject dress = New("DressUpWindow", null, false);
+		DressUpWindow dressWindow = dress.AddComponent<DressUpWindow>();
+		dressWindow.cageManager = cage;
+		dressWindow.hamsterAnimation = Hamster("Preview", dress.transform, true);
+		dressWindow.dressCapacityPlusButton = PayButton("DressCapacityButton", dress.transform, shop, BuyDiamondButton.ItemType.DressCapacity, "+1 slot");
+		for (int i = 0; i < (int)DressUp.Type.Max; i++) dressWindow.categoryNewList.Add(Label(New("New" + (DressUp.Type)i, dress.transform), "NEW " + (DressUp.Type)i));
+		GameObject template = New("DressUpItem", dress.transform, false);
+		DressUpItem item0 = dressWindow.itemPrefab = template.AddComponent<DressUpItem>();
+		item0.hamsterAnimation = Hamster("Hamster", template.transform, false);
+		item0.itemSprite = Sprite("itemSprite", template.transform, "dress_item");
+		item0.checkSprite = Sprite("checkSprite", template.transform, "check");
+		item0.checkSprite.gameObject.SetActive(false);
+		item0.newSprite = Label(New("newSprite", template.transform), "NEW");
+		template.AddComponent<OwnMessage>().methodName = "Click";
+		Activate(template);
+		template.SetActive(false);
+		Activate(dress);
+
+		GameObject gachaObject = New("Gacha", null, false);
+		GachaTest gacha = gachaObject.AddComponent<GachaTest>();
+		MessageWindow message = (MessageWindow)Make(typeof(MessageWindow), "GachaWindow", gachaObject, 0);
+		Transform w = message.window.transform;
+		Set(gacha, "messageWindow", message);
+		Set(gacha, "dressUpLabel", New("dressUpLabel", w).AddComponent<UILabel>());
+		gacha.priceLabelDress = New("priceLabelDress", w).AddComponent<UILabel>();
+		gacha.payItemSpriteDress = Sprite("payItemSpriteDress", w, "");
+		gacha.gachaFree = Sprite("gachaFree", w, "gacha_free");
+		gacha.ticketDressSprite = Sprite("ticketDressSprite", w, "dress_ticket");
+		gacha.ticketDressNumLabel = New("ticketDressNumLabel", gacha.ticketDressSprite.transform).AddComponent<UILabel>();
+		for (int i = 0; i < 3; i++) gacha.ballSpriteList.Add(Sprite("Ball" + i, w, ""));
+		gacha.dressUpButton = PayButton("DressUpGachaButton", w, shop, BuyDiamondButton.ItemType.DressUpGacha, "Draw");
+		gacha.dressUpButton.buySccessMethodList.Add(new CallMethod(gachaObject, "TouchStart", "2"));
+		Button("CloseGachaButton", "Close", w, message.gameObject, "Close");
+		// the capsule animation and the prize it shows; a tap on it skips
+		GameObject capsule = New("Capsule", gachaObject.transform);
+		Set(gacha, "gachaAnimator", capsule.AddComponent<Animator>());
+		capsule.AddComponent<UISprite>().spriteName = "capsule";
+		gacha.ballSprite = Sprite("ballSprite", capsule.transform, "");
+		Set(gacha, "gachaItemSprite", Sprite("gachaItemSprite", capsule.transform, ""));
+		Set(gacha, "gachaItemNum", New("gachaItemNum", capsule.transform).AddComponent<UILabel>());
+		Set(gacha, "dressUpItem", New("dressUpItem", capsule.transform));
+		gacha.newSprite = Label(New("newSprite", capsule.transform), "NEW");
+		capsule.AddComponent<TouchMessage>().sendObjects.Add(new TouchMessage.SendObject { sendObject = gachaObject, methodName = "TouchSkipObject" });
+		gacha.hamsterAnimation = Hamster("GachaHamster", gachaObject.transform, false);
+		Set(gacha, "cageManager", cage);
+		Activate(gachaObject);
+		Button("GachaButton", "Dress-up gacha", null, gachaObject, "OpenCollectionRouletteWindow");
+	}
+
+	/// <summary>The buy window the cage's pay buttons open: labels, Yes/No, and the header's plus buttons.</summary>
+	static BuyDiamondWindow BuildBuyWindow()
+	{
+		GameObject shop = New("ShopWindow", null, false);
+		MessageWindow frame = shop.AddComponent<MessageWindow>();
+		frame.window = New("Window", shop.transform, false);
+		Transform w = frame.window.transform;
+		BuyDiamondWindow window = shop.AddComponent<BuyDiamondWindow>();
+		window.window = frame;
+		window.title = New("title", w).AddComponent<UILabel>();
+		window.itemSprite = New("itemSprite", w).AddComponent<UISprite>();
+		window.text = frame.textLabel = New("text", w).AddComponent<UILabel>();
+		window.text2 = New("text2", w).AddComponent<UILabel>();
+		window.diamondText = New("diamondText", w).AddComponent<UILabel>();
+		window.yesButton = Button("YesButton", "Yes", w, shop, "BuyStart");
+		window.faceBookButton = New("faceBookButton", w);
+		window.facebookButtonLabel = New("facebookButtonLabel", window.faceBookButton.transform).AddComponent<UILabel>();
+		window.lineButton = New("lineButton", w);
+		Button("NoButton", "No", w, shop, "Close");
+		window.plusButton = Button("PlusButton", "+", null, ShopPanel("DiamondShop", "Cat food shop"), "Open");
+		window.coinButton = Button("CoinButton", "+", null, ShopPanel("CoinShop", "Coin shop"), "Open");
+		Activate(shop);
+		return window;
+	}
+
+	/// <summary>Fills the achievement frames' template and the reward window (after the AchieveManager is built).</summary>
+	static void WireAchieves(AchieveManager manager)
+	{
+		AchieveBase frame = manager.framePrefab;
+		frame.clearLabel.text = "達成";
+		frame.frameSprite.spriteName = "achieve_frame";
+		frame.getButtonLabel.transform.parent = frame.getButton.transform;
+		frame.getButtonLabel.text = "受け取る";
+		manager.getItemSprite.transform.parent = manager.getItemWindow.window.transform;
+		manager.getItemWindow.text = "GET!";
+		Button("GetItemOkButton", "OK", manager.getItemWindow.window.transform, manager.getItemWindow.gameObject, "Close");
+	}
+
+	static void CatIconFor(CageManager cage, string name, int catNo, int identityNo, float scale, int useFlag, bool locked)
+	{
+		GameObject go = New(name, cage.transform, false);
+		CatIcon icon = go.AddComponent<CatIcon>();
+		icon.cageManager = cage;
+		icon.catManager = New("Cat", go.transform).AddComponent<CatManager>();
+		icon.catManager.catNo = catNo;
+		icon.catManager.identityNo = identityNo;
+		icon.catManager.scale = scale;
+		icon.catManager.useFlag = icon.useFlag = useFlag;
+		icon.iconSprite = Sprite("iconSprite", go.transform, CatManager.GetImageName(catNo, 1));
+		icon.lockSprite = Sprite("lockSprite", go.transform, "lock");
+		icon.lockSprite.gameObject.SetActive(locked);
+		icon.heartSprite = Sprite("heartSprite", go.transform, "heart");
+		icon.heartSprite.gameObject.SetActive(false);
+		go.AddComponent<TouchMessage>().sendObjects.Add(new TouchMessage.SendObject { sendObject = go, methodName = "SelectCat" });
+		Activate(go);
+	}
+
+	/// <summary>A hamster preview: its body and a dress sprite per slot (DressUp.Type order).</summary>
+	static HamsterAnimation Hamster(string name, Transform parent, bool active)
+	{
+		GameObject go = New(name, parent, false);
+		HamsterAnimation hamster = go.AddComponent<HamsterAnimation>();
+		Sprite("Body", go.transform, "hamster");
+		for (int i = 0; i < (int)DressUp.Type.Max; i++) hamster.dressSpriteList.Add(Sprite("Dress" + (DressUp.Type)i, go.transform, ""));
+		go.SetActive(active);
+		return hamster;
+	}
+
+	static BuyDiamondButton PayButton(string name, Transform parent, BuyDiamondWindow window, BuyDiamondButton.ItemType type, string caption)
+	{
+		GameObject go = New(name, parent, false);
+		go.AddComponent<UILabel>().text = caption;
+		BuyDiamondButton button = go.AddComponent<BuyDiamondButton>();
+		button.buyDiamondWindow = window;
+		button.itemType = type;
+		Activate(go);
+		return button;
+	}
+
+	static UISprite Sprite(string name, Transform parent, string spriteName)
+	{
+		UISprite sprite = New(name, parent).AddComponent<UISprite>();
+		sprite.spriteName = spriteName;
+		sprite.atlas = MainManager.instance.catAtlasList.normalSprite.atlas;
+		return sprite;
+	}
+
+	/// <summary>A button whose TouchMessage sends method to target; its label shows caption.</summary>
+	static GameObject Button(string name, string caption, Transform parent, GameObject target, string method)
+	{
+		GameObject go = Label(New(name, parent), caption);
+		go.AddComponent<TouchMessage>().sendObjects.Add(new TouchMessage.SendObject { sendObject = target, methodName = method });
+		return go;
+	}
+}
+
+/// <summary>A button that sends its message to its own object (each copy of a template to itself).</summary>
+public class OwnMessage : MonoBehaviour
+{
+	public string methodName;
+
+	void OnClick() { gameObject.SendMessage(methodName, null, SendMessageOptions.DontRequireReceiver); }
+}
