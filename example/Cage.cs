@@ -19,6 +19,7 @@ public static partial class Scenes
 		cage.catSelectWindow.catBuyButton = Label(New("CatBuyButton", buttons), "Buy").AddComponent<Cross.Android.BillingControllerCustom>();
 		cage.catSelectWindow.diamondButton = PayButton("CatDiamondButton", buttons, shop, BuyDiamondButton.ItemType.Cat22, "Buy with cat food");
 		cage.catSelectWindow.valueLabel = New("valueLabel", buttons).AddComponent<UILabel>();
+		Button("DescriptionCloseButton", "Close", cage.descriptionWindow.window.transform, cage.descriptionWindow.gameObject, "Close");
 		cage.achieveNewSprite = Label(New("AchieveNew", root.transform), "NEW achievement");
 		for (int i = 0; i < 3; i++) cage.dressFingerList.Add(Sprite("DressFinger" + i, root.transform, "finger").gameObject);
 		Activate(root);
@@ -43,7 +44,7 @@ public static partial class Scenes
 		item0.checkSprite = Sprite("checkSprite", template.transform, "check");
 		item0.checkSprite.gameObject.SetActive(false);
 		item0.newSprite = Label(New("newSprite", template.transform), "NEW");
-		template.AddComponent<OwnMessage>().methodName = "Click";
+		template.AddComponent<TouchMessage>().sendObjects.Add(new TouchMessage.SendObject { sendObject = template, methodName = "Click" });
 		Activate(template);
 		template.SetActive(false);
 		Activate(dress);
@@ -173,12 +174,4 @@ public static partial class Scenes
 		go.AddComponent<TouchMessage>().sendObjects.Add(new TouchMessage.SendObject { sendObject = target, methodName = method });
 		return go;
 	}
-}
-
-/// <summary>A button that sends its message to its own object (each copy of a template to itself).</summary>
-public class OwnMessage : MonoBehaviour
-{
-	public string methodName;
-
-	void OnClick() { gameObject.SendMessage(methodName, null, SendMessageOptions.DontRequireReceiver); }
 }

@@ -104,6 +104,7 @@ public static partial class Scenes
 		New("Label", icon.transform).AddComponent<UILabel>();
 		Set(stage, "colorIconOriginal", icon);
 		BuildStageParts(root, stage, blocks);
+		BuildBoosterParts(root, stage);
 		Activate(root);
 	}
 

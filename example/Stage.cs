@@ -10,7 +10,7 @@ public static partial class Scenes
 	static void BuildStageParts(GameObject root, StageModeManager stage, BlockManager blocks)
 	{
 		Transform r = root.transform;
-		blocks.moves5LeftObject = Label(New("Moves5Left", blocks.transform, false), "5 moves left!");
+		blocks.moves5LeftObject = Label(New("Moves5Left", r, false), "5 moves left!");
 
 		stage.score.label = New("Score", r).AddComponent<UILabel>();
 		stage.timeInfLabel = Label(New("TimeInfinite", r), "∞").GetComponent<UILabel>();
@@ -65,7 +65,7 @@ public static partial class Scenes
 		Transform w = (result.window.window = New("Window", resultObject.transform, false)).transform;
 		result.window.textLabel = New("Text", w).AddComponent<UILabel>();
 		result.resultLogo = New("ResultLogo", w).AddComponent<UISprite>();
-		GameObject next = StageButton("RetryButton", "Next", w, (root, "Retry"));
+		GameObject next = StageButton("RetryButton", "Map", w, (root, "Retry"));
 		result.retryLogo = next.AddComponent<UISprite>();
 		stage.resultEndButtonList = new List<GameObject> { next, StageButton("RetrySameStageButton", "Retry", w, (root, "RetrySameStage")),
 			StageButton("StageBackButton", "Stage select", w, (root, "StageBack")) };

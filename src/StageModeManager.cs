@@ -2880,10 +2880,10 @@ public class StageModeManager : GameManager
 	List<int> GetComparedList()
 	{
 		List<int> list = new List<int>();
-		// Index 0 is padding so that pattern 2 maps to index 1. restTouch is read as it stands
-		// when this runs.
+		// Index 0 is padding so that pattern 2 maps to index 1: the moves left when the goals were
+		// met (the clear animations have spent restTouch by now).
 		list.Add(0);
-		list.Add(restTouch);
+		list.Add(restTouchClear);
 
 		return list;
 	}
