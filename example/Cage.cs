@@ -80,31 +80,6 @@ public static partial class Scenes
 		Button("GachaButton", "Dress-up gacha", null, gachaObject, "OpenCollectionRouletteWindow");
 	}
 
-	/// <summary>The buy window the cage's pay buttons open: labels, Yes/No, and the header's plus buttons.</summary>
-	static BuyDiamondWindow BuildBuyWindow()
-	{
-		GameObject shop = New("ShopWindow", null, false);
-		MessageWindow frame = shop.AddComponent<MessageWindow>();
-		frame.window = New("Window", shop.transform, false);
-		Transform w = frame.window.transform;
-		BuyDiamondWindow window = shop.AddComponent<BuyDiamondWindow>();
-		window.window = frame;
-		window.title = New("title", w).AddComponent<UILabel>();
-		window.itemSprite = New("itemSprite", w).AddComponent<UISprite>();
-		window.text = frame.textLabel = New("text", w).AddComponent<UILabel>();
-		window.text2 = New("text2", w).AddComponent<UILabel>();
-		window.diamondText = New("diamondText", w).AddComponent<UILabel>();
-		window.yesButton = Button("YesButton", "Yes", w, shop, "BuyStart");
-		window.faceBookButton = New("faceBookButton", w);
-		window.facebookButtonLabel = New("facebookButtonLabel", window.faceBookButton.transform).AddComponent<UILabel>();
-		window.lineButton = New("lineButton", w);
-		Button("NoButton", "No", w, shop, "Close");
-		window.plusButton = Button("PlusButton", "+", null, ShopPanel("DiamondShop", "Cat food shop"), "Open");
-		window.coinButton = Button("CoinButton", "+", null, ShopPanel("CoinShop", "Coin shop"), "Open");
-		Activate(shop);
-		return window;
-	}
-
 	/// <summary>Fills the achievement frames' template and the reward window (after the AchieveManager is built).</summary>
 	static void WireAchieves(AchieveManager manager)
 	{

@@ -7,7 +7,7 @@ using UnityEngine;
 
 public static class Program
 {
-	const string Help = "commands: load <scene> | stage <n> | frames <n> | tap <x> <y> | drag <x1> <y1> <x2> <y2> | click <object> | send <object> <method> [arg] | screen | quit";
+	const string Help = "commands: load <scene> | stage <n> | frames <n> | tap <x> <y> | drag <x1> <y1> <x2> <y2> | click <object> | send <object> <method> [arg] | set <Class.staticMember> <value> | screen | quit";
 
 	public static int Main(string[] args)
 	{
@@ -45,6 +45,7 @@ public static class Program
 			case "drag": Scenes.Drag(new Vector3(float.Parse(w[1]), float.Parse(w[2])), new Vector3(float.Parse(w[3]), float.Parse(w[4]))); break;
 			case "click": Scenes.Click(w[1]); break;
 			case "send": Scenes.Find(w[1]).SendMessage(w[2], w.Length > 3 ? string.Join(" ", w.Skip(3)) : null, SendMessageOptions.RequireReceiver); Engine.Frame(); break;
+			case "set": Scenes.Set(w[1], w[2]); break;
 			case "screen": Console.Write(Scenes.Screen()); break;
 			default: Console.WriteLine(Help); break;
 		}

@@ -142,6 +142,8 @@ public static partial class Scenes
 	{
 		GameObject target = Engine.Objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
 		if (target == null) throw new ArgumentException("no shown object named " + name);
+		Collider collider = target.GetComponent<Collider>();
+		if (collider != null && !collider.enabled) throw new ArgumentException(name + " is off (its collider is disabled)");
 		target.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
 		Engine.Frame();
 	}

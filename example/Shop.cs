@@ -25,27 +25,9 @@ public static partial class Scenes
 
 	static void BuildShop()
 	{
-		GameObject shop = New("ShopWindow", null, false);
-		MessageWindow frame = shop.AddComponent<MessageWindow>();
-		frame.window = New("Window", shop.transform, false);
-		Transform w = frame.window.transform;
-		BuyDiamondWindow window = shop.AddComponent<BuyDiamondWindow>();
-		window.window = frame;
-		window.title = New("title", w).AddComponent<UILabel>();
-		window.itemSprite = New("itemSprite", w).AddComponent<UISprite>();
-		window.text = frame.textLabel = New("text", w).AddComponent<UILabel>();
-		window.text2 = New("text2", w).AddComponent<UILabel>();
-		window.diamondText = New("diamondText", w).AddComponent<UILabel>();
-		window.yesButton = ShopButton("YesButton", "Yes", w, shop, "BuyStart");
-		ShopButton("NoButton", "No", w, shop, "Close");
-		window.faceBookButton = New("faceBookButton", w);
-		window.facebookButtonLabel = New("facebookButtonLabel", window.faceBookButton.transform).AddComponent<UILabel>();
-		window.lineButton = New("lineButton", w);
-		window.plusButton = ShopButton("PlusButton", "+", null, ShopPanel("DiamondShop", "Cat food shop"), "Open");
-		window.coinButton = ShopButton("CoinButton", "+", null, ShopPanel("CoinShop", "Coin shop"), "Open");
+		BuyDiamondWindow window = BuildBuyWindow();
 		window.plusButton.AddComponent<WalletView>();
-		shop.AddComponent<Cross.Android.BillingControllerCustom>();
-		Activate(shop);
+		window.gameObject.AddComponent<Cross.Android.BillingControllerCustom>();
 		GameObject kobanShort = ShopPanel("KobanShort", "Not enough Koban");
 
 		foreach (var row in shopRows)
@@ -69,13 +51,29 @@ public static partial class Scenes
 		}
 	}
 
-	/// <summary>A button whose TouchMessage sends method to target; its label shows caption.</summary>
-	static GameObject ShopButton(string name, string caption, Transform parent, GameObject target, string method)
+	/// <summary>The buy window the scene's pay buttons open: labels, Yes/No, and the header's plus buttons.</summary>
+	static BuyDiamondWindow BuildBuyWindow()
 	{
-		GameObject go = New(name, parent);
-		go.AddComponent<UILabel>().text = caption;
-		go.AddComponent<TouchMessage>().sendObjects.Add(new TouchMessage.SendObject { sendObject = target, methodName = method });
-		return go;
+		GameObject shop = New("ShopWindow", null, false);
+		MessageWindow frame = shop.AddComponent<MessageWindow>();
+		frame.window = New("Window", shop.transform, false);
+		Transform w = frame.window.transform;
+		BuyDiamondWindow window = shop.AddComponent<BuyDiamondWindow>();
+		window.window = frame;
+		window.title = New("title", w).AddComponent<UILabel>();
+		window.itemSprite = New("itemSprite", w).AddComponent<UISprite>();
+		window.text = frame.textLabel = New("text", w).AddComponent<UILabel>();
+		window.text2 = New("text2", w).AddComponent<UILabel>();
+		window.diamondText = New("diamondText", w).AddComponent<UILabel>();
+		window.yesButton = Button("YesButton", "Yes", w, shop, "BuyStart");
+		window.faceBookButton = New("faceBookButton", w);
+		window.facebookButtonLabel = New("facebookButtonLabel", window.faceBookButton.transform).AddComponent<UILabel>();
+		window.lineButton = New("lineButton", w);
+		Button("NoButton", "No", w, shop, "Close");
+		window.plusButton = Button("PlusButton", "+", null, ShopPanel("DiamondShop", "Cat food shop"), "Open");
+		window.coinButton = Button("CoinButton", "+", null, ShopPanel("CoinShop", "Coin shop"), "Open");
+		Activate(shop);
+		return window;
 	}
 
 	/// <summary>A closed panel (a MessageWindow whose window holds a title).</summary>

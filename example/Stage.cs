@@ -106,22 +106,7 @@ public static partial class Scenes
 		Set(stage, "debug", debug);
 
 		// the stage's buy window (every BuyDiamondButton of the scene opens it); the life button sells lives
-		GameObject buy = New("BuyWindow", r, false);
-		MessageWindow frame = buy.AddComponent<MessageWindow>();
-		Transform b = (frame.window = New("Window", buy.transform, false)).transform;
-		BuyDiamondWindow buyWindow = buy.AddComponent<BuyDiamondWindow>();
-		buyWindow.window = frame;
-		buyWindow.title = New("Title", b).AddComponent<UILabel>();
-		buyWindow.itemSprite = New("Item", b).AddComponent<UISprite>();
-		buyWindow.text = frame.textLabel = New("Text", b).AddComponent<UILabel>();
-		buyWindow.text2 = New("Text2", b).AddComponent<UILabel>();
-		buyWindow.diamondText = New("Price", b).AddComponent<UILabel>();
-		buyWindow.faceBookButton = New("FacebookButton", b);
-		buyWindow.facebookButtonLabel = New("FacebookLabel", buyWindow.faceBookButton.transform).AddComponent<UILabel>();
-		buyWindow.lineButton = New("LineButton", b);
-		buyWindow.yesButton = StageButton("BuyYesButton", "Yes", b, (buy, "BuyStart"));
-		StageButton("BuyNoButton", "No", b, (buy, "Close"));
-		Activate(buy);
+		BuildBuyWindow();
 		stage.lifeBuyButton = Activate(New("LifeBuyButton", r, false), typeof(BuyDiamondButton)).GetComponent<BuyDiamondButton>();
 		stage.lifeBuyButton.itemType = BuyDiamondButton.ItemType.LifeUp;
 	}

@@ -1,6 +1,9 @@
 // The host's booster, rare-cat, event and battle parts of the "Stage" scene (the authored scene is not in the
 // fragment): the footer's item buttons sending to the stage, each item's buy button on the stage's buy window,
 // the confirmation windows with their buttons, the rare cat window, the record window and the battle panel.
+using System;
+using System.Globalization;
+using System.Reflection;
 using UnityEngine;
 
 public static partial class Scenes
@@ -43,8 +46,9 @@ public static partial class Scenes
 		StageButton("ShuffleNoButton", "No", shuffleCheck.window.transform, (shuffleCheck.gameObject, "Close"), (root, "StopFinishCheckWindow"));
 		Set(stage, "shuffleCheckWindow", shuffleCheck);
 
-		// exchange: the selection opens with the window (its blocks are picked by taps), the button again cancels
-		GameObject exchange = stage.exchangeObject = StageButton("ExchangeButton", "Exchange", footer.transform, (root, "OnClickExchangeButton"));
+		// exchange: the selection opens with the window (its blocks are picked by taps); the button again cancels, and
+		// like the check windows' buttons it first lets the board go (opening stops it again)
+		GameObject exchange = stage.exchangeObject = StageButton("ExchangeButton", "Exchange", footer.transform, (root, "StopFinishCheckWindow"), (root, "OnClickExchangeButton"));
 		Set(stage, "exchangeButtonCollider", exchange.AddComponent<BoxCollider>());
 		Set(stage, "exchangeSprite", exchange.AddComponent<UISprite>());
 		Set(stage, "buyExchangeButton", ItemButton("ExchangeItem", exchange.transform, BuyDiamondButton.ItemType.Exchange));
@@ -77,8 +81,8 @@ public static partial class Scenes
 		// the battle panel (shown in a timed battle) and its win or lose window
 		GameObject battle = New("Battle", r, false);
 		Set(stage, "battleObject", battle);
-		Set(stage, "enemyGauge", New("EnemyGauge", battle.transform).AddComponent<UISprite>());
-		Set(stage, "playerGauge", New("PlayerGauge", battle.transform).AddComponent<UISprite>());
+		Set(stage, "enemyGauge", Sprite(New("EnemyGauge", battle.transform), "gauge_enemy").GetComponent<UISprite>());
+		Set(stage, "playerGauge", Sprite(New("PlayerGauge", battle.transform), "gauge_player").GetComponent<UISprite>());
 		Set(stage, "enemyNameLabel", New("EnemyName", battle.transform).AddComponent<UILabel>());
 		Set(stage, "playerNameLabel", New("PlayerName", battle.transform).AddComponent<UILabel>());
 		Set(stage, "enemyScoreLabel", New("EnemyScore", battle.transform).AddComponent<UILabel>());
@@ -97,6 +101,24 @@ public static partial class Scenes
 		Set(stage, "winEnemyCatIcon", Activate(New("EnemyCat", win.window.transform, false), typeof(CatManager)).GetComponent<CatManager>());
 		Set(stage, "winPlayerCatIcon", Activate(New("PlayerCat", win.window.transform, false), typeof(CatManager)).GetComponent<CatManager>());
 		StageButton("WinCloseButton", "OK", win.window.transform, (win.gameObject, "Close"));
+	}
+
+	/// <summary>
+	/// Sets what a menu or the server would have set before a stage (an event, a battle): a static member of a game class,
+	/// such as StageModeManager.BattleFlag. The player's stock and purse are not settable: they come from play and the shop.
+	/// </summary>
+	public static void Set(string path, string value)
+	{
+		const BindingFlags any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static;
+		string[] names = path.Split('.');
+		Type type = typeof(SaveData).Assembly.GetType(names[0]) ?? throw new ArgumentException("no game class " + names[0]);
+		FieldInfo f = names.Length == 2 ? type.GetField(names[1], any) : null;
+		PropertyInfo p = names.Length == 2 && f == null ? type.GetProperty(names[1], any) : null;
+		Type memberType = f != null ? f.FieldType : p?.PropertyType;
+		if (memberType == null || !(memberType == typeof(bool) || memberType == typeof(int) || memberType.IsEnum))
+			throw new ArgumentException("not a static setting: " + path);
+		object v = memberType.IsEnum ? Enum.Parse(memberType, value) : Convert.ChangeType(value, memberType, CultureInfo.InvariantCulture);
+		if (f != null) f.SetValue(null, v); else p.SetValue(null, v);
 	}
 
 	/// <summary>An item's buy button (on the stage's one buy window), selling the given item.</summary>

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// リザルト画面。開き終わった時にゲームオーバーの処理（window.openFinish）がなければクリアとして
-/// ステージに StartLevelUpAnime を送る
+/// ステージに StartLevelUpAnime を送る（イベント・バトルを除く）
 /// </summary>
 public class ResultWindow : MonoBehaviour
 {
@@ -40,7 +40,8 @@ public class ResultWindow : MonoBehaviour
 		}
 
 		openWait = false;
-		if (window.openFinish == null && GameManager.instance) {
+		// イベントとバトルは星と経験値の演出がなく、記録のカウントアップが終わりを呼ぶ
+		if (window.openFinish == null && GameManager.instance && !StageData.EndlessEventFlag && !StageModeManager.BattleFlag) {
 			GameManager.instance.gameObject.SendMessage("StartLevelUpAnime", SendMessageOptions.DontRequireReceiver);
 		}
 	}
