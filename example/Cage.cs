@@ -19,7 +19,7 @@ public static partial class Scenes
 		cage.catSelectWindow.catBuyButton = Label(New("CatBuyButton", buttons), "Buy").AddComponent<Cross.Android.BillingControllerCustom>();
 		cage.catSelectWindow.diamondButton = PayButton("CatDiamondButton", buttons, shop, BuyDiamondButton.ItemType.Cat22, "Buy with cat food");
 		cage.catSelectWindow.valueLabel = New("valueLabel", buttons).AddComponent<UILabel>();
-		Button("DescriptionCloseButton", "Close", cage.descriptionWindow.window.transform, cage.descriptionWindow.gameObject, "Close");
+		StageButton("DescriptionCloseButton", "Close", cage.descriptionWindow.window.transform, (cage.descriptionWindow.gameObject, "Close"));
 		cage.achieveNewSprite = Label(New("AchieveNew", root.transform), "NEW achievement");
 		for (int i = 0; i < 3; i++) cage.dressFingerList.Add(Sprite("DressFinger" + i, root.transform, "finger").gameObject);
 		Activate(root);
@@ -63,7 +63,7 @@ public static partial class Scenes
 		for (int i = 0; i < 3; i++) gacha.ballSpriteList.Add(Sprite("Ball" + i, w, ""));
 		gacha.dressUpButton = PayButton("DressUpGachaButton", w, shop, BuyDiamondButton.ItemType.DressUpGacha, "Draw");
 		gacha.dressUpButton.buySccessMethodList.Add(new CallMethod(gachaObject, "TouchStart", "2"));
-		Button("CloseGachaButton", "Close", w, message.gameObject, "Close");
+		StageButton("CloseGachaButton", "Close", w, (message.gameObject, "Close"));
 		// the capsule animation and the prize it shows; a tap on it skips
 		GameObject capsule = New("Capsule", gachaObject.transform);
 		Set(gacha, "gachaAnimator", capsule.AddComponent<Animator>());
@@ -77,7 +77,7 @@ public static partial class Scenes
 		gacha.hamsterAnimation = Hamster("GachaHamster", gachaObject.transform, false);
 		Set(gacha, "cageManager", cage);
 		Activate(gachaObject);
-		Button("GachaButton", "Dress-up gacha", null, gachaObject, "OpenCollectionRouletteWindow");
+		StageButton("GachaButton", "Dress-up gacha", null, (gachaObject, "OpenCollectionRouletteWindow"));
 	}
 
 	/// <summary>Fills the achievement frames' template and the reward window (after the AchieveManager is built).</summary>
@@ -90,7 +90,7 @@ public static partial class Scenes
 		frame.getButtonLabel.text = "受け取る";
 		manager.getItemSprite.transform.parent = manager.getItemWindow.window.transform;
 		manager.getItemWindow.text = "GET!";
-		Button("GetItemOkButton", "OK", manager.getItemWindow.window.transform, manager.getItemWindow.gameObject, "Close");
+		StageButton("GetItemOkButton", "OK", manager.getItemWindow.window.transform, (manager.getItemWindow.gameObject, "Close"));
 	}
 
 	static void CatIconFor(CageManager cage, string name, int catNo, int identityNo, float scale, int useFlag, bool locked)
@@ -140,13 +140,5 @@ public static partial class Scenes
 		sprite.spriteName = spriteName;
 		sprite.atlas = MainManager.instance.catAtlasList.normalSprite.atlas;
 		return sprite;
-	}
-
-	/// <summary>A button whose TouchMessage sends method to target; its label shows caption.</summary>
-	static GameObject Button(string name, string caption, Transform parent, GameObject target, string method)
-	{
-		GameObject go = Label(New(name, parent), caption);
-		go.AddComponent<TouchMessage>().sendObjects.Add(new TouchMessage.SendObject { sendObject = target, methodName = method });
-		return go;
 	}
 }

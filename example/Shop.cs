@@ -65,25 +65,23 @@ public static partial class Scenes
 		window.text = frame.textLabel = New("text", w).AddComponent<UILabel>();
 		window.text2 = New("text2", w).AddComponent<UILabel>();
 		window.diamondText = New("diamondText", w).AddComponent<UILabel>();
-		window.yesButton = Button("YesButton", "Yes", w, shop, "BuyStart");
+		window.yesButton = StageButton("YesButton", "Yes", w, (shop, "BuyStart"));
 		window.faceBookButton = New("faceBookButton", w);
 		window.facebookButtonLabel = New("facebookButtonLabel", window.faceBookButton.transform).AddComponent<UILabel>();
 		window.lineButton = New("lineButton", w);
-		Button("NoButton", "No", w, shop, "Close");
-		window.plusButton = Button("PlusButton", "+", null, ShopPanel("DiamondShop", "Cat food shop"), "Open");
-		window.coinButton = Button("CoinButton", "+", null, ShopPanel("CoinShop", "Coin shop"), "Open");
+		StageButton("NoButton", "No", w, (shop, "Close"));
+		window.plusButton = StageButton("PlusButton", "+", null, (ShopPanel("DiamondShop", "Cat food shop"), "Open"));
+		window.coinButton = StageButton("CoinButton", "+", null, (ShopPanel("CoinShop", "Coin shop"), "Open"));
 		Activate(shop);
 		return window;
 	}
 
-	/// <summary>A closed panel (a MessageWindow whose window holds a title).</summary>
+	/// <summary>A closed panel (a window whose shown part holds a title).</summary>
 	static GameObject ShopPanel(string name, string title)
 	{
-		GameObject go = New(name, null);
-		MessageWindow panel = go.AddComponent<MessageWindow>();
-		panel.window = New("Window", go.transform, false);
-		panel.textLabel = Label(New("title", panel.window.transform), title).GetComponent<UILabel>();
-		return go;
+		MessageWindow panel = StageWindow(name, null);
+		panel.textLabel.text = title;
+		return panel.gameObject;
 	}
 }
 
