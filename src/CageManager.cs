@@ -77,8 +77,6 @@ public class CageManager : MonoBehaviour {
 
 	/// <summary>ケージのねこをシャッフルして返す(num > 0 ならその数まで)</summary>
 	public static List<Tbl_User_Item> GetCageCatsShuffle( int num ){
-		if( SaveData.instance == null || SaveData.instance.tbl_user_catList == null ) return null;
-
 		List<Tbl_User_Item> list = new List<Tbl_User_Item>( SaveData.instance.tbl_user_catList );
 		for( int i = list.Count - 1; i > 0; i-- ){
 			int j = Random.Range( 0, i + 1 );

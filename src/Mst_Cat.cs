@@ -5,7 +5,7 @@ public class Mst_Cat
 {
 	public int id;
 	public int image_id;
-	// 出現ステージ。負の値は StageManager.CatPlacement（交換・レア）
+	// 出現ステージ。負の値は交換（StageManager.CatPlacement）とレア（-4 ステージ, -5 コンティニュー）
 	public int stage_no;
 	// 取得条件（1 = 無条件, 2 = 残り手数が値以上, -1 = なし）。レアネコでは 1 が最低ステージ、値が出現率（%）
 	public int condition_patterns1;

@@ -54,10 +54,6 @@ public class ORMAccess
 	/// </summary>
 	public ORMAccess(string mstCatPath)
 	{
-		if (!File.Exists(mstCatPath)) {
-			Debug.LogWarning("ORMAccess: no master data at " + mstCatPath);
-			return;
-		}
 		foreach (string[] c in gamesys.Csv.Parse(File.ReadAllText(mstCatPath))) {
 			Mst_Cat cat = new Mst_Cat();
 			cat.id = int.Parse(c[0]);

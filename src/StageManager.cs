@@ -9,7 +9,5 @@ public class StageManager
 	public enum CatPlacement
 	{
 		SelectExchange = -2,	// 交換で手に入るネコ
-		RareStage = -4,			// ステージにときどき出るレアネコ
-		RareContinue = -5,		// コンティニューで出るレアネコ
 	}
 }

@@ -12,12 +12,4 @@ public class Tutorial : MonoBehaviour
 	{
 		window.SetActive(WorldManager.GetStageNumber() == tutorialStage && SaveData.instance.data.stageStars.Count == 0);
 	}
-
-	/// <summary>
-	/// 閉じるボタン
-	/// </summary>
-	public void Close()
-	{
-		window.SetActive(false);
-	}
 }

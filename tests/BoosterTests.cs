@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static Host;
 
 /// <summary>The stage's items (hammer, rainbow, shuffle, exchange), rare cats, endless events and battles, played in the "Stage" scene.</summary>
 public class BoosterTests : IDisposable
@@ -15,71 +16,9 @@ public class BoosterTests : IDisposable
 		StageData.EndlessEventFlag = false;
 	}
 
-	/// <summary>A new player (set up by before) on stage n, the board dealt from seed and settled.</summary>
-	static StageModeManager Open(int n, Action before = null, int seed = 1)
-	{
-		Host.NewGame();
-		StageModeManager.BattleFlag = false;
-		StageModeManager.AccumulationEventFlag = false;
-		if (before != null) before();
-		UnityEngine.Random.InitState(seed);
-		WorldManager.SetStageNumber(n);
-		Host.Load("Stage");
-		StageModeManager stage = Host.Find<StageModeManager>();
-		Until(() => stage.blockManager.CheckFree(false));
-		return stage;
-	}
-
 	static T Get<T>(StageModeManager stage, string field)
 	{
 		return (T)typeof(StageModeManager).GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(stage);
-	}
-
-	static Vector3 At(int x, int y) { return new Vector3(320 + (x - 3) * 80, 480 + (y - 3) * 80, 0); }
-
-	static void Until(Func<bool> done, int frames = 3000)
-	{
-		for (int i = 0; i < frames && !done(); i++) Engine.Frame();
-		Assert.True(done());
-	}
-
-	static List<GameServerStandIn.GameServer.Request> Posted(string path)
-	{
-		Host.Flush();
-		return Host.Server.Requests.Where(r => r.path.EndsWith(path)).ToList();
-	}
-
-	/// <summary>The player drags the first pair that lines up three, then the board settles.</summary>
-	static void Move(BlockManager b)
-	{
-		for (int y = 0; y < 7; y++)
-			for (int x = 0; x < 7; x++)
-				for (int d = 0; d < 2; d++)
-				{
-					int x2 = x + 1 - d, y2 = y + d;
-					if (x2 > 6 || y2 > 6 || !Lines(b, x, y, x2, y2)) continue;
-					Scenes.Drag(At(x, y), At(x2, y2));
-					Until(() => b.CheckFree(false));
-					Engine.Frames(2);
-					return;
-				}
-		Assert.Fail("no move");
-	}
-
-	static bool Lines(BlockManager b, int x1, int y1, int x2, int y2)
-	{
-		Func<int, int, int> c = (x, y) => x < 0 || y < 0 || x > 6 || y > 6 ? -1
-			: (x == x1 && y == y1 ? b.blocks[y2, x2] : x == x2 && y == y2 ? b.blocks[y1, x1] : b.blocks[y, x]).blockColor;
-		foreach (var (x, y) in new[] { (x1, y1), (x2, y2) })
-		{
-			int k = c(x, y), h = 1, v = 1;
-			for (int i = 1; c(x - i, y) == k; i++) h++;
-			for (int i = 1; c(x + i, y) == k; i++) h++;
-			for (int i = 1; c(x, y - i) == k; i++) v++;
-			for (int i = 1; c(x, y + i) == k; i++) v++;
-			if (h >= 3 || v >= 3) return true;
-		}
-		return false;
 	}
 
 	static string Colors(BlockManager b) { return string.Join(",", b.blocks.Cast<Block>().Select(x => x.blockColor)); }

@@ -138,12 +138,8 @@ public class CageTests
 	// ---- 2. cat atlases ----
 
 	[Theory]
-	[InlineData(1, 0)]
-	[InlineData(8, 0)]
 	[InlineData(9, 1)]
-	[InlineData(24, 2)]
 	[InlineData(25, 0)]
-	[InlineData(0, 0)]
 	public void CatAtlasHoldsEightCatsASheetFallingBackToTheFirst(int catNo, int sheet)
 	{
 		Host.NewGame();

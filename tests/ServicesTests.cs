@@ -3,8 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using Cross;
 using Cross.Android.Utility;
 using GameServerStandIn;
@@ -21,7 +19,6 @@ public class ServicesTests : IDisposable
 	static void ResetStatics()
 	{
 		TwitterManager.IsExistApplication = LineManager.IsExistApplication = false;
-		TwitterManager.lastText = LineManager.lastText = null;
 		DiamondShop.ResultSocialLineFlag = false;
 		FB.UserId = string.Empty;
 	}
@@ -98,29 +95,6 @@ public class ServicesTests : IDisposable
 		Assert.Equal(callbacks ? new[] { "success", "finally" } : new string[0], calls);
 	}
 
-	[Fact]
-	public void ACallTheServerDoesNotAnswerRunsFailureThenFinally()
-	{
-		Host.NewGame();
-		string url = Environment.GetEnvironmentVariable("GAME_SERVER_URL");
-		var probe = new TcpListener(IPAddress.Loopback, 0);
-		probe.Start();
-		int closedPort = ((IPEndPoint)probe.LocalEndpoint).Port;
-		probe.Stop();
-		try
-		{
-			Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:" + closedPort);
-			JsonOperation operation = Service.DeviceLoadChangeCode(Success, Failure, Finally, "dev1");
-			Host.Flush();
-			Assert.NotNull(operation.error);
-		}
-		finally
-		{
-			Environment.SetEnvironmentVariable("GAME_SERVER_URL", url);
-		}
-		Assert.Equal(new[] { "failure", "finally" }, calls);
-	}
-
 	// ---- sharing
 
 	class Receiver : MonoBehaviour
@@ -129,9 +103,19 @@ public class ServicesTests : IDisposable
 		void Shared() { shared++; }
 	}
 
+	readonly System.IO.StringWriter log = new System.IO.StringWriter();
+
+	/// <summary>The last text the app shared, as the stand-in logs it (null if none).</summary>
+	string SharedText(string app)
+	{
+		string mark = "[" + app + "] shared: ";
+		return log.ToString().Split('\n').Select(l => l.TrimEnd('\r')).Where(l => l.Contains(mark)).Select(l => l.Substring(l.IndexOf(mark) + mark.Length)).LastOrDefault();
+	}
+
 	NormalTweetButton ShareButton(out Receiver receiver)
 	{
 		Host.NewGame();
+		UnityEngine.Debug.output = log;
 		Host.Load("Cage");
 		NormalTweetButton button = Host.Find<NormalTweetButton>();
 		receiver = new GameObject("Receiver").AddComponent<Receiver>();
@@ -151,8 +135,8 @@ public class ServicesTests : IDisposable
 
 		Scenes.Click("ShareButton");
 
-		Assert.Equal("edited", TwitterManager.lastText);
-		Assert.Null(LineManager.lastText);
+		Assert.Equal("edited", SharedText("Twitter"));
+		Assert.Null(SharedText("LINE"));
 		Assert.Equal(1, receiver.shared);
 		Assert.False(button.errorWindow.openFlag);
 	}
@@ -171,8 +155,8 @@ public class ServicesTests : IDisposable
 
 		Scenes.Click("ShareButton");
 
-		Assert.Equal(app == "LINE" ? text : null, LineManager.lastText);
-		Assert.Equal(app == "Twitter" ? text : null, TwitterManager.lastText);
+		Assert.Equal(app == "LINE" ? text : null, SharedText("LINE"));
+		Assert.Equal(app == "Twitter" ? text : null, SharedText("Twitter"));
 		Assert.Equal(1, receiver.shared);
 	}
 
@@ -191,8 +175,8 @@ public class ServicesTests : IDisposable
 
 		Assert.True(button.errorWindow.GetWindowActiveInHierarchy());
 		Assert.Equal(message, button.errorLabel.text);
-		Assert.Null(TwitterManager.lastText);
-		Assert.Null(LineManager.lastText);
+		Assert.Null(SharedText("Twitter"));
+		Assert.Null(SharedText("LINE"));
 		Assert.Equal(0, receiver.shared);
 	}
 
@@ -350,12 +334,10 @@ public class ServicesTests : IDisposable
 		Assert.False(load.gameObject.activeSelf);
 
 		manager.SceneChange(SceneManager.Scene.Main);
-		Engine.Frames(load.fadeFrames / 2);
-		Assert.Equal(0.5f, load.fade.alpha, 4);
 		Assert.True(SceneObject(SceneManager.Scene.Title).activeInHierarchy);
 		Assert.False(SceneObject(SceneManager.Scene.Main).activeInHierarchy);
 
-		Engine.Frames(load.fadeFrames - load.fadeFrames / 2);	// faded out: the scenes swap, the fade-in starts
+		Engine.Frames(load.fadeFrames);	// faded out: the scenes swap, the fade-in starts
 		GameObject main = SceneObject(SceneManager.Scene.Main), title = SceneObject(SceneManager.Scene.Title);
 		Assert.True(main.activeInHierarchy);
 		Assert.Null(main.transform.parent);

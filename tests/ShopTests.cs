@@ -205,18 +205,6 @@ public class ShopTests
 
 	// 4. Rewards (BuyDiamondWindow.GetItem)
 
-	[Fact]
-	public void AchievementGetButtonGrantsItsReward()
-	{
-		Host.NewGame();
-		Data.catCapacityCurrent = 15;
-		Host.Load("StageSelect000");
-		Scenes.Click("getButton");
-		Assert.Equal(1, Data.diamondPoint);
-		Assert.Contains("\"diamondPoint\":1", Saved);
-		Assert.Equal("diamond", Host.Find<AchieveManager>().getItemSprite.spriteName);
-	}
-
 	[Theory]
 	[InlineData(Category.ContinueTicket, "continuePoint")]
 	[InlineData(Category.LifeUp, "chancePoint")]

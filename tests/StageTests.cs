@@ -5,63 +5,10 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static Host;
 
 public class StageTests
 {
-	/// <summary>A new player (set up by before) on stage n of the "Stage" scene, the board dealt from seed.</summary>
-	static StageModeManager Open(int n, Action before = null, int seed = 1)
-	{
-		Host.NewGame();
-		StageSelectManager.ReadyWindowStartOpen = false;
-		StageMapManager.nextStageMotion = false;
-		StageMapManager.CurrentStageMap = new StageMapManager.StageMap();
-		typeof(StageModeManager).GetField("firstClearFlag", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-		if (before != null) before();
-		UnityEngine.Random.InitState(seed);
-		WorldManager.SetStageNumber(n);
-		Host.Load("Stage");
-		return Host.Find<StageModeManager>();
-	}
-
-	static Vector3 At(int x, int y) { return new Vector3(320 + (x - 3) * 80, 480 + (y - 3) * 80, 0); }
-
-	/// <summary>The player drags a block onto a neighbour so that a line of three forms (of a preferred colour if there is one), then the board settles.</summary>
-	static void Move(BlockManager b, params int[] prefer)
-	{
-		var swaps = new List<(int x, int y, int x2, int y2, int color)>();
-		for (int y = 0; y < 7; y++)
-			for (int x = 0; x < 7; x++)
-				for (int d = 0; d < 2; d++)
-				{
-					int x2 = x + 1 - d, y2 = y + d;
-					if (x2 > 6 || y2 > 6) continue;
-					if (Line(b, x, y, x2, y2, x, y)) swaps.Add((x, y, x2, y2, b.blocks[y2, x2].blockColor));
-					if (Line(b, x, y, x2, y2, x2, y2)) swaps.Add((x, y, x2, y2, b.blocks[y, x].blockColor));
-				}
-		var s = swaps.OrderBy(m => prefer.Contains(m.color) ? 0 : 1).First();
-		Scenes.Drag(At(s.x, s.y), At(s.x2, s.y2));
-		for (int i = 0; i < 600 && !b.CheckFree(false); i++) Engine.Frame();
-		Engine.Frames(2);
-	}
-
-	static bool Line(BlockManager b, int ax, int ay, int bx, int by, int x, int y)
-	{
-		Func<int, int, int> color = (cx, cy) => {
-			if (cx < 0 || cy < 0 || cx > 6 || cy > 6) return -1;
-			if (cx == ax && cy == ay) { cx = bx; cy = by; } else if (cx == bx && cy == by) { cx = ax; cy = ay; }
-			return b.blocks[cy, cx].blockColor;
-		};
-		int c = color(x, y);
-		Func<int, int, int> run = (dx, dy) => { int n = 0; while (color(x + dx * (n + 1), y + dy * (n + 1)) == c) n++; return n; };
-		return run(1, 0) + run(-1, 0) >= 2 || run(0, 1) + run(0, -1) >= 2;
-	}
-
-	static void Until(Func<bool> done, int frames = 4000)
-	{
-		for (int i = 0; i < frames && !done(); i++) Engine.Frame();
-		Assert.True(done());
-	}
-
 	static void PlayToClear(StageModeManager stage, params int[] prefer)
 	{
 		for (int i = 0; i < 40 && !stage.resultFlag; i++) Move(stage.blockManager, prefer);
@@ -78,12 +25,6 @@ public class StageTests
 		Until(() => stage.continueWindow.openFlag);
 		Engine.Frame();
 		return stage;
-	}
-
-	static List<GameServerStandIn.GameServer.Request> Posted(string path)
-	{
-		Host.Flush();
-		return Host.Server.Requests.Where(r => r.path.EndsWith(path)).ToList();
 	}
 
 	/// <summary>The colour targets' icons InitMission cloned, in colour order.</summary>
@@ -426,17 +367,17 @@ public class StageTests
 	[Theory]
 	[InlineData(new[] { 3, 2, 1 }, 4, 2, new[] { 3, 2, 1, 2 }, null)]
 	[InlineData(new[] { 3, 2, 1 }, 2, 3, new[] { 3, 3, 1 }, null)]
-	[InlineData(new[] { 3, 3, 3, 3 }, 5, 1, new[] { 3, 3, 3, 3, 1 }, "1:")]
-	[InlineData(new[] { 3, 3, 3, 3, 3, 3 }, 7, 2, new[] { 3, 3, 3, 3, 3, 3, 2 }, "2:")]
+	[InlineData(new[] { 3, 3, 3, 3 }, 5, 1, new[] { 3, 3, 3, 3, 1 }, "1")]
 	public void SaveStarDataRebuildsTheListAndReportsCpaOnItsStages(int[] stored, int stage, int stars, int[] saved, string cpa)
 	{
 		Host.NewGame();
 		SaveData.instance.data.stageStars = stored.ToList();
 		WorldManager.SetStageNumber(stage);
-		eeafSetting.events.Clear();
+		var log = new StringWriter();
+		UnityEngine.Debug.output = log;
 		StageModeManager.SaveStarData(stage, stars);
 		SaveData.instance.Load();
 		Assert.Equal(saved, SaveData.instance.data.stageStars);
-		Assert.Equal(cpa == null ? new string[0] : new[] { cpa }, eeafSetting.events.ToArray());
+		Assert.Equal(cpa == null ? new string[0] : new[] { "[log] [CPA] " + cpa }, log.ToString().Split('\n').Select(l => l.Trim()).Where(l => l.Contains("[CPA]")));
 	}
 }

@@ -81,7 +81,6 @@ namespace ObveZa.MonoBehaviour.WWW.Json
 		public string text;
 		/// <summary>Null on success; else what went wrong.</summary>
 		public string error;
-		public volatile bool isDone;
 
 		readonly Action<JsonOperation> success, failure, @finally;
 		bool started;
@@ -116,7 +115,6 @@ namespace ObveZa.MonoBehaviour.WWW.Json
 			} catch (Exception e) {
 				error = e.Message;
 			}
-			isDone = true;
 			JsonManager.answered.Enqueue(this);
 		}
 

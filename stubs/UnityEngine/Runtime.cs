@@ -16,15 +16,13 @@ namespace UnityEngine
 		public static float deltaTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
 		public static float time { get; private set; }
-		public static float realtimeSinceStartup { get; private set; }
 		internal static void Advance()
 		{
 			unscaledDeltaTime = Engine.frameStep;
 			deltaTime = Engine.frameStep * timeScale;
 			time += deltaTime;
-			realtimeSinceStartup += unscaledDeltaTime;
 		}
-		internal static void Reset() { timeScale = 1f; deltaTime = 0; unscaledDeltaTime = 0; time = 0; realtimeSinceStartup = 0; }
+		internal static void Reset() { timeScale = 1f; deltaTime = 0; unscaledDeltaTime = 0; time = 0; }
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
@@ -40,16 +38,15 @@ namespace UnityEngine
 	public static class Input
 	{
 		public static Vector3 mousePosition;
-		static bool upPending, downPending, up, down, held;
+		static bool upPending, downPending, up, down;
 		static Touch[] touches = new Touch[0];
 
 		public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
-		public static bool GetMouseButton(int button) { return button == 0 && held; }
 		public static int touchCount { get { return touches.Length; } }
 		public static Touch GetTouch(int index) { return touches[index]; }
 
-		/// <summary>Host: the button goes down at pos during the next frame and stays held.</summary>
+		/// <summary>Host: the button goes down at pos during the next frame.</summary>
 		public static void SetMouseDown(Vector3 pos) { mousePosition = pos; downPending = true; }
 		/// <summary>Host: the button is released at pos during the next frame.</summary>
 		public static void SetMouseUp(Vector3 pos) { mousePosition = pos; upPending = true; }
@@ -59,8 +56,6 @@ namespace UnityEngine
 		internal static void BeginFrame()
 		{
 			up = upPending; down = downPending; upPending = downPending = false;
-			if (down) held = true;
-			if (up) held = false;
 		}
 		internal static void EndFrame() { up = down = false; }
 	}
@@ -80,8 +75,6 @@ namespace UnityEngine
 		static readonly Dictionary<string, object> prefs = new Dictionary<string, object>();
 		public static int GetInt(string key, int defaultValue = 0) { return prefs.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
 		public static void SetInt(string key, int value) { prefs[key] = value; }
-		public static float GetFloat(string key, float defaultValue = 0f) { return prefs.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
-		public static void SetFloat(string key, float value) { prefs[key] = value; }
 		public static string GetString(string key, string defaultValue = "") { return prefs.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
 		public static void SetString(string key, string value) { prefs[key] = value; }
 		public static bool HasKey(string key) { return prefs.ContainsKey(key); }
