@@ -1,8 +1,7 @@
 // The host's cage ("Cage") and the achievement list of "StageSelect000" (the scenes' authored objects, which the
-// fragment does not hold): the cage's buy window, a cat icon per owned cat and per locked cat, the dress-up window
-// with its item template, the dress-up gacha window with its capsule, and the achievement frames' labels and buttons.
-using System.Collections.Generic;
-using System.Linq;
+// fragment does not hold): the cage's buy window, the cat icons' template and the coupling button, the dress-up
+// window with its category tabs and item template, the dress-up gacha window with its capsule, and the achievement
+// frames' labels and buttons.
 using UnityEngine;
 
 public static partial class Scenes
@@ -22,14 +21,9 @@ public static partial class Scenes
 		StageButton("DescriptionCloseButton", "Close", cage.descriptionWindow.window.transform, (cage.descriptionWindow.gameObject, "Close"));
 		cage.achieveNewSprite = Label(New("AchieveNew", root.transform), "NEW achievement");
 		for (int i = 0; i < 3; i++) cage.dressFingerList.Add(Sprite("DressFinger" + i, root.transform, "finger").gameObject);
+		cage.catIconPrefab = CatIconTemplate(root.transform);
+		StageButton("CouplingModeButton", "Coupling", root.transform, (root, "ChangeCouplingMode"));
 		Activate(root);
-
-		// a cat icon per owned cat, then the locked ones: the first stage cats and the exchange cats
-		List<Tbl_User_Item> owned = SaveData.instance.tbl_user_catList;
-		foreach (Tbl_User_Item item in owned)
-			CatIconFor(cage, "CatIcon" + item.item_id + "_" + item.id, item.item_id, item.id, item.scale > 0 ? item.scale / 100f : 1f, (int)item.use_flag, false);
-		foreach (Mst_Cat cat in SaveData.instance.mst_catList.Where(c => (c.id <= 4 || c.stage_no == (int)StageManager.CatPlacement.SelectExchange) && !owned.Any(o => o.item_id == c.id)))
-			CatIconFor(cage, "CatIcon" + cat.id, cat.id, 0, 1f, 0, true);
 
 		GameObject dress = New("DressUpWindow", null, false);
 		DressUpWindow dressWindow = dress.AddComponent<DressUpWindow>();
@@ -37,6 +31,8 @@ public static partial class Scenes
 		dressWindow.hamsterAnimation = Hamster("Preview", dress.transform, true);
 		dressWindow.dressCapacityPlusButton = PayButton("DressCapacityButton", dress.transform, shop, BuyDiamondButton.ItemType.DressCapacity, "+1 slot");
 		for (int i = 0; i < (int)DressUp.Type.Max; i++) dressWindow.categoryNewList.Add(Label(New("New" + (DressUp.Type)i, dress.transform), "NEW " + (DressUp.Type)i));
+		for (int i = 0; i < (int)DressUp.Type.Max; i++)
+			StageButton("DressTab" + (DressUp.Type)i, ((DressUp.Type)i).ToString(), dress.transform, (dress, "ChangeCategory")).GetComponent<TouchMessage>().sendObjects[0].stringParam = ((DressUp.Type)i).ToString();
 		GameObject template = New("DressUpItem", dress.transform, false);
 		DressUpItem item0 = dressWindow.itemPrefab = template.AddComponent<DressUpItem>();
 		item0.hamsterAnimation = Hamster("Hamster", template.transform, false);
@@ -93,23 +89,19 @@ public static partial class Scenes
 		StageButton("GetItemOkButton", "OK", manager.getItemWindow.window.transform, (manager.getItemWindow.gameObject, "Close"));
 	}
 
-	static void CatIconFor(CageManager cage, string name, int catNo, int identityNo, float scale, int useFlag, bool locked)
+	/// <summary>The cat icons' template (hidden): CageManager makes an icon per cat from it.</summary>
+	static CatIcon CatIconTemplate(Transform parent)
 	{
-		GameObject go = New(name, cage.transform, false);
+		GameObject go = New("CatIcon", parent, false);
 		CatIcon icon = go.AddComponent<CatIcon>();
-		icon.cageManager = cage;
 		icon.catManager = New("Cat", go.transform).AddComponent<CatManager>();
-		icon.catManager.catNo = catNo;
-		icon.catManager.identityNo = identityNo;
-		icon.catManager.scale = scale;
-		icon.catManager.useFlag = icon.useFlag = useFlag;
-		icon.iconSprite = Sprite("iconSprite", go.transform, CatManager.GetImageName(catNo, 1));
+		icon.iconSprite = Sprite("iconSprite", go.transform, "");
 		icon.lockSprite = Sprite("lockSprite", go.transform, "lock");
-		icon.lockSprite.gameObject.SetActive(locked);
 		icon.heartSprite = Sprite("heartSprite", go.transform, "heart");
-		icon.heartSprite.gameObject.SetActive(false);
 		go.AddComponent<TouchMessage>().sendObjects.Add(new TouchMessage.SendObject { sendObject = go, methodName = "SelectCat" });
 		Activate(go);
+		go.SetActive(false);
+		return icon;
 	}
 
 	/// <summary>A hamster preview: its body and a dress sprite per slot (DressUp.Type order).</summary>

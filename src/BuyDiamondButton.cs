@@ -955,7 +955,10 @@ public class BuyDiamondButton : MonoBehaviour {
 			// figure in the log.
 			SaveData.instance.SendGetCatData(addNum, 0, 0, categoryType);
             eeafSetting.CPA(8, string.Empty);
-            return SaveData.instance.oRMAccess.InsertDataItem(categoryType, addNum, 0, 0, 0, 0, 0, ORMAccess.UseFlagType.Waiting);
+            int itemNum = SaveData.instance.oRMAccess.InsertDataItem(categoryType, addNum, 0, 0, 0, 0, 0, ORMAccess.UseFlagType.Waiting);
+            // 買ったねこは所持ねこに読み直す
+            if (categoryType == ORMAccess.CategoryType.Cat) SaveData.instance.LoadUserCat();
+            return itemNum;
 		}
 		case BuyDiamondWindow.Category.StageUnlock:
 			// ステージ解放数を変える

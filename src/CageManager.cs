@@ -19,11 +19,19 @@ public class CageManager : MonoBehaviour {
 		public void AddCouplingCatArray( CatIcon icon ){
 			int index = couplingCatList.IndexOf( null );
 			if( index >= 0 ) couplingCatList[index] = icon;
+			SaveCouplingCat();
 		}
 
 		public void RemoveCouplingCatArray( CatIcon icon ){
 			int index = couplingCatList.IndexOf( icon );
 			if( index >= 0 ) couplingCatList[index] = null;
+			SaveCouplingCat();
+		}
+
+		// 選んだねこはSaveDataの配合するねこ(時間短縮の購入ログに載る)
+		void SaveCouplingCat(){
+			SaveData.instance.couplingCatList = couplingCatList.FindAll( icon => icon != null ).ConvertAll( icon => new SaveData.CouplingCat{ catNo = icon.catManager.catNo } );
+			SaveData.instance.Save();
 		}
 
 		// ハートの鼓動
@@ -47,6 +55,7 @@ public class CageManager : MonoBehaviour {
 	public CatSelectWindow catSelectWindow = new CatSelectWindow();
 	public CatStatusWindowHolder catStatusWindow = new CatStatusWindowHolder();
 	public CatManager homeCat;					// ケージに表示中のねこ
+	public CatIcon catIconPrefab;				// ねこアイコンの元(非表示、同じ親に並べる)
 	public MessageWindow descriptionWindow;		// ねこの説明
 	public GameObject descriptionButtons;		// 説明ウィンドウの購入ボタン
 	public GameObject achieveNewSprite;			// 受け取れる実績があるときのマーク
@@ -55,6 +64,7 @@ public class CageManager : MonoBehaviour {
 	void Start(){
 		// 着せ替えガチャのルーレットをサーバーから読み込む(失敗したら組み込みのまま)
 		GachaTest.LoadCollectionRoulette();
+		CreateCatIconList();
 		if( homeCat != null ) homeCat.ChangeCatCage();
 		ShowDressFinger( PlayerPrefs.GetInt( DressTutorialKey, 0 ) );
 		CheckAchieve();
@@ -67,6 +77,44 @@ public class CageManager : MonoBehaviour {
 			CheckAchieveCatCapacityFlag = false;
 			CheckAchieve();
 		}
+	}
+
+	/// <summary>離乳食(配合)モードボタン: 入る・出る。出たら選んだねこを外してハートを消す</summary>
+	public void ChangeCouplingMode(){
+		catSelectWindow.couplingFlag = !catSelectWindow.couplingFlag;
+		if( catSelectWindow.couplingFlag ) return;
+		foreach( CatIcon icon in catSelectWindow.couplingCatList.FindAll( c => c != null ) ){
+			catSelectWindow.RemoveCouplingCatArray( icon );
+			icon.heartSprite.gameObject.SetActive( false );
+		}
+	}
+
+	/// <summary>持っているねこ、まだいない最初のステージのねこ(1～4)と交換ねこのアイコンを作る</summary>
+	void CreateCatIconList(){
+		List<Tbl_User_Item> owned = SaveData.instance.tbl_user_catList;
+		foreach( Tbl_User_Item item in owned ){
+			// scaleは%で、0は未設定(1倍)
+			CreateCatIcon( "CatIcon" + item.item_id + "_" + item.id, item.item_id, item.id, item.scale > 0 ? item.scale / 100.0f : 1.0f, (int)item.use_flag, false );
+		}
+		foreach( Mst_Cat cat in SaveData.instance.mst_catList ){
+			if( ( cat.id <= 4 || cat.stage_no == (int)StageManager.CatPlacement.SelectExchange ) && !owned.Exists( item => item.item_id == cat.id ) ){
+				CreateCatIcon( "CatIcon" + cat.id, cat.id, 0, 1.0f, 0, true );
+			}
+		}
+	}
+
+	void CreateCatIcon( string name, int catNo, int identityNo, float scale, int useFlag, bool locked ){
+		CatIcon icon = Instantiate( catIconPrefab );
+		icon.gameObject.name = name;
+		icon.cageManager = this;
+		icon.catManager.catNo = catNo;
+		icon.catManager.identityNo = identityNo;
+		icon.catManager.scale = scale;
+		icon.catManager.useFlag = icon.useFlag = useFlag;
+		icon.iconSprite.spriteName = CatManager.GetImageName( catNo, 1 );
+		icon.lockSprite.gameObject.SetActive( locked );
+		icon.heartSprite.gameObject.SetActive( false );
+		icon.gameObject.SetActive( true );
 	}
 
 	void CheckAchieve(){

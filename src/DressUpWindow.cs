@@ -50,6 +50,15 @@ public class DressUpWindow : MonoBehaviour
 		}
 	}
 
+	/// <summary>カテゴリのタブ(category: DressUp.Typeの名前か番号): 一覧・プレビュー・状態を作り直す</summary>
+	public void ChangeCategory( string category )
+	{
+		baseCategory = (DressUp.Type)System.Enum.Parse( typeof( DressUp.Type ), category );
+		CreateShopitemList();
+		hamsterAnimation.SetDress();
+		UpdateStatus();
+	}
+
 	/// <summary>カテゴリの持ち物を見たことにする</summary>
 	public void SetOldDressUpString( DressUp.Type category )
 	{

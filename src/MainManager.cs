@@ -52,6 +52,19 @@ public class MainManager : MonoBehaviour
 		}
 	}
 
+	void Update()
+	{
+		// おうち情報（表示中のネコ）が変わったらサーバーに送る
+		if (updateUserOuchiInfo) {
+			updateUserOuchiInfo = false;
+			SaveData.UserData data = SaveData.instance.data;
+			int stars = 0;
+			foreach (int s in data.stageStars) stars += s;
+			Service.UpdateUserStatus(null, null, null, "3", Global.deviceId, string.Empty, data.userName, data.stageStars.Count, data.playTime, 0, stars, data.level, 0, 0, data.diamondPoint,
+				string.Empty, string.Empty, string.Empty, string.Empty, false, string.Empty, data.homeCatNo, 0);
+		}
+	}
+
 	public bool GetLanguageIsJapanese(bool b = false)
 	{
 		return japanese;

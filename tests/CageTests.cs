@@ -57,10 +57,24 @@ public class CageTests
 		Tap("CatIcon1_1");
 		Assert.Equal(1, Data.homeCatIdentityNo);
 		Assert.Equal(1, Cage.homeCat.identityNo);
-		Assert.True(MainManager.instance.updateUserOuchiInfo);
-		MainManager.instance.updateUserOuchiInfo = false;
 		Tap("CatIcon1_1");
+		Host.Flush();
+		var home = Host.Server.Requests.Single(r => r.path.EndsWith("/user/updateUserStatus"));
+		Assert.Equal(("1", "Player", "1", "0"), (home["icon_id"], home["user_name"], home["user_state05"], home["user_state10"]));
 		Assert.False(MainManager.instance.updateUserOuchiInfo);
+	}
+
+	[Fact]
+	public void TheExchangeCatBoughtInTheShopShowsUnlockedInTheCage()
+	{
+		Host.NewGame();
+		Host.Load("StageSelect000");
+		Data.diamondPoint = 8;
+		Click("CatButton");
+		Click("YesButton");
+		Host.Load("Cage");
+		Assert.True(Shown("CatIcon22_1"));
+		Assert.False(Shown("CatIcon22"));
 	}
 
 	[Fact]
@@ -90,11 +104,12 @@ public class CageTests
 	}
 
 	[Fact]
-	public void CouplingModePicksUpToTwoGrownCats()
+	public void CouplingModePicksUpToTwoGrownCatsIntoTheSaveAndLeavingDropsThem()
 	{
 		InCage((1, 100, CatManager.UseFlag.Waiting), (2, 100, CatManager.UseFlag.Waiting), (3, 100, CatManager.UseFlag.Waiting), (5, 50, CatManager.UseFlag.Waiting));
 		CageManager.CatSelectWindow window = Cage.catSelectWindow;
-		window.couplingFlag = true;
+		Tap("CouplingModeButton");
+		Assert.True(window.couplingFlag);
 		CatIcon a = Get("CatIcon1_1").GetComponent<CatIcon>(), b = Get("CatIcon2_2").GetComponent<CatIcon>(), c = Get("CatIcon3_3").GetComponent<CatIcon>();
 
 		Tap("CatIcon5_4");
@@ -117,7 +132,31 @@ public class CageTests
 		Assert.False(a.heartSprite.gameObject.activeSelf);
 		Tap("CatIcon3_3");
 		Assert.Equal(new[] { c, b }, window.couplingCatList);
+		Assert.Equal(new[] { 3, 2 }, SaveData.instance.couplingCatList.Select(cat => cat.catNo));
 		Assert.Equal(0, Data.homeCatIdentityNo);
+
+		Tap("CouplingModeButton");
+		Assert.False(window.couplingFlag);
+		Assert.Equal(new CatIcon[] { null, null }, window.couplingCatList);
+		Assert.False(b.heartSprite.gameObject.activeSelf || c.heartSprite.gameObject.activeSelf);
+		Assert.Empty(SaveData.instance.couplingCatList);
+	}
+
+	[Fact]
+	public void ThePairPickedInTheCageIsLoggedByTheTimeShorteningAndCleared()
+	{
+		InCage((1, 100, CatManager.UseFlag.Waiting), (2, 100, CatManager.UseFlag.Waiting));
+		Tap("CouplingModeButton");
+		Tap("CatIcon2_2");
+		Tap("CatIcon1_1");
+		Host.Load("StageSelect000");
+		Data.diamondPoint = 5;
+		Click("CouplingButton");
+		Click("YesButton");
+		Host.Flush();
+		var log = Host.Server.Requests.Single(r => r.path.EndsWith("/insertUserItems"));
+		Assert.Equal(("71", "2", "1"), (log["item_category"], log["user_state02"], log["user_state03"]));
+		Assert.Empty(SaveData.instance.couplingCatList);
 	}
 
 	[Fact]
@@ -206,9 +245,8 @@ public class CageTests
 		Assert.Equal((1, -1), (SaveData.instance.GetDress(DressUp.Type.Head, 1), SaveData.instance.GetDress(DressUp.Type.Head, 2)));
 
 		DressUpWindow window = Host.Find<DressUpWindow>();
-		window.baseCategory = DressUp.Type.Body;
-		window.CreateShopitemList();
-		Engine.Frame();
+		Click("DressTabBody");
+		Assert.Equal(DressUp.Type.Body, Item(1).category);
 		Click("DressUpItem1");
 		Assert.Equal(1, SaveData.instance.GetDress(DressUp.Type.Body, 1));
 		BuyDiamondWindow shop = Host.Find<BuyDiamondWindow>();
