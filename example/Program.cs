@@ -39,7 +39,11 @@ public static class Program
 		switch (w[0])
 		{
 			case "load": Application.LoadLevel(w[1]); break;
-			case "stage": WorldManager.SetStageNumber(int.Parse(w[1])); break;
+			case "stage":
+				WorldManager.SetStageNumber(int.Parse(w[1]));
+				// the map sets the stage's treasure with the stage, or none
+				StageModeManager.stageTreasureItem = w.Length < 3 ? null : new StageModeManager.StageTreasureItem(Enum.Parse<BuyDiamondWindow.Category>(w[2]), int.Parse(w[3]), int.Parse(w[4]));
+				break;
 			case "frames": Engine.Frames(int.Parse(w[1])); break;
 			case "tap": Scenes.Tap(new Vector3(float.Parse(w[1]), float.Parse(w[2]))); break;
 			case "drag": Scenes.Drag(new Vector3(float.Parse(w[1]), float.Parse(w[2])), new Vector3(float.Parse(w[3]), float.Parse(w[4]))); break;

@@ -39,7 +39,12 @@ public static partial class Scenes
 		main.AddComponent<SaveData>();
 		CatAtlasList atlases = main.AddComponent<CatAtlasList>();
 		for (int i = 0; i < 3; i++) atlases.catAtlasList.Add(New("CatAtlas" + i, main.transform).AddComponent<UIAtlas>());
-		main.AddComponent<MainManager>().catAtlasList = atlases;
+		MainManager mainManager = main.AddComponent<MainManager>();
+		mainManager.catAtlasList = atlases;
+		// the information dialog (it stays with Main in every scene): OpenInformationDialog opens it, its OK closes it
+		MessageWindow information = mainManager.informationDialog = StageWindow("InformationDialog", main.transform);
+		information.text = "お知らせ";
+		StageButton("InformationOkButton", "OK", information.window.transform, (information.gameObject, "Close"));
 		atlases.normalSprite = New("NormalSprite", main.transform).AddComponent<UISprite>();
 		atlases.normalSprite.atlas = New("Normal", main.transform).AddComponent<UIAtlas>();
 		main.AddComponent<SceneManager2>();

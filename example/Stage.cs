@@ -57,6 +57,9 @@ public static partial class Scenes
 		stage.restContinueSprite = Sprite(New("RestContinue", cont.window.transform), "continue").GetComponent<UISprite>();
 		stage.restContinueLabel = New("RestContinueLabel", stage.restContinueSprite.transform).AddComponent<UILabel>();
 		stage.onceLabel = New("Once", cont.window.transform, false).AddComponent<UILabel>();
+		// without a ticket Continue buys one: the normal ticket (an event stage asks for the event one)
+		stage.continueTicketBillingControllerCustom = yes.AddComponent<Cross.Android.BillingControllerCustom>();
+		stage.continueTicketBillingControllerCustom.BillingProductId = Cross.Android.BillingProductId.continueticket;
 
 		// the result: closed and hidden until a clear or a game over opens it
 		GameObject resultObject = New("ResultWindow", r, false);

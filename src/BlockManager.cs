@@ -272,6 +272,8 @@ public class BlockManager : MonoBehaviour
 			blocks = new Block[blockTotalY, blockTotalX];
 		}
 
+		// 配り直し（シャッフル）では特殊ブロックをそのまま残し、通常の色ブロックだけを配る
+		bool redeal = blocks[0, 0] != null;
 		for (int y = 0; y < blockTotalY; y++) {
 			for (int x = 0; x < blockTotalX; x++) {
 				if (blocks[y, x] == null) {
@@ -285,6 +287,9 @@ public class BlockManager : MonoBehaviour
 			for (int y = 0; y < blockTotalY; y++) {
 				for (int x = 0; x < blockTotalX; x++) {
 					Block block = blocks[y, x];
+					if (redeal && block.type != 0) {
+						continue;
+					}
 					block.type = 0;
 					// 左 2 つか下 2 つと同じ色にならないように選ぶ
 					do {
@@ -292,7 +297,7 @@ public class BlockManager : MonoBehaviour
 					} while ((ColorAt(x - 1, y) == block.blockColor && ColorAt(x - 2, y) == block.blockColor) || (ColorAt(x, y - 1) == block.blockColor && ColorAt(x, y - 2) == block.blockColor));
 				}
 			}
-		} while (!FindMove(null));
+		} while (!FindMove(null) || FindBlocks(b => b.type != 0).Exists(b => HasLine(b.x, b.y)));
 
 		for (int y = 0; y < blockTotalY; y++) {
 			for (int x = 0; x < blockTotalX; x++) {

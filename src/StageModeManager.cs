@@ -4776,9 +4776,11 @@ public class StageModeManager : GameManager
 	void ClearForcing()
 	{
 		forcing = true;
-		// Emptying the mission lists and leaving 1 second lets the normal checks finish the stage.
+		// Emptying the mission lists, dropping the score target (UpdateMission would put it back)
+		// and leaving 1 second lets the normal checks finish the stage.
 		// forcing keeps the result out of the play log.
 		timeGauge.restTime = 1f;
+		scoreStar1 = 0;
 		missionList.Clear();
 		colorMissionList.Clear();
 

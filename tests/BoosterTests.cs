@@ -225,6 +225,23 @@ public class BoosterTests : IDisposable
 	}
 
 	[Fact]
+	public void AShuffleLeavesASpecialBlockAsItIsAndMakesNoLineWithIt()
+	{
+		StageModeManager stage = Open(1, () => { Data.shuffleNum = 1; Data.rainbowPoint = 1; });
+		BlockManager b = stage.blockManager;
+		Scenes.Click("RainbowButton");
+		Scenes.Tap(At(3, 3));
+		Block rainbow = Assert.Single(b.GetNotExplosionSpecialBlock());
+		(int x, int y, int color) = (rainbow.x, rainbow.y, rainbow.blockColor);
+		Scenes.Click("ShuffleButton");
+		Scenes.Click("ShuffleYesButton");
+		Until(() => Get<bool>(stage, "useShuffle"));
+		Engine.Frames(30);
+		Assert.Same(rainbow, b.blocks[y, x]);
+		Assert.Equal((BlockManager.RainbowType, color, false), (rainbow.type, rainbow.blockColor, rainbow.releaseFlag));
+	}
+
+	[Fact]
 	public void NoOnTheShuffleConfirmationLetsTheBoardGoWithoutCharging()
 	{
 		StageModeManager stage = Open(1, () => Data.shuffleNum = 1);
@@ -328,7 +345,6 @@ public class BoosterTests : IDisposable
 	public void ARareContinueCatIsOfferedWithTheFirstContinueWindowAndGivenByTheClear()
 	{
 		StageModeManager stage = Open(7, () => { Rare(24); Data.continuePoint = 1; });
-		stage.restTouch = 1;
 		Move(stage.blockManager);
 		Assert.False(stage.specialCatWindow.openFlag);
 		Until(() => stage.continueWindow.openFlag);

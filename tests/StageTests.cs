@@ -301,7 +301,7 @@ public class StageTests
 		StageModeManager stage = OutOfMoves(() => UnityEngine.Debug.output = log);
 		Scenes.Click("ContinueButton");
 		Engine.Frames(5);
-		Assert.Contains("[Billing]", log.ToString());
+		Assert.Contains("[Billing] purchase of continueticket ", log.ToString());
 		Assert.True(stage.continueWindow.openFlag);
 		Assert.Equal(0, stage.restTouch);
 
@@ -312,6 +312,36 @@ public class StageTests
 		Assert.Equal(1, SaveData.instance.data.stageGameOverTotal);
 		Assert.True(StageSelectManager.ReadyWindowStartOpen);
 		Assert.Equal("5", Assert.Single(Posted("history/insertUserAction2_2"))["action_category"]);
+	}
+
+	[Fact]
+	public void AfterAResultTheMapMovesOnlyOnceTheInformationDialogIsClosed()
+	{
+		StageModeManager stage = OutOfMoves();
+		Scenes.Click("GiveUpButton");
+		Until(() => Shown("InformationOkButton"));
+		Host.Load("StageSelect000");
+		Transform view = Host.Find<TouchMove>().camera.transform;
+		Scenes.Drag(new Vector3(320, 480), new Vector3(220, 380));
+		Assert.Equal(Vector3.zero, view.localPosition);
+		Scenes.Click("InformationOkButton");
+		Scenes.Drag(new Vector3(320, 480), new Vector3(220, 380));
+		Assert.Equal(new Vector3(100, 100, 0), view.localPosition);
+	}
+
+	[Fact]
+	public void AClearGrantsTheTreasureTheMapSetInTheItemWindow()
+	{
+		StageModeManager.stageTreasureItem = new StageModeManager.StageTreasureItem(BuyDiamondWindow.Category.Hammer, 0, 2);
+		try
+		{
+			StageModeManager stage = Open(2);
+			PlayToClear(stage);
+			Until(() => stage.itemGetWindow.opened);
+			Assert.Equal(("x2", "sword"), (stage.getItemNum.text, stage.getItemSprite.spriteName));
+			Assert.Equal(2, SaveData.instance.data.hammerPoint);
+		}
+		finally { StageModeManager.stageTreasureItem = null; }
 	}
 
 	[Theory]
@@ -374,11 +404,13 @@ public class StageTests
 	}
 
 	[Theory]
-	[InlineData("ClearForcingButton", "efect_6")]
-	[InlineData("GameOverForcingButton", "efect_5")]
-	public void DebugUsersCanEndTheStageUnlogged(string button, string logo)
+	[InlineData("ClearForcingButton", "efect_6", 1)]
+	[InlineData("ClearForcingButton", "efect_6", 2)]	// a score target
+	[InlineData("ClearForcingButton", "efect_6", 4)]	// a score target against the time
+	[InlineData("GameOverForcingButton", "efect_5", 1)]
+	public void DebugUsersCanEndTheStageUnlogged(string button, string logo, int n)
 	{
-		StageModeManager stage = Open(1, () => WorldManager.DebugUser = true);
+		StageModeManager stage = Open(n, () => WorldManager.DebugUser = true);
 		Scenes.Click(button);
 		Assert.False(Shown(button));
 		if (!stage.resultFlag) Move(stage.blockManager, 2, 3);

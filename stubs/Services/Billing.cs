@@ -4,10 +4,11 @@ using UnityEngine;
 
 namespace Cross.Android
 {
-	/// <summary>Store products the code names (the exchange cats are parsed from "cat" + cat number).</summary>
+	/// <summary>Store products the code and its scenes name (the exchange cats are parsed from "cat" + cat number).</summary>
 	public enum BillingProductId
 	{
 		eventcontinueticket,
+		continueticket,
 		cat22,
 	}
 
