@@ -99,6 +99,7 @@ public static partial class Scenes
 		CatIcon icon = go.AddComponent<CatIcon>();
 		icon.cageManager = cage;
 		icon.catManager = New("Cat", go.transform).AddComponent<CatManager>();
+		icon.catManager.catSprite = Sprite("catSprite", icon.catManager.transform, "");
 		icon.catManager.catNo = catNo;
 		icon.catManager.identityNo = identityNo;
 		icon.catManager.scale = scale;

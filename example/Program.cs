@@ -7,7 +7,7 @@ using UnityEngine;
 
 public static class Program
 {
-	const string Help = "commands: load <scene> | stage <n> | frames <n> | tap <x> <y> | drag <x1> <y1> <x2> <y2> | click <object> | send <object> <method> [arg] | set <Class.staticMember> <value> | screen | quit";
+	const string Help = "commands: load <scene> | stage <n> | frames <n> | tap <x> <y> | drag <x1> <y1> <x2> <y2> | pinch <x> <y> <spread1> <spread2> | click <object> | send <object> <method> [arg] | set <Class.member[.member]> <value> | screen | quit";
 
 	public static int Main(string[] args)
 	{
@@ -40,11 +40,12 @@ public static class Program
 		{
 			case "load": Application.LoadLevel(w[1]); break;
 			case "stage": WorldManager.SetStageNumber(int.Parse(w[1])); break;
-			case "frames": Engine.Frames(int.Parse(w[1])); break;
+			case "frames": for (int i = int.Parse(w[1]); i > 0; i--) Scenes.Frame(); break;
 			case "tap": Scenes.Tap(new Vector3(float.Parse(w[1]), float.Parse(w[2]))); break;
 			case "drag": Scenes.Drag(new Vector3(float.Parse(w[1]), float.Parse(w[2])), new Vector3(float.Parse(w[3]), float.Parse(w[4]))); break;
+			case "pinch": Scenes.Pinch(new Vector3(float.Parse(w[1]), float.Parse(w[2])), float.Parse(w[3]), float.Parse(w[4])); break;
 			case "click": Scenes.Click(w[1]); break;
-			case "send": Scenes.Find(w[1]).SendMessage(w[2], w.Length > 3 ? string.Join(" ", w.Skip(3)) : null, SendMessageOptions.RequireReceiver); Engine.Frame(); break;
+			case "send": Scenes.Find(w[1]).SendMessage(w[2], w.Length > 3 ? string.Join(" ", w.Skip(3)) : null, SendMessageOptions.RequireReceiver); Scenes.Frame(); break;
 			case "set": Scenes.Set(w[1], w[2]); break;
 			case "screen": Console.Write(Scenes.Screen()); break;
 			default: Console.WriteLine(Help); break;

@@ -5,6 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using ObveZa.MonoBehaviour.WWW.Json;
 using UnityEngine;
 
 public static partial class Scenes
@@ -29,7 +30,7 @@ public static partial class Scenes
 			case "Title": BuildTitle(); break;
 			case "StageSelect000": BuildStageSelect(); break;
 			case "Stage": BuildStage(); break;
-			case "Cage": BuildCage(); break;
+			case "Cage": BuildCageParts(); break;
 		}
 	}
 
@@ -79,7 +80,8 @@ public static partial class Scenes
 		GameObject achieve = New("AchieveManager", null, false);
 		AchieveManager achieveManager = achieve.AddComponent<AchieveManager>();
 		achieveManager.framePrefab = Activate(New("AchieveFrame", achieve.transform, false), typeof(AchieveBase)).GetComponent<AchieveBase>();
-		achieveManager.framePrefab.getButton.AddComponent<ParentMessage>().methodName = "GetItem";
+		// each frame's get button sends to its own frame (copies point at their copy)
+		achieveManager.framePrefab.getButton.AddComponent<TouchMessage>().sendObjects.Add(new TouchMessage.SendObject { sendObject = achieveManager.framePrefab.gameObject, methodName = "GetItem" });
 		achieveManager.framePrefab.gameObject.SetActive(false);
 		Activate(achieve);
 		WireAchieves(achieveManager);
@@ -95,6 +97,9 @@ public static partial class Scenes
 		blocks.eyeCamera = New("EyeCamera", board.transform).AddComponent<Camera>();
 		blocks.eyeCamera.orthographicSize = 480;
 		blocks.blockScale = New("BlockScale", board.transform);
+		blocks.blockBase = BlockBase(blocks.blockScale.transform);
+		for (int i = 0; i < blocks.spriteNames.Count; i++) blocks.particleMaterials.Add(new Material("particle_" + i));
+		blocks.slowBlockExplosionMaterial = new Material("slow_block_explosion");
 		Activate(board);
 		StageModeManager stage = root.AddComponent<StageModeManager>();
 		stage.blockManager = blocks;
@@ -108,15 +113,11 @@ public static partial class Scenes
 		Activate(root);
 	}
 
-	static void BuildCage()
+	/// <summary>A frame, once the answers to the requests sent so far have come (the network stand-in hands them on in it).</summary>
+	public static void Frame()
 	{
-		BuildCageParts();
-		GameObject share = New("ShareButton", null, false);
-		NormalTweetButton tweet = share.AddComponent<NormalTweetButton>();
-		tweet.text = "#catlife_game";
-		tweet.errorWindow = (MessageWindow)Make(typeof(MessageWindow), "ErrorWindow", share, 0);
-		tweet.errorLabel = tweet.errorWindow.textLabel;
-		Activate(share);
+		JsonManager.WaitAll(3000);
+		Engine.Frame();
 	}
 
 	/// <summary>A tap at a screen point: the finger goes down and comes up there.</summary>
@@ -127,14 +128,29 @@ public static partial class Scenes
 	{
 		Input.SetMouseDown(a);
 		Input.SetTouches(new Touch { position = a, phase = TouchPhase.Began });
-		Engine.Frame();
+		Frame();
 		Input.SetTouches(new Touch { position = b, phase = TouchPhase.Moved });
-		Engine.Frame();
+		Frame();
 		Input.SetMouseUp(b);
 		Input.SetTouches(new Touch { position = b, phase = TouchPhase.Ended });
-		Engine.Frame();
+		Frame();
 		Input.SetTouches();
-		Engine.Frame();
+		Frame();
+	}
+
+	/// <summary>Two fingers centred on c, spread apart from spread1 to spread2 pixels in steps of 20 (a frame a step), then lifted.</summary>
+	public static void Pinch(Vector3 c, float spread1, float spread2)
+	{
+		int steps = Mathf.Max(1, Mathf.CeilToInt(Mathf.Abs(spread2 - spread1) / 20f));
+		for (int i = 0; i <= steps + 1; i++)
+		{
+			float spread = Mathf.Lerp(spread1, spread2, (i - 1f) / steps);
+			TouchPhase phase = i == 0 ? TouchPhase.Began : i <= steps ? TouchPhase.Moved : TouchPhase.Ended;
+			Input.SetTouches(new Touch { position = c - new Vector3(spread / 2, 0), phase = phase }, new Touch { fingerId = 1, position = c + new Vector3(spread / 2, 0), phase = phase });
+			Frame();
+		}
+		Input.SetTouches();
+		Frame();
 	}
 
 	/// <summary>NGUI's click on a shown object: OnClick goes to its scripts (the TouchMessage on it among them).</summary>
@@ -145,7 +161,7 @@ public static partial class Scenes
 		Collider collider = target.GetComponent<Collider>();
 		if (collider != null && !collider.enabled) throw new ArgumentException(name + " is off (its collider is disabled)");
 		target.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
-		Engine.Frame();
+		Frame();
 	}
 
 	/// <summary>What the screen shows; the board as a grid of block colours (type in brackets when not a plain block).</summary>

@@ -1,7 +1,7 @@
 // The host's shop in "StageSelect000" (the scene's authored shop, which the fragment does not hold): the buy window with
 // its labels and Yes/No under its window object, the header's plus buttons (their TouchMessage opens the diamond or
-// coin shop), a button per item row and the furniture tabs. The views below fill the labels as the shop list would,
-// through the game's own BuyDiamondButton/BuyDiamondWindow helpers.
+// coin shop), a button per item row and the furniture tabs, with the labels and sprites their views (WalletView,
+// ShopRowView, ShopTabView) fill.
 using UnityEngine;
 
 public static partial class Scenes
@@ -26,7 +26,7 @@ public static partial class Scenes
 	static void BuildShop()
 	{
 		BuyDiamondWindow window = BuildBuyWindow();
-		window.plusButton.AddComponent<WalletView>();
+		window.plusButton.AddComponent<WalletView>().label = New("Wallet", window.plusButton.transform).AddComponent<UILabel>();
 		window.gameObject.AddComponent<Cross.Android.BillingControllerCustom>();
 		GameObject kobanShort = ShopPanel("KobanShort", "Not enough Koban");
 
@@ -40,13 +40,24 @@ public static partial class Scenes
 			button.immediateFlag = row.immediate;
 			if (BuyDiamondButton.itemList[(int)row.type].currency == BuyDiamondButton.CurrencyType.EventCoin)
 				button.buyFailureEventCoinMethodList.Add(new CallMethod(kobanShort, "Open", string.Empty));
-			go.AddComponent<ShopRowView>();
+			ShopRowView view = go.AddComponent<ShopRowView>();
+			view.title = go.AddComponent<UILabel>();
+			view.icon = Sprite("Icon", go.transform, "");
+			view.price = New("Price", go.transform).AddComponent<UILabel>();
+			view.stock = New("Stock", go.transform).AddComponent<UILabel>();
+			view.description = New("Text", go.transform).AddComponent<UILabel>();
 			Activate(go);
 		}
 		foreach (BuyDiamondWindow.Category category in shopTabs)
 		{
 			GameObject go = New("Tab" + (category == BuyDiamondWindow.Category.Cat ? "Cat" : category.ToString()), null, false);
-			go.AddComponent<ShopTabView>().category = category;
+			ShopTabView tab = go.AddComponent<ShopTabView>();
+			tab.category = category;
+			tab.tab = go.AddComponent<UISprite>();
+			tab.tab.atlas = MainManager.instance.catAtlasList.normalSprite.atlas;
+			tab.icon = Sprite("Icon", go.transform, "");
+			tab.label = New("Name", go.transform).AddComponent<UILabel>();
+			tab.newMark = Label(New("New", go.transform), "NEW");
 			Activate(go);
 		}
 	}
@@ -83,85 +94,4 @@ public static partial class Scenes
 		panel.textLabel.text = title;
 		return panel.gameObject;
 	}
-}
-
-/// <summary>The header's purse: cat food (diamonds), coins and event coins.</summary>
-public class WalletView : MonoBehaviour
-{
-	UILabel label;
-
-	void Start() { label = new GameObject("Wallet") { transform = { parent = transform } }.AddComponent<UILabel>(); }
-
-	void Update()
-	{
-		SaveData.UserData d = SaveData.instance.data;
-		label.text = "Cat food " + d.diamondPoint + " / Coin " + d.coinNum + " / Koban " + d.eventCoinNum;
-	}
-}
-
-/// <summary>A shop row: icon, price, stock and description of its BuyDiamondButton's item.</summary>
-public class ShopRowView : MonoBehaviour
-{
-	UILabel price, stock, description;
-
-	void Start()
-	{
-		BuyDiamondButton.Item row = BuyDiamondButton.itemList[(int)GetComponent<BuyDiamondButton>().itemType];
-		gameObject.AddComponent<UILabel>().text = MainManager.instance.GetLanguageIsJapanese() ? row.titleJP : row.titleEN;
-		UISprite icon = Child("Icon").AddComponent<UISprite>();
-		BuyDiamondButton.SetAtlas(row, icon);
-		icon.spriteName = row.itemSpriteName;
-		price = Child("Price").AddComponent<UILabel>();
-		stock = Child("Stock").AddComponent<UILabel>();
-		description = Child("Text").AddComponent<UILabel>();
-	}
-
-	void Update()
-	{
-		BuyDiamondButton.ItemType type = GetComponent<BuyDiamondButton>().itemType;
-		price.text = BuyDiamondButton.GetPriceButtonText(type, BuyDiamondButton.itemList[(int)type].currency);
-		int have = BuyDiamondButton.GetItemPossession(type);
-		stock.text = have >= 0 ? "have " + have : "";
-		description.text = BuyDiamondButton.GetDescriptionTextNonNewLine(type);
-	}
-
-	GameObject Child(string name) { GameObject go = new GameObject(name); go.transform.parent = transform; return go; }
-}
-
-/// <summary>A furniture tab: tab sprite, the newest item's icon, name, short code and count, and the "new" mark until tapped.</summary>
-public class ShopTabView : MonoBehaviour
-{
-	public BuyDiamondWindow.Category category;
-	UISprite tab;
-	UILabel label;
-	GameObject newMark;
-
-	void Start()
-	{
-		tab = gameObject.AddComponent<UISprite>();
-		tab.atlas = MainManager.instance.catAtlasList.normalSprite.atlas;
-		UISprite icon = new GameObject("Icon") { transform = { parent = transform } }.AddComponent<UISprite>();
-		icon.atlas = tab.atlas;
-		BuyDiamondWindow.SetSpriteName(icon, category, BuyDiamondWindow.GetItemNum(category, true));
-		label = new GameObject("Name") { transform = { parent = transform } }.AddComponent<UILabel>();
-		newMark = new GameObject("New") { transform = { parent = transform } };
-		newMark.AddComponent<UILabel>().text = "NEW";
-	}
-
-	void Update()
-	{
-		BuyDiamondWindow.SetTabSprite(tab, category);
-		label.text = BuyDiamondWindow.GetItemName(category) + " (" + BuyDiamondWindow.GetItemPost(category) + ") x" + BuyDiamondWindow.GetItemNum(category, true);
-		newMark.SetActive(BuyDiamondWindow.GetTabIsNew(category));
-	}
-
-	void OnClick() { BuyDiamondWindow.UpdateTabKeyValue(category); }
-}
-
-/// <summary>A button that sends its message to the object it sits in (an achievement frame's get button: each copy to its own frame).</summary>
-public class ParentMessage : MonoBehaviour
-{
-	public string methodName;
-
-	void OnClick() { transform.parent.gameObject.SendMessage(methodName, null, SendMessageOptions.DontRequireReceiver); }
 }

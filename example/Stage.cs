@@ -96,9 +96,14 @@ public static partial class Scenes
 		StageButton("MissionCloseButton", "OK", stage.missionWindow.window.transform, (mission, "Close"));
 		mission.SetActive(true);
 
-		// the share panel, shown with the result buttons after a clear
+		// the share panel, shown with the result buttons after a clear; "not installed" shows in its error window
 		stage.social = New("Social", r);
-		stage.snsButton = Activate(New("ShareButton", stage.social.transform, false), typeof(NormalTweetButton)).GetComponent<NormalTweetButton>();
+		GameObject share = New("ShareButton", stage.social.transform, false);
+		stage.snsButton = share.AddComponent<NormalTweetButton>();
+		stage.snsButton.errorWindow = StageWindow("ErrorWindow", share.transform);
+		stage.snsButton.errorLabel = stage.snsButton.errorWindow.textLabel;
+		StageButton("ErrorCloseButton", "OK", stage.snsButton.errorWindow.window.transform, (stage.snsButton.errorWindow.gameObject, "Close"));
+		Activate(share);
 
 		GameObject debug = New("Debug", r);
 		StageButton("ClearForcingButton", "Clear", debug.transform, (root, "ClearForcing"));
@@ -109,6 +114,22 @@ public static partial class Scenes
 		BuildBuyWindow();
 		stage.lifeBuyButton = Activate(New("LifeBuyButton", r, false), typeof(BuyDiamondButton)).GetComponent<BuyDiamondButton>();
 		stage.lifeBuyButton.itemType = BuyDiamondButton.ItemType.LifeUp;
+	}
+
+	/// <summary>The blocks' prefab (hidden): the moving part with the colour and mark sprites, the background and the particle.</summary>
+	static Block BlockBase(Transform parent)
+	{
+		Block block = New("BlockBase", parent, false).AddComponent<Block>();
+		block.moveObject = New("Move", block.transform);
+		block.background = New("Background", block.transform).AddComponent<UISprite>();
+		block.background.depth = 1;
+		block.sprite = New("Sprite", block.moveObject.transform).AddComponent<UISprite>();
+		block.sprite.depth = 2;
+		block.hideSprite = New("Hide", block.moveObject.transform).AddComponent<UISprite>();
+		block.hideSprite.depth = 3;
+		block.bonusParticle = New("Particle", block.transform).AddComponent<ParticleSystem>();
+		block.bonusParticle.gameObject.AddComponent<Renderer>();
+		return block;
 	}
 
 	/// <summary>A window: its shown part ("Window", closed) holds its text.</summary>

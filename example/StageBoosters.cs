@@ -3,7 +3,9 @@
 // the confirmation windows with their buttons, the rare cat window, the record window and the battle panel.
 using System;
 using System.Globalization;
+using System.Linq;
 using System.Reflection;
+using Cross.Android.Utility;
 using UnityEngine;
 
 public static partial class Scenes
@@ -56,9 +58,7 @@ public static partial class Scenes
 		GameObject exchangePrice = New("ExchangePrice", exchange.transform);
 		Set(stage, "exchangePriceObject", exchangePrice);
 		Set(stage, "exchangePriceLabel", New("Label", exchangePrice.transform).AddComponent<UILabel>());
-		MessageWindow exchangeCheck = StageWindow("ExchangeCheckWindow", r);
-		exchangeCheck.openFinish = () => root.SendMessage("ExchangeTargetSelectStart");
-		Set(stage, "exchangeCheckWindow", exchangeCheck);
+		Set(stage, "exchangeCheckWindow", StageWindow("ExchangeCheckWindow", r));
 
 		// the diamond shop the boosters open when neither stock nor diamonds suffice
 		MessageWindow shop = stage.diamondShopWindow = StageWindow("DiamondShopWindow", r);
@@ -104,21 +104,32 @@ public static partial class Scenes
 	}
 
 	/// <summary>
-	/// Sets what a menu or the server would have set before a stage (an event, a battle): a static member of a game class,
-	/// such as StageModeManager.BattleFlag. The player's stock and purse are not settable: they come from play and the shop.
+	/// Sets what a menu, the server or the device would have set: a static member of a game or stand-in class, such as
+	/// StageModeManager.BattleFlag or TwitterManager.IsExistApplication (the app is installed), or a member of the object
+	/// a static holds, such as MainManager.instance.japanese (the options menu's language). The player's stock and purse
+	/// (SaveData) are not settable: they come from play and the shop.
 	/// </summary>
 	public static void Set(string path, string value)
 	{
-		const BindingFlags any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static;
+		const BindingFlags any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
 		string[] names = path.Split('.');
-		Type type = typeof(SaveData).Assembly.GetType(names[0]) ?? throw new ArgumentException("no game class " + names[0]);
-		FieldInfo f = names.Length == 2 ? type.GetField(names[1], any) : null;
-		PropertyInfo p = names.Length == 2 && f == null ? type.GetProperty(names[1], any) : null;
+		Type type = typeof(SaveData).Assembly.GetType(names[0]) ?? typeof(TwitterManager).Assembly.GetTypes().FirstOrDefault(t => t.Name == names[0]);
+		if (type == null || type == typeof(SaveData)) throw new ArgumentException("no settable class " + names[0]);
+		object target = null;
+		FieldInfo f = null;
+		PropertyInfo p = null;
+		for (int i = 1; i < names.Length; i++)
+		{
+			if (i > 1) type = (target = f != null ? f.GetValue(target) : p.GetValue(target))?.GetType() ?? throw new ArgumentException(names[i - 1] + " is not set");
+			f = type.GetField(names[i], any);
+			p = f == null ? type.GetProperty(names[i], any) : null;
+			if (f == null && p == null) throw new ArgumentException("no member " + names[i] + " in " + type.Name);
+		}
 		Type memberType = f != null ? f.FieldType : p?.PropertyType;
 		if (memberType == null || !(memberType == typeof(bool) || memberType == typeof(int) || memberType.IsEnum))
-			throw new ArgumentException("not a static setting: " + path);
+			throw new ArgumentException("not a setting: " + path);
 		object v = memberType.IsEnum ? Enum.Parse(memberType, value) : Convert.ChangeType(value, memberType, CultureInfo.InvariantCulture);
-		if (f != null) f.SetValue(null, v); else p.SetValue(null, v);
+		if (f != null) f.SetValue(target, v); else p.SetValue(target, v);
 	}
 
 	/// <summary>An item's buy button (on the stage's one buy window), selling the given item.</summary>

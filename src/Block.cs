@@ -138,40 +138,4 @@ public class Block : MonoBehaviour
 		releaseFlag = false;
 		moveFlag = false;
 	}
-
-	/// <summary>
-	/// 足りない子（moveObject、スプライト、パーティクル）を作る（テンプレート用）
-	/// </summary>
-	public void Build()
-	{
-		if (moveObject == null) {
-			moveObject = new GameObject("Move");
-			moveObject.transform.parent = transform;
-		}
-		if (background == null) {
-			background = AddChild<UISprite>(gameObject, "Background");
-			background.depth = 1;
-		}
-		if (sprite == null) {
-			sprite = AddChild<UISprite>(moveObject, "Sprite");
-			sprite.depth = 2;
-		}
-		if (hideSprite == null) {
-			hideSprite = AddChild<UISprite>(moveObject, "Hide");
-			hideSprite.depth = 3;
-		}
-		if (bonusParticle == null) {
-			bonusParticle = AddChild<ParticleSystem>(gameObject, "Particle");
-		}
-		if (bonusParticle.GetComponent<Renderer>() == null) {
-			bonusParticle.gameObject.AddComponent<Renderer>();
-		}
-	}
-
-	static T AddChild<T>(GameObject parent, string name) where T : Component
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go.AddComponent<T>();
-	}
 }

@@ -242,33 +242,14 @@ public class BlockManager : MonoBehaviour
 	/// </summary>
 	public void CreateBlocks()
 	{
-		// 単独で動かしたシーン（ステージ 0 以下）はステージ 1
 		int stageNo = WorldManager.GetStageNumber();
-		if (stageNo <= 0) {
-			stageNo = 1;
-		}
 		blockColorTotal = Mathf.Clamp(int.Parse(WorldManager.GetStageData(stageNo - 1, StageData.DataOffset.ColorTotal)), 3, spriteNames.Count);
 
 		while (colorReleaseCounts.Count < spriteNames.Count) {
 			colorReleaseCounts.Add(0);
 		}
-		while (particleMaterials.Count < spriteNames.Count) {
-			particleMaterials.Add(new Material("particle_" + particleMaterials.Count));
-		}
-		if (slowBlockExplosionMaterial == null) {
-			slowBlockExplosionMaterial = new Material("slow_block_explosion");
-		}
 
 		if (blocks == null) {
-			if (blockScale == null) {
-				blockScale = gameObject;
-			}
-			if (blockBase == null) {
-				blockBase = new GameObject("BlockBase").AddComponent<Block>();
-				blockBase.transform.parent = blockScale.transform;
-			}
-			blockBase.Build();
-			blockBase.gameObject.SetActive(false);
 			blocks = new Block[blockTotalY, blockTotalX];
 		}
 

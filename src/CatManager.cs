@@ -159,11 +159,6 @@ public class CatManager : MonoBehaviour
 	{
 		this.catNo = catNo;
 		this.identityNo = identityNo;
-		if (catSprite == null) {
-			GameObject go = new GameObject("Sprite");
-			go.transform.parent = transform;
-			catSprite = go.AddComponent<UISprite>();
-		}
 		if (MainManager.instance != null && MainManager.instance.catAtlasList != null) {
 			catSprite.atlas = MainManager.instance.catAtlasList.GetAtlas(catNo);
 		}

@@ -5058,6 +5058,7 @@ public class StageModeManager : GameManager
 	void InitExchange()
 	{
 		exchangeCheckWindow.text = BuyDiamondButton.GetDescriptionText(buyExchangeButton.itemType);
+		exchangeCheckWindow.openFinish = ExchangeTargetSelectStart;
 	}
 
 	/// <summary>

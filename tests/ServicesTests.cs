@@ -129,11 +129,17 @@ public class ServicesTests : IDisposable
 		void Shared() { shared++; }
 	}
 
+	/// <summary>The stage's share button, its panel shown as after a clear (the stage picks Twitter or LINE at random: Twitter here).</summary>
 	NormalTweetButton ShareButton(out Receiver receiver)
 	{
 		Host.NewGame();
-		Host.Load("Cage");
-		NormalTweetButton button = Host.Find<NormalTweetButton>();
+		WorldManager.SetStageNumber(1);
+		Host.Load("Stage");
+		StageModeManager stage = Host.Find<StageModeManager>();
+		DiamondShop.ResultSocialLineFlag = false;
+		stage.social.SetActive(true);
+		Engine.Frame();
+		NormalTweetButton button = stage.snsButton;
 		receiver = new GameObject("Receiver").AddComponent<Receiver>();
 		button.target = receiver.gameObject;
 		button.methodName = "Shared";
@@ -158,7 +164,7 @@ public class ServicesTests : IDisposable
 	}
 
 	[Theory]
-	[InlineData(true, false, false, "LINE", "#catlife_game")]	// the shop's LINE flag; without InputFlag the text itself
+	[InlineData(true, false, false, "LINE", null)]	// the shop's LINE flag; without InputFlag the button's text itself
 	[InlineData(true, true, true, "Twitter", "edited")]		// a Twitter-only button ignores the LINE flag
 	public void TheShopsLineFlagSharesThroughLineUnlessTheButtonIsTwitterOnly(bool lineFlag, bool twitterOnly, bool inputFlag, string app, string text)
 	{
@@ -171,8 +177,8 @@ public class ServicesTests : IDisposable
 
 		Scenes.Click("ShareButton");
 
-		Assert.Equal(app == "LINE" ? text : null, LineManager.lastText);
-		Assert.Equal(app == "Twitter" ? text : null, TwitterManager.lastText);
+		Assert.Equal(app == "LINE" ? text ?? button.text : null, LineManager.lastText);
+		Assert.Equal(app == "Twitter" ? text ?? button.text : null, TwitterManager.lastText);
 		Assert.Equal(1, receiver.shared);
 	}
 
