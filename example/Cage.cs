@@ -95,6 +95,7 @@ public static partial class Scenes
 		GameObject go = New("CatIcon", parent, false);
 		CatIcon icon = go.AddComponent<CatIcon>();
 		icon.catManager = New("Cat", go.transform).AddComponent<CatManager>();
+		icon.catManager.catSprite = Sprite("catSprite", icon.catManager.transform, "");
 		icon.iconSprite = Sprite("iconSprite", go.transform, "");
 		icon.lockSprite = Sprite("lockSprite", go.transform, "lock");
 		icon.heartSprite = Sprite("heartSprite", go.transform, "heart");

@@ -5060,6 +5060,7 @@ public class StageModeManager : GameManager
 	void InitExchange()
 	{
 		exchangeCheckWindow.text = BuyDiamondButton.GetDescriptionText(buyExchangeButton.itemType);
+		exchangeCheckWindow.openFinish = ExchangeTargetSelectStart;
 	}
 
 	/// <summary>

@@ -109,15 +109,26 @@ public class ServicesTests : IDisposable
 	string SharedText(string app)
 	{
 		string mark = "[" + app + "] shared: ";
-		return log.ToString().Split('\n').Select(l => l.TrimEnd('\r')).Where(l => l.Contains(mark)).Select(l => l.Substring(l.IndexOf(mark) + mark.Length)).LastOrDefault();
+		string all = log.ToString();
+		int start = all.LastIndexOf(mark);
+		if (start < 0) return null;
+		string rest = all.Substring(start + mark.Length);
+		int end = rest.IndexOf(Environment.NewLine + "[");
+		return end < 0 ? rest.Substring(0, rest.Length - Environment.NewLine.Length) : rest.Substring(0, end);
 	}
 
+	/// <summary>The stage's share button, its panel shown as after a clear (the stage picks Twitter or LINE at random: Twitter here).</summary>
 	NormalTweetButton ShareButton(out Receiver receiver)
 	{
 		Host.NewGame();
 		UnityEngine.Debug.output = log;
-		Host.Load("Cage");
-		NormalTweetButton button = Host.Find<NormalTweetButton>();
+		WorldManager.SetStageNumber(1);
+		Host.Load("Stage");
+		StageModeManager stage = Host.Find<StageModeManager>();
+		DiamondShop.ResultSocialLineFlag = false;
+		stage.social.SetActive(true);
+		Engine.Frame();
+		NormalTweetButton button = stage.snsButton;
 		receiver = new GameObject("Receiver").AddComponent<Receiver>();
 		button.target = receiver.gameObject;
 		button.methodName = "Shared";
@@ -142,7 +153,7 @@ public class ServicesTests : IDisposable
 	}
 
 	[Theory]
-	[InlineData(true, false, false, "LINE", "#catlife_game")]	// the shop's LINE flag; without InputFlag the text itself
+	[InlineData(true, false, false, "LINE", null)]	// the shop's LINE flag; without InputFlag the button's text itself
 	[InlineData(true, true, true, "Twitter", "edited")]		// a Twitter-only button ignores the LINE flag
 	public void TheShopsLineFlagSharesThroughLineUnlessTheButtonIsTwitterOnly(bool lineFlag, bool twitterOnly, bool inputFlag, string app, string text)
 	{
@@ -155,8 +166,8 @@ public class ServicesTests : IDisposable
 
 		Scenes.Click("ShareButton");
 
-		Assert.Equal(app == "LINE" ? text : null, SharedText("LINE"));
-		Assert.Equal(app == "Twitter" ? text : null, SharedText("Twitter"));
+		Assert.Equal(app == "LINE" ? text ?? button.text : null, SharedText("LINE"));
+		Assert.Equal(app == "Twitter" ? text ?? button.text : null, SharedText("Twitter"));
 		Assert.Equal(1, receiver.shared);
 	}
 
