@@ -147,10 +147,10 @@ public static partial class Scenes
 	public static void Pinch(Vector3 c, float spread1, float spread2)
 	{
 		int steps = Mathf.Max(1, Mathf.CeilToInt(Mathf.Abs(spread2 - spread1) / 20f));
-		for (int i = 0; i <= steps + 1; i++)
+		for (int i = 0; i <= steps + 2; i++)
 		{
 			float spread = spread1 + (spread2 - spread1) * Math.Clamp((i - 1f) / steps, 0f, 1f);
-			TouchPhase phase = i == 0 ? TouchPhase.Began : i <= steps ? TouchPhase.Moved : TouchPhase.Ended;
+			TouchPhase phase = i == 0 ? TouchPhase.Began : i <= steps + 1 ? TouchPhase.Moved : TouchPhase.Ended;
 			Input.SetTouches(new Touch { position = c - new Vector3(spread / 2, 0), phase = phase }, new Touch { fingerId = 1, position = c + new Vector3(spread / 2, 0), phase = phase });
 			Frame();
 		}
