@@ -16,6 +16,7 @@ public static partial class Scenes
 		("CouplingButton", BuyDiamondButton.ItemType.CouplingShortening, false, false),
 		("CatButton", BuyDiamondButton.ItemType.Cat22, false, false),
 		("BedButton", BuyDiamondButton.ItemType.Bed3, false, false),
+		("BowlButton", BuyDiamondButton.ItemType.Bowl1, false, false),
 		("EventShopButton", BuyDiamondButton.ItemType.EventShop1, false, false),
 		("TicketButton", BuyDiamondButton.ItemType.EventContinueTicket, true, false),
 	};

@@ -324,7 +324,7 @@ public class BuyDiamondButton : MonoBehaviour {
 		new Item(){titleJP = "ベッド11",				titleEN = "Bed11",			textJP = "ハロウィン仕様のベッド。\nカボチャのぬいぐるみは\n頭にも被れちゃう♪", 
 			textEN = "ハロウィン仕様のベッド。\nカボチャのぬいぐるみは\n頭にも被れちゃう♪",itemSpriteName = "shop_icon_bed_11",itemAtlasName = "Shop",  itemPrice = 25, addNum=11, category = BuyDiamondWindow.Category.Bed},
 		new Item(){titleJP = "エサ入れ1", titleEN = "Bowl1",				textJP = "一般的な\n使いやすいエサ入れ。\n", 
-			textEN = "一般的な\n使いやすいエサ入れ。\n",itemSpriteName = "shop_icon_bowl_1", itemAtlasName = "Shop", addNum=1,category = BuyDiamondWindow.Category.Bowl},
+			textEN = "一般的な\n使いやすいエサ入れ。\n",itemSpriteName = "shop_icon_bowl_1", itemAtlasName = "Shop", itemPrice = 5,addNum=1,category = BuyDiamondWindow.Category.Bowl},
 		new Item(){titleJP = "エサ入れ2", titleEN = "Bowl2",				textJP = "ガラスの器になり、\nおしゃれ感UP！\n", 
 			textEN = "ガラスの器になり、\nおしゃれ感UP！\n",itemSpriteName = "shop_icon_bowl_2", itemAtlasName = "Shop", 			  itemPrice = 5,addNum=2,category = BuyDiamondWindow.Category.Bowl},
 		new Item(){titleJP = "エサ入れ3", titleEN = "Bowl3",				textJP = "猫耳の付いたエサ入れ。\nお顔もついてとてもキュート！\n", 

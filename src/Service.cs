@@ -195,7 +195,7 @@ public static class Service
 	)
 	{
 
-		var joe = JsonManager.Create("http://api.game-server.example:8080/jewels12web/rest/device/loadChangeCode", success, failure, @finally
+		var joe = JsonManager.Create("https://api.game-server.example:8080/jewels12web/rest/device/loadChangeCode", success, failure, @finally
 			, "device_id", deviceId);
 		joe.Start();
 
@@ -215,7 +215,7 @@ public static class Service
 	)
 	{
 
-		var joe = JsonManager.Create("http://api.game-server.example:8080/jewels12web/rest/device/executeDeviceChange", success, failure, @finally
+		var joe = JsonManager.Create("https://api.game-server.example:8080/jewels12web/rest/device/executeDeviceChange", success, failure, @finally
 			, "device_id", deviceId
 			, "invitation_code", invitationCode
 			, "change_code", changeCode

@@ -140,12 +140,14 @@ public class ShopTests
 	// 3. Rows with their own rules
 
 	[Theory]
-	[InlineData("BedButton", ORMAccess.CategoryType.Bed, 3, 42)]
-	[InlineData("CatButton", ORMAccess.CategoryType.Cat, 22, 41)]
-	public void RoomItemsAndTheExchangeCatGoIntoTheOwnedItems(string button, ORMAccess.CategoryType category, int id, int shopCategory)
+	[InlineData("BedButton", ORMAccess.CategoryType.Bed, 3, 42, 10)]
+	[InlineData("CatButton", ORMAccess.CategoryType.Cat, 22, 41, 8)]
+	[InlineData("BowlButton", ORMAccess.CategoryType.Bowl, 1, 43, 5)]
+	public void RoomItemsAndTheExchangeCatGoIntoTheOwnedItems(string button, ORMAccess.CategoryType category, int id, int shopCategory, int price)
 	{
 		Shop(10);
 		Buy(button);
+		Assert.Equal(10 - price, Data.diamondPoint);
 		Assert.NotNull(SaveData.instance.oRMAccess.GetDataItemOne(category, id, 0));
 		Assert.Contains("\"item_id\":" + id, Saved);
 		AssertFields(Posted("insertUserGetItems").Single(), "item_category=" + (int)category + " item_id=" + id + " user_state01=0 user_state02=0");
