@@ -1556,9 +1556,9 @@ public class StageModeManager : GameManager
 		timeGauge.stageModeManager = this;
 
 		// タイムゲージの表示
-		bool flag = timeGauge.maxTime > 0;
-		timeGauge.gameObject.SetActive(flag);
-		timeInfLabel.gameObject.SetActive(!flag);
+		bool hasTimeLimit = timeGauge.maxTime > 0;
+		timeGauge.gameObject.SetActive(hasTimeLimit);
+		timeInfLabel.gameObject.SetActive(!hasTimeLimit);
 
 		// アニメーション用数値初期化
 		defaultScale = plusScoreLabel.transform.localScale;
