@@ -1678,9 +1678,9 @@ public class StageModeManager : GameManager
 
 			// A coin flip mirrors the cat to the other side.
 			if (Random.Range(0, 2) == 1) {
-				Vector3 vec = catIcon.transform.localPosition;
-				vec.x = -vec.x;
-				catIcon.transform.localPosition = vec;
+				Vector3 catPosition = catIcon.transform.localPosition;
+				catPosition.x = -catPosition.x;
+				catIcon.transform.localPosition = catPosition;
 			}
 
 			catIcon.nonWall = true;
@@ -1983,13 +1983,13 @@ public class StageModeManager : GameManager
 							Block block = blockList[randomID];
 							targetBlock.Add(block);
 
-							Vector3 vec = block.transform.localPosition;
+							Vector3 targetPosition = block.transform.localPosition;
 							// Block positions are local to the scaled board, so they are
 							// multiplied by its scale to match the cat's coordinates.
-							vec.x = vec.x * blockManager.blockScale.transform.localScale.x;
-							vec.y = vec.y * blockManager.blockScale.transform.localScale.y;
+							targetPosition.x = targetPosition.x * blockManager.blockScale.transform.localScale.x;
+							targetPosition.y = targetPosition.y * blockManager.blockScale.transform.localScale.y;
 
-							catIcon.SetTouchVelocity(vec);
+							catIcon.SetTouchVelocity(targetPosition);
 							// Removed so the second pick of this round cannot take the same block.
 							blockList.RemoveAt(randomID);
 							catEat = true;
@@ -2253,9 +2253,9 @@ public class StageModeManager : GameManager
 			}
 
 			#region レベルアップ演出
-			Vector3 vec = levelMeter.transform.localPosition;
-			vec.y = 270;
-			levelMeter.transform.localPosition = vec;
+			Vector3 meterPosition = levelMeter.transform.localPosition;
+			meterPosition.y = 270;
+			levelMeter.transform.localPosition = meterPosition;
 			levelMeter.notStart = true;
 			levelMeter.Init();
 			levelMeter.gameObject.SetActive(true);
