@@ -1862,10 +1862,10 @@ public class StageModeManager : GameManager
 			// On the first flower the box slides in from 200 units to the left over half the move
 			// time.
 			if (!flowerBox.gameObject.activeSelf) {
-				float tempFloat = 200;
-				flowerBox.gameObject.transform.localPosition += Vector3.left * tempFloat;
+				float slideDistance = 200;
+				flowerBox.gameObject.transform.localPosition += Vector3.left * slideDistance;
 				flowerBox.gameObject.SetActive(true);
-				iTween.MoveTo(flowerBox.gameObject, iTween.Hash("x", flowerBox.gameObject.transform.localPosition.x + tempFloat, "islocal", true, "time", FlowerMoveTime * 0.5f, "easetype", iTween.EaseType.easeOutBack));
+				iTween.MoveTo(flowerBox.gameObject, iTween.Hash("x", flowerBox.gameObject.transform.localPosition.x + slideDistance, "islocal", true, "time", FlowerMoveTime * 0.5f, "easetype", iTween.EaseType.easeOutBack));
 			}
 		}
 		else
