@@ -2023,15 +2023,15 @@ public class StageModeManager : GameManager
 				{
 					// With no special block on the board, up to SpecialCreateNum are created. The
 					// next free frame finds them in GetNotExplosionSpecialBlock.
-					bool ret = false;
+					bool created = false;
 					for (int i = 0; i < SpecialCreateNum; i++) {
 						if (blockManager.SetSpecialBlock()) {
-							ret = true;
+							created = true;
 						}
 					}
 
 					// 特殊ブロックを生成できなかった場合はスコア加算へ
-					if (!ret)
+					if (!created)
 					{
 						// If none could be created, the remaining moves go straight to the score
 						// bonus.
