@@ -2095,11 +2095,11 @@ public class StageModeManager : GameManager
 			catClearLogo.gameObject.SetActive(true);
 
 			#region CatSelectManagerのsetCageCatsModeYesで指定している数
-			int num = 0;
+			int maxCageCats = 0;
             #endregion
 
 			// ケージのネコを取得
-			List<Tbl_User_Item> cageCatList = CageManager.GetCageCatsShuffle(num);
+			List<Tbl_User_Item> cageCatList = CageManager.GetCageCatsShuffle(maxCageCats);
 
 			for (int i = 0, length = clearCatIconList.Count; i < length; i ++)
 			{
