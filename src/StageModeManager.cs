@@ -2233,20 +2233,20 @@ public class StageModeManager : GameManager
 			SaveData.instance.data.chancePoint++;
 		}
 
-		int tempScore = score.currentValue;
+		int resultScore = score.currentValue;
 
 		// Events and battles have no stars. SetRecord returns the score to log, which includes the
 		// furniture bonus and, in accumulating events, the running total.
 		if (StageData.EndlessEventFlag || BattleFlag)
 		{
-			tempScore = SetRecord();
+			resultScore = SetRecord();
 			starManager.gameObject.SetActive(false);
 		} else {
 			// Stars depend on the score: at or above Star2 gives 3, at or above Star1 gives 2,
 			// anything else 1. With thresholds 20000 and 40000, a score of 30000 gives 2.
-			if (tempScore >= int.Parse(WorldManager.GetStageData(WorldManager.GetStageNumber() - 1, StageData.DataOffset.Star2))) {
+			if (resultScore >= int.Parse(WorldManager.GetStageData(WorldManager.GetStageNumber() - 1, StageData.DataOffset.Star2))) {
 				starTotal = 3;
-			} else if (tempScore >= int.Parse(WorldManager.GetStageData(WorldManager.GetStageNumber() - 1, StageData.DataOffset.Star1))) {
+			} else if (resultScore >= int.Parse(WorldManager.GetStageData(WorldManager.GetStageNumber() - 1, StageData.DataOffset.Star1))) {
 				starTotal = 2;
 			} else {
 				starTotal = 1;
@@ -2310,7 +2310,7 @@ public class StageModeManager : GameManager
 			colorDatas.Add("user_state02");
 			colorDatas.Add(restTouchTotal.ToString());
 			colorDatas.Add("user_state03");
-			colorDatas.Add(tempScore.ToString());
+			colorDatas.Add(resultScore.ToString());
 			colorDatas.Add("user_state04");
 			colorDatas.Add(continueCount.ToString());
 			colorDatas.Add("app_ver");
