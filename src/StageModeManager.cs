@@ -2584,13 +2584,13 @@ public class StageModeManager : GameManager
 		// The bonus is score × furnitureBonus, at least 10, rounded down to a multiple of 10.
 		// 12345 × 0.035 = 432 becomes 430, and a score of 0 still gives 10.
 		if (furnitureFlag) {
-			int tempScore = (int)(score.currentValue * furnitureBonus);
-			if (tempScore < 10) {
-				tempScore = 10;
+			int bonusPoint = (int)(score.currentValue * furnitureBonus);
+			if (bonusPoint < 10) {
+				bonusPoint = 10;
 			}
-			tempScore /= 10;
-			tempScore *= 10;
-			return tempScore;
+			bonusPoint /= 10;
+			bonusPoint *= 10;
+			return bonusPoint;
 		}
 
 		return 0;
@@ -2608,13 +2608,13 @@ public class StageModeManager : GameManager
 
 		bonusScoreAnime = true;
 
-		int tempScore = GetFurnitureBonusPoint();
+		int bonusPoint = GetFurnitureBonusPoint();
 		// SetRecord already counted this bonus in the reported score; adding it here makes the
 		// shown score end on the same figure.
-		score.currentValue += tempScore;
+		score.currentValue += bonusPoint;
 
 		bonusScoreLabel.text = !MainManager.instance.GetLanguageIsJapanese(false) ? "Furniture Bonus!\n" : "グッズボーナス！\n+";
-		bonusScoreLabel.text += tempScore;
+		bonusScoreLabel.text += bonusPoint;
 
 		bonusScoreLabel.transform.localScale = bonusDefaultScale * 2f;
 		bonusScoreLabel.gameObject.SetActive(true);
