@@ -1687,8 +1687,8 @@ public class StageModeManager : GameManager
 			catIcon.SetDefaultScale();
 
 			SetExplosionAnime();
-			catIcon.CatMotion[12].motionTime = 0.8f;
-			catIcon.CatMotion[11].motionTime = 0.8f;
+			catIcon.CatMotion[(int)CatManager.MotionType.TouchRun].motionTime = 0.8f;
+			catIcon.CatMotion[(int)CatManager.MotionType.TouchWalk].motionTime = 0.8f;
 
 			catObject.SetActive(false);
 			clearCatObject.SetActive(false);
@@ -1705,19 +1705,19 @@ public class StageModeManager : GameManager
 		switch (explosionNum)
 		{
 		case 1:
-			catIcon.CatMotion[12].nextMotionType = CatManager.MotionType.Sleep;
-			catIcon.CatMotion[11].nextMotionType = CatManager.MotionType.Sleep;
-			catIcon.CatMotion[24].motionTime = 0.75f;
+			catIcon.CatMotion[(int)CatManager.MotionType.TouchRun].nextMotionType = CatManager.MotionType.Sleep;
+			catIcon.CatMotion[(int)CatManager.MotionType.TouchWalk].nextMotionType = CatManager.MotionType.Sleep;
+			catIcon.CatMotion[(int)CatManager.MotionType.Sleep].motionTime = 0.75f;
 			break;
 		case 2:
-			catIcon.CatMotion[12].nextMotionType = CatManager.MotionType.Stroke;
-			catIcon.CatMotion[11].nextMotionType = CatManager.MotionType.Stroke;
-			catIcon.CatMotion[0].motionTime = 0.75f;
+			catIcon.CatMotion[(int)CatManager.MotionType.TouchRun].nextMotionType = CatManager.MotionType.Stroke;
+			catIcon.CatMotion[(int)CatManager.MotionType.TouchWalk].nextMotionType = CatManager.MotionType.Stroke;
+			catIcon.CatMotion[(int)CatManager.MotionType.Stroke].motionTime = 0.75f;
 			break;
 		case 3:
-			catIcon.CatMotion[12].nextMotionType = CatManager.MotionType.Eat;
-			catIcon.CatMotion[11].nextMotionType = CatManager.MotionType.Eat;
-			catIcon.CatMotion[1].motionTime = 0.75f;
+			catIcon.CatMotion[(int)CatManager.MotionType.TouchRun].nextMotionType = CatManager.MotionType.Eat;
+			catIcon.CatMotion[(int)CatManager.MotionType.TouchWalk].nextMotionType = CatManager.MotionType.Eat;
+			catIcon.CatMotion[(int)CatManager.MotionType.Eat].motionTime = 0.75f;
 			break;
 		}
 	}
