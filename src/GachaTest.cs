@@ -390,7 +390,7 @@ public class GachaTest : MonoBehaviour {
         gachaWindowOpenFlag = false;
         UpdateGachaPrice();
 
-        int dressUpIndex = 19;
+        int dressUpIndex = (int)BuyDiamondButton.ItemType.DressUpGacha;
 
         if (BuyDiamondButton.itemList[dressUpIndex] != null && payItemSpriteDress != null)
         {
@@ -487,8 +487,8 @@ public class GachaTest : MonoBehaviour {
 		
         if (gachaId == 2)
         {
-            int index = 19;
-            BuyDiamondWindow.SendUserItemsData((int)categoryList[prizeNo].category[pieceListNo], 6, categoryList[prizeNo].itemId[pieceListNo],
+            int index = (int)BuyDiamondButton.ItemType.DressUpGacha;
+            BuyDiamondWindow.SendUserItemsData((int)categoryList[prizeNo].category[pieceListNo], (int)BuyDiamondWindow.ItemId.DressUpGacha, categoryList[prizeNo].itemId[pieceListNo],
                                                categoryList[prizeNo].itemNum[pieceListNo], itemUnique, BuyDiamondButton.itemList[index].currency != BuyDiamondButton.CurrencyType.Coin
                                                ? (int)BuyDiamondWindow.Category.HamsterGacha : (int)BuyDiamondWindow.Category.CoinGacha,
                                                categoryList[prizeNo].id + pieceListNo, (int)logPercent,BuyDiamondButton.itemList[index].itemPrice);
