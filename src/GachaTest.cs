@@ -527,18 +527,18 @@ public class GachaTest : MonoBehaviour {
 			
 				if(roulette_list[i].e_cat == (int)BuyDiamondWindow.Category.Permission)
 				{
-					bool flag  = false;
+					bool haveCat  = false;
 					for(int j = 0,jj = SaveData.instance.tbl_user_catList.Count;j < jj;++j)
 					{
 						if(SaveData.instance.tbl_user_catList[j] == null) continue;
 						if(SaveData.instance.tbl_user_catList[j].item_id == roulette_list[i].e_id)
 						{
-							flag = true;
+							haveCat = true;
 							break;
 						}
 					}
 					
-					if(flag)	continue;
+					if(haveCat)	continue;
 				}
 
                 category = new Category();
@@ -584,17 +584,17 @@ public class GachaTest : MonoBehaviour {
                 if (rouletteNum != roulette_list[i].gacca_id) continue;
                 if (roulette_list[i].piece_id < 0)
 				{
-					bool flag  = false;
+					bool alreadyListed  = false;
                     for (int j = 0, cNum = categoryList.Count; j < cNum; ++j)
 					{
                         if (categoryList[j] == null) continue;
                         if (-categoryList[j].p_id == roulette_list[i].piece_id)
 						{
-							flag = true;
+							alreadyListed = true;
 							break;
 						}
 					}
-					if(!flag)
+					if(!alreadyListed)
 					{
                         Category category = new Category();
                         category.id = roulette_list[i].id;
