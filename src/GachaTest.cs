@@ -122,7 +122,7 @@ public class GachaTest : MonoBehaviour {
         new RouletteList { id = 40, gacca_id = 2, weight = 10, piece_id = 40, piece_weight = -1, name = "尻尾", e_cat = 75, e_id = 3, e_vol = 9, rare = 1 },
         new RouletteList { id = 41, gacca_id = 2, weight = 10, piece_id = 41, piece_weight = -1, name = "尻尾", e_cat = 75, e_id = 3, e_vol = 10, rare = 1 },
     };
-    private static Comparison<Category> tg;
+    private static Comparison<Category> compareByPieceId;
 
     private void Start()
     {
@@ -611,8 +611,8 @@ public class GachaTest : MonoBehaviour {
 				}
 			}
 
-            tg = (cat1, cat2) => cat1.p_id - cat2.p_id;
-            categoryList.Sort(tg);
+            compareByPieceId = (cat1, cat2) => cat1.p_id - cat2.p_id;
+            categoryList.Sort(compareByPieceId);
 	}
 		
 	
