@@ -167,10 +167,9 @@ public class GachaTest : MonoBehaviour {
 
 		if(hamsterAnimation != null && hamsterAnimation.gameObject.activeInHierarchy)
 		{
-			DressUp.Type type = DressUp.Type.Max;
 			for(int i = 0;i < (int)DressUp.Type.Max;i++)
 			{
-				type = (DressUp.Type)i;
+				DressUp.Type type = (DressUp.Type)i;
 				hamsterAnimation.ChangeDressItemNo(type,(int)type==categoryList[prizeNo].itemId[pieceListNo] ? categoryList[prizeNo].itemNum[pieceListNo] : 0);
 			}
 		}
@@ -510,8 +509,6 @@ public class GachaTest : MonoBehaviour {
 		if(roulette_list != null && roulette_list.Count > 0)
 		{
             categoryList.Clear();
-            Category category = null;
-            int existsIndex = -1;
 			for(int i = 0,ii = roulette_list.Count;i < ii;++i)
             {
                 if (roulette_list[i] == null) continue;
@@ -541,9 +538,9 @@ public class GachaTest : MonoBehaviour {
 					if(haveCat)	continue;
 				}
 
-                category = new Category();
+                Category category = new Category();
 
-                existsIndex = -1;
+                int existsIndex = -1;
                 for (int j = 0, cNum = categoryList.Count; j < cNum; ++j)
 				{
                     if (categoryList[j] == null) continue;
