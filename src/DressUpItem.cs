@@ -33,7 +33,7 @@ public class DressUpItem : MonoBehaviour
 
 		// ハムスターに服を着せる
 		DressUp.Type type = DressUp.Type.Max;
-		for( int i = 0; i < 4; i++ )
+		for( int i = 0; i < (int)DressUp.Type.Max; i++ )
 		{
 			type = (DressUp.Type)i;
 			// Only the window's base category gets this item; the other three slots are set to 0,
