@@ -22,9 +22,9 @@ public class DressUpItem : MonoBehaviour
 
 		// GetDress encodes state in one signed count: negative means worn, positive means owned
 		// but not worn, zero means not held. The magnitude is the quantity either way.
-		int num = SaveData.instance.GetDress( category, itemNo );
-		useFlag = ( num <= - 1 );
-		haveFlag = ( 1 <= num || useFlag );
+		int dressNum = SaveData.instance.GetDress( category, itemNo );
+		useFlag = ( dressNum <= - 1 );
+		haveFlag = ( 1 <= dressNum || useFlag );
 
 		// Unowned items show the plain sprite; owned ones show the hamster preview instead.
 		itemSprite.gameObject.SetActive( !haveFlag );
@@ -43,8 +43,8 @@ public class DressUpItem : MonoBehaviour
 
 		if( itemNumLabel != null )
 		{
-			if( num == 0 ) itemNumLabel.text = string.Empty;
-			else           itemNumLabel.text = "x" + ( num >= 0 ? num : -num );
+			if( dressNum == 0 ) itemNumLabel.text = string.Empty;
+			else           itemNumLabel.text = "x" + ( dressNum >= 0 ? dressNum : -dressNum );
 		}
 	}
 
