@@ -32,10 +32,9 @@ public class DressUpItem : MonoBehaviour
 		checkSprite.gameObject.SetActive( useFlag );
 
 		// ハムスターに服を着せる
-		DressUp.Type type = DressUp.Type.Max;
 		for( int i = 0; i < (int)DressUp.Type.Max; i++ )
 		{
-			type = (DressUp.Type)i;
+			DressUp.Type type = (DressUp.Type)i;
 			// Only the window's base category gets this item; the other three slots are set to 0,
 			// so the preview shows a single item.
 			hamsterAnimation.ChangeDressItemNo( type, ( type == dressUpWindow.baseCategory ? itemNo : 0 ) );
