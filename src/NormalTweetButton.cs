@@ -35,13 +35,13 @@ public class NormalTweetButton : MonoBehaviour {
 	{
 		if (!Application.isPlaying) return;
 
-        bool flag = DiamondShop.ResultSocialLineFlag == false || twitterOnly;
-		if(flag && !TwitterManager.IsExistApplication || !flag && !LineManager.IsExistApplication){
+        bool useTwitter = DiamondShop.ResultSocialLineFlag == false || twitterOnly;
+		if(useTwitter && !TwitterManager.IsExistApplication || !useTwitter && !LineManager.IsExistApplication){
 			errorLabel.text = MainManager.instance.GetLanguageIsJapanese(false) ? "インストールしてないよ！" : "Not installed!";
 			errorWindow.openFlag = true;
 			return;
 		}
-		if(flag){	// twitter
+		if(useTwitter){	// twitter
 			if(InputFlag)
 			{
 				TwitterManager.Tweet(textLabel.text, gameObject,"TweetSuccses");
