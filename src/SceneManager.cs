@@ -69,11 +69,11 @@ public class SceneManager : MonoBehaviour {
         {
             if (sceneObject[i] != null)
             {
-                GameObject obj = sceneObject[i].IsChange(scene);
+                GameObject sceneGameObject = sceneObject[i].IsChange(scene);
 
-                if (obj != null)
+                if (sceneGameObject != null)
                 {
-                    ChangeSceneObject(obj);
+                    ChangeSceneObject(sceneGameObject);
 
                     scene = sceneObject[i].scene;
 
