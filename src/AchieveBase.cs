@@ -78,10 +78,9 @@ public class AchieveBase : MonoBehaviour
 			}
 			else
 			{
-				System.TimeSpan ts = new System.TimeSpan (0, 0, 0, 0, 0);
 				// Play time is cut to whole seconds, and the minutes are dropped, so the label
 				// only ever shows whole hours.
-				ts = System.TimeSpan.FromSeconds ((int)SaveData.instance.data.playTime);
+				System.TimeSpan ts = System.TimeSpan.FromSeconds ((int)SaveData.instance.data.playTime);
 				float hour = ts.Hours;
 
 				if (ts.Days > 0) 
