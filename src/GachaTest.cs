@@ -235,9 +235,9 @@ public class GachaTest : MonoBehaviour {
         {
             if (categoryList[prizeNo].category[pieceListNo] == BuyDiamondWindow.Category.DressUpGacha)
             {
-                int dressBuyFlag = SaveData.instance.GetDress((DressUp.Type)categoryList[prizeNo].itemId[pieceListNo], categoryList[prizeNo].itemNum[pieceListNo]);
+                int dressNum = SaveData.instance.GetDress((DressUp.Type)categoryList[prizeNo].itemId[pieceListNo], categoryList[prizeNo].itemNum[pieceListNo]);
 
-                newSprite.SetActive((Math.Abs(dressBuyFlag) <= 0));
+                newSprite.SetActive((Math.Abs(dressNum) <= 0));
             }
             else
             {
