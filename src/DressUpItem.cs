@@ -22,9 +22,9 @@ public class DressUpItem : MonoBehaviour
 
 		// GetDress encodes state in one signed count: negative means worn, positive means owned
 		// but not worn, zero means not held. The magnitude is the quantity either way.
-		int num = SaveData.instance.GetDress( category, itemNo );
-		useFlag = ( num <= - 1 );
-		haveFlag = ( 1 <= num || useFlag );
+		int dressNum = SaveData.instance.GetDress( category, itemNo );
+		useFlag = ( dressNum <= - 1 );
+		haveFlag = ( 1 <= dressNum || useFlag );
 
 		// Unowned items show the plain sprite; owned ones show the hamster preview instead.
 		itemSprite.gameObject.SetActive( !haveFlag );
@@ -32,10 +32,9 @@ public class DressUpItem : MonoBehaviour
 		checkSprite.gameObject.SetActive( useFlag );
 
 		// ハムスターに服を着せる
-		DressUp.Type type = DressUp.Type.Max;
-		for( int i = 0; i < 4; i++ )
+		for( int i = 0; i < (int)DressUp.Type.Max; i++ )
 		{
-			type = (DressUp.Type)i;
+			DressUp.Type type = (DressUp.Type)i;
 			// Only the window's base category gets this item; the other three slots are set to 0,
 			// so the preview shows a single item.
 			hamsterAnimation.ChangeDressItemNo( type, ( type == dressUpWindow.baseCategory ? itemNo : 0 ) );
@@ -43,8 +42,8 @@ public class DressUpItem : MonoBehaviour
 
 		if( itemNumLabel != null )
 		{
-			if( num == 0 ) itemNumLabel.text = string.Empty;
-			else           itemNumLabel.text = "x" + ( num >= 0 ? num : -num );
+			if( dressNum == 0 ) itemNumLabel.text = string.Empty;
+			else           itemNumLabel.text = "x" + ( dressNum >= 0 ? dressNum : -dressNum );
 		}
 	}
 

@@ -122,7 +122,7 @@ public class GachaTest : MonoBehaviour {
         new RouletteList { id = 40, gacca_id = 2, weight = 10, piece_id = 40, piece_weight = -1, name = "尻尾", e_cat = 75, e_id = 3, e_vol = 9, rare = 1 },
         new RouletteList { id = 41, gacca_id = 2, weight = 10, piece_id = 41, piece_weight = -1, name = "尻尾", e_cat = 75, e_id = 3, e_vol = 10, rare = 1 },
     };
-    private static Comparison<Category> tg;
+    private static Comparison<Category> compareByPieceId;
 
     private void Start()
     {
@@ -167,10 +167,9 @@ public class GachaTest : MonoBehaviour {
 
 		if(hamsterAnimation != null && hamsterAnimation.gameObject.activeInHierarchy)
 		{
-			DressUp.Type type = DressUp.Type.Max;
 			for(int i = 0;i < (int)DressUp.Type.Max;i++)
 			{
-				type = (DressUp.Type)i;
+				DressUp.Type type = (DressUp.Type)i;
 				hamsterAnimation.ChangeDressItemNo(type,(int)type==categoryList[prizeNo].itemId[pieceListNo] ? categoryList[prizeNo].itemNum[pieceListNo] : 0);
 			}
 		}
@@ -236,9 +235,9 @@ public class GachaTest : MonoBehaviour {
         {
             if (categoryList[prizeNo].category[pieceListNo] == BuyDiamondWindow.Category.DressUpGacha)
             {
-                int dressBuyFlag = SaveData.instance.GetDress((DressUp.Type)categoryList[prizeNo].itemId[pieceListNo], categoryList[prizeNo].itemNum[pieceListNo]);
+                int dressNum = SaveData.instance.GetDress((DressUp.Type)categoryList[prizeNo].itemId[pieceListNo], categoryList[prizeNo].itemNum[pieceListNo]);
 
-                newSprite.SetActive((Math.Abs(dressBuyFlag) <= 0));
+                newSprite.SetActive((Math.Abs(dressNum) <= 0));
             }
             else
             {
@@ -390,7 +389,7 @@ public class GachaTest : MonoBehaviour {
         gachaWindowOpenFlag = false;
         UpdateGachaPrice();
 
-        int dressUpIndex = 19;
+        int dressUpIndex = (int)BuyDiamondButton.ItemType.DressUpGacha;
 
         if (BuyDiamondButton.itemList[dressUpIndex] != null && payItemSpriteDress != null)
         {
@@ -487,8 +486,8 @@ public class GachaTest : MonoBehaviour {
 		
         if (gachaId == 2)
         {
-            int index = 19;
-            BuyDiamondWindow.SendUserItemsData((int)categoryList[prizeNo].category[pieceListNo], 6, categoryList[prizeNo].itemId[pieceListNo],
+            int index = (int)BuyDiamondButton.ItemType.DressUpGacha;
+            BuyDiamondWindow.SendUserItemsData((int)categoryList[prizeNo].category[pieceListNo], (int)BuyDiamondWindow.ItemId.DressUpGacha, categoryList[prizeNo].itemId[pieceListNo],
                                                categoryList[prizeNo].itemNum[pieceListNo], itemUnique, BuyDiamondButton.itemList[index].currency != BuyDiamondButton.CurrencyType.Coin
                                                ? (int)BuyDiamondWindow.Category.HamsterGacha : (int)BuyDiamondWindow.Category.CoinGacha,
                                                categoryList[prizeNo].id + pieceListNo, (int)logPercent,BuyDiamondButton.itemList[index].itemPrice);
@@ -510,8 +509,6 @@ public class GachaTest : MonoBehaviour {
 		if(roulette_list != null && roulette_list.Count > 0)
 		{
             categoryList.Clear();
-            Category category = null;
-            int existsIndex = -1;
 			for(int i = 0,ii = roulette_list.Count;i < ii;++i)
             {
                 if (roulette_list[i] == null) continue;
@@ -527,23 +524,23 @@ public class GachaTest : MonoBehaviour {
 			
 				if(roulette_list[i].e_cat == (int)BuyDiamondWindow.Category.Permission)
 				{
-					bool flag  = false;
+					bool haveCat  = false;
 					for(int j = 0,jj = SaveData.instance.tbl_user_catList.Count;j < jj;++j)
 					{
 						if(SaveData.instance.tbl_user_catList[j] == null) continue;
 						if(SaveData.instance.tbl_user_catList[j].item_id == roulette_list[i].e_id)
 						{
-							flag = true;
+							haveCat = true;
 							break;
 						}
 					}
 					
-					if(flag)	continue;
+					if(haveCat)	continue;
 				}
 
-                category = new Category();
+                Category category = new Category();
 
-                existsIndex = -1;
+                int existsIndex = -1;
                 for (int j = 0, cNum = categoryList.Count; j < cNum; ++j)
 				{
                     if (categoryList[j] == null) continue;
@@ -584,17 +581,17 @@ public class GachaTest : MonoBehaviour {
                 if (rouletteNum != roulette_list[i].gacca_id) continue;
                 if (roulette_list[i].piece_id < 0)
 				{
-					bool flag  = false;
+					bool alreadyListed  = false;
                     for (int j = 0, cNum = categoryList.Count; j < cNum; ++j)
 					{
                         if (categoryList[j] == null) continue;
                         if (-categoryList[j].p_id == roulette_list[i].piece_id)
 						{
-							flag = true;
+							alreadyListed = true;
 							break;
 						}
 					}
-					if(!flag)
+					if(!alreadyListed)
 					{
                         Category category = new Category();
                         category.id = roulette_list[i].id;
@@ -611,8 +608,8 @@ public class GachaTest : MonoBehaviour {
 				}
 			}
 
-            tg = (cat1, cat2) => cat1.p_id - cat2.p_id;
-            categoryList.Sort(tg);
+            compareByPieceId = (cat1, cat2) => cat1.p_id - cat2.p_id;
+            categoryList.Sort(compareByPieceId);
 	}
 		
 	
