@@ -37,7 +37,7 @@ public class CageTests
 
 	static string Description => Cage.descriptionWindow.openFlag ? Cage.descriptionWindow.textLabel.text : null;
 
-	// ---- 1. cat icons ----
+	// ---- cat icons ----
 
 	[Fact]
 	public void CageIconsDescribeLockedCatsOfferTheExchangeCatAndChangeTheShownCat()
@@ -174,7 +174,7 @@ public class CageTests
 		Assert.True(icon.dragContents.enabled);
 	}
 
-	// ---- 2. cat atlases ----
+	// ---- cat atlases ----
 
 	[Theory]
 	[InlineData(9, 1)]
@@ -192,7 +192,7 @@ public class CageTests
 		Assert.Null(new GameObject("Atlases").AddComponent<CatAtlasList>().GetAtlas(1));
 	}
 
-	// ---- 3. dress-up items ----
+	// ---- dress-up items ----
 
 	static DressUpItem Item(int no) => Get("DressUpItem" + no).GetComponent<DressUpItem>();
 
@@ -250,7 +250,7 @@ public class CageTests
 		Assert.Equal((int)BuyDiamondButton.ItemType.DressCapacity, shop.itemNo);
 	}
 
-	// ---- 4. the dress-up gacha ----
+	// ---- the dress-up gacha ----
 
 	static Row Prize(int piece, int weight, Category category, int id, int num, int rare, int pieceWeight = 1) =>
 		new Row { id = piece + 1, gacca_id = 2, piece_id = piece, piece_weight = pieceWeight, weight = weight, e_cat = (int)category, e_id = id, e_vol = num, rare = rare };
@@ -373,7 +373,7 @@ public class CageTests
 		Assert.Equal(1, SaveData.instance.GetDress(DressUp.Type.Head, 1));
 	}
 
-	// ---- 5. achievements ----
+	// ---- achievements ----
 
 	static List<AchieveBase> Frames => Host.Find<AchieveManager>().achieveFrameList;
 

@@ -66,7 +66,7 @@ public class ShopTests
 			Assert.True(pair[1] == request[pair[0]], pair[0] + ": expected " + pair[1] + ", got " + request[pair[0]]);
 	}
 
-	// 1. Buying with enough currency
+	// Buying with enough currency
 
 	[Theory]
 	[InlineData(true, "ねこじゃらし x3", "好きな場所のブロックを\n一つ破壊できます", "ネコ缶と交換しますか？")]
@@ -100,7 +100,7 @@ public class ShopTests
 		Assert.Equal((1, 0), (Data.hammerPoint, Data.diamondPoint));
 	}
 
-	// 2. Falling short
+	// Falling short
 
 	[Theory]
 	[InlineData("ShopButton", CurrencyType.Diamond, "DiamondShop")]
@@ -137,7 +137,7 @@ public class ShopTests
 		Assert.Equal(granted ? 1 : 0, Posted("insertUserItems").Count);
 	}
 
-	// 3. Rows with their own rules
+	// Rows with their own rules
 
 	[Theory]
 	[InlineData("BedButton", ORMAccess.CategoryType.Bed, 3, 42, 10)]
@@ -205,7 +205,7 @@ public class ShopTests
 		AssertFields(Posted("insertUserItems").Single(), "item_category=13 user_state01=3 user_state02=0 user_state03=3");
 	}
 
-	// 4. Rewards (BuyDiamondWindow.GetItem)
+	// Rewards (BuyDiamondWindow.GetItem)
 
 	[Theory]
 	[InlineData(Category.ContinueTicket, "continuePoint")]
@@ -286,7 +286,7 @@ public class ShopTests
 		Assert.Equal(1, Data.gachaFree);
 	}
 
-	// 5. Showing the shop
+	// Showing the shop
 
 	[Theory]
 	[InlineData(true, CurrencyType.Coin, "コイン5個と交換")]
