@@ -104,12 +104,12 @@ public static class Host
 	public static void Move(BlockManager b, params int[] prefer)
 	{
 		var swaps = new List<(int x, int y, int x2, int y2, int color)>();
-		for (int y = 0; y < 7; y++)
-			for (int x = 0; x < 7; x++)
+		for (int y = 0; y < b.blockTotalY; y++)
+			for (int x = 0; x < b.blockTotalX; x++)
 				for (int d = 0; d < 2; d++)
 				{
 					int x2 = x + 1 - d, y2 = y + d;
-					if (x2 > 6 || y2 > 6) continue;
+					if (x2 >= b.blockTotalX || y2 >= b.blockTotalY) continue;
 					if (Line(b, x, y, x2, y2, x, y)) swaps.Add((x, y, x2, y2, b.blocks[y2, x2].blockColor));
 					if (Line(b, x, y, x2, y2, x2, y2)) swaps.Add((x, y, x2, y2, b.blocks[y, x].blockColor));
 				}
@@ -122,7 +122,7 @@ public static class Host
 	static bool Line(BlockManager b, int ax, int ay, int bx, int by, int x, int y)
 	{
 		Func<int, int, int> color = (cx, cy) => {
-			if (cx < 0 || cy < 0 || cx > 6 || cy > 6) return -1;
+			if (cx < 0 || cy < 0 || cx >= b.blockTotalX || cy >= b.blockTotalY) return -1;
 			if (cx == ax && cy == ay) { cx = bx; cy = by; } else if (cx == bx && cy == by) { cx = ax; cy = ay; }
 			return b.blocks[cy, cx].blockColor;
 		};
