@@ -113,8 +113,8 @@ public static class Host
 					if (Line(b, x, y, x2, y2, x, y)) swaps.Add((x, y, x2, y2, b.blocks[y2, x2].blockColor));
 					if (Line(b, x, y, x2, y2, x2, y2)) swaps.Add((x, y, x2, y2, b.blocks[y, x].blockColor));
 				}
-		var s = swaps.OrderBy(m => prefer.Contains(m.color) ? 0 : 1).First();
-		Scenes.Drag(At(s.x, s.y), At(s.x2, s.y2));
+		var swap = swaps.OrderBy(m => prefer.Contains(m.color) ? 0 : 1).First();
+		Scenes.Drag(At(swap.x, swap.y), At(swap.x2, swap.y2));
 		for (int i = 0; i < 600 && !b.CheckFree(false); i++) Engine.Frame();
 		Engine.Frames(2);
 	}
