@@ -66,7 +66,7 @@ public class ShopTests
 			Assert.True(pair[1] == request[pair[0]], pair[0] + ": expected " + pair[1] + ", got " + request[pair[0]]);
 	}
 
-	// 1. Buying with enough currency
+	// Buying with enough currency
 
 	[Theory]
 	[InlineData(true, "ねこじゃらし x3", "好きな場所のブロックを\n一つ破壊できます", "ネコ缶と交換しますか？")]
@@ -100,7 +100,7 @@ public class ShopTests
 		Assert.Equal((1, 0), (Data.hammerPoint, Data.diamondPoint));
 	}
 
-	// 2. Falling short
+	// Falling short
 
 	[Theory]
 	[InlineData("ShopButton", CurrencyType.Diamond, "DiamondShop")]
@@ -137,12 +137,12 @@ public class ShopTests
 		Assert.Equal(granted ? 1 : 0, Posted("insertUserItems").Count);
 	}
 
-	// 3. Rows with their own rules
+	// Rows with their own rules
 
 	[Theory]
-	[InlineData("BedButton", ORMAccess.CategoryType.Bed, 3, 42, 10)]
-	[InlineData("CatButton", ORMAccess.CategoryType.Cat, 22, 41, 8)]
-	[InlineData("BowlButton", ORMAccess.CategoryType.Bowl, 1, 43, 5)]
+	[InlineData("BedButton", ORMAccess.CategoryType.Bed, 3, (int)Category.Bed, 10)]
+	[InlineData("CatButton", ORMAccess.CategoryType.Cat, 22, (int)Category.Cat, 8)]
+	[InlineData("BowlButton", ORMAccess.CategoryType.Bowl, 1, (int)Category.Bowl, 5)]
 	public void RoomItemsAndTheExchangeCatGoIntoTheOwnedItems(string button, ORMAccess.CategoryType category, int id, int shopCategory, int price)
 	{
 		Shop(10);
@@ -205,7 +205,7 @@ public class ShopTests
 		AssertFields(Posted("insertUserItems").Single(), "item_category=13 user_state01=3 user_state02=0 user_state03=3");
 	}
 
-	// 4. Rewards (BuyDiamondWindow.GetItem)
+	// Rewards (BuyDiamondWindow.GetItem)
 
 	[Theory]
 	[InlineData(Category.ContinueTicket, "continuePoint")]
@@ -286,7 +286,7 @@ public class ShopTests
 		Assert.Equal(1, Data.gachaFree);
 	}
 
-	// 5. Showing the shop
+	// Showing the shop
 
 	[Theory]
 	[InlineData(true, CurrencyType.Coin, "コイン5個と交換")]
