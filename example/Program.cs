@@ -3,6 +3,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using ObveZa.MonoBehaviour.WWW;
 using UnityEngine;
 
 public static class Program
@@ -11,8 +12,8 @@ public static class Program
 
 	public static int Main(string[] args)
 	{
-		string url = Environment.GetEnvironmentVariable("GAME_SERVER_URL");
-		if (string.IsNullOrEmpty(url)) Environment.SetEnvironmentVariable("GAME_SERVER_URL", url = "http://127.0.0.1:8765");
+		string url = Environment.GetEnvironmentVariable(ServerSetting.EnvironmentVariable);
+		if (string.IsNullOrEmpty(url)) Environment.SetEnvironmentVariable(ServerSetting.EnvironmentVariable, url = ServerSetting.DefaultUrl);
 		var server = new GameServerStandIn.GameServer(new Uri(url).Port, Path.Combine(AppContext.BaseDirectory, "responses"));
 		server.log = Console.Out;
 		server.Start();
