@@ -34,12 +34,12 @@ public static partial class Scenes
 		for (int i = 0; i < (int)DressUp.Type.Max; i++)
 			StageButton("DressTab" + (DressUp.Type)i, ((DressUp.Type)i).ToString(), dress.transform, (dress, "ChangeCategory")).GetComponent<TouchMessage>().sendObjects[0].stringParam = ((DressUp.Type)i).ToString();
 		GameObject template = New("DressUpItem", dress.transform, false);
-		DressUpItem item0 = dressWindow.itemPrefab = template.AddComponent<DressUpItem>();
-		item0.hamsterAnimation = Hamster("Hamster", template.transform, false);
-		item0.itemSprite = Sprite("itemSprite", template.transform, "dress_item");
-		item0.checkSprite = Sprite("checkSprite", template.transform, "check");
-		item0.checkSprite.gameObject.SetActive(false);
-		item0.newSprite = Label(New("newSprite", template.transform), "NEW");
+		DressUpItem item = dressWindow.itemPrefab = template.AddComponent<DressUpItem>();
+		item.hamsterAnimation = Hamster("Hamster", template.transform, false);
+		item.itemSprite = Sprite("itemSprite", template.transform, "dress_item");
+		item.checkSprite = Sprite("checkSprite", template.transform, "check");
+		item.checkSprite.gameObject.SetActive(false);
+		item.newSprite = Label(New("newSprite", template.transform), "NEW");
 		template.AddComponent<TouchMessage>().sendObjects.Add(new TouchMessage.SendObject { sendObject = template, methodName = "Click" });
 		Activate(template);
 		template.SetActive(false);
