@@ -1397,11 +1397,11 @@ public class BuyDiamondWindow : MonoBehaviour
                 // onto ORMAccess.CategoryType starting at 1, e.g. Cat 41 -> 1, Bed 42 -> 2, Slide
                 // 56 -> 16. Inserting or renumbering a value between Cat and Slide, or in the
                 // ORMAccess enum, shifts every mapping after it.
-                ORMAccess.CategoryType ct = (ORMAccess.CategoryType)((int)category - (int)Category.Cat + 1);
-                MainManager.instance.GetCatGift(ct, itemId, scale);
+                ORMAccess.CategoryType categoryType = (ORMAccess.CategoryType)((int)category - (int)Category.Cat + 1);
+                MainManager.instance.GetCatGift(categoryType, itemId, scale);
                 // A new cat also needs the user's cat list reloaded into SaveData; other furniture
                 // does not.
-                if (ct == ORMAccess.CategoryType.Cat)
+                if (categoryType == ORMAccess.CategoryType.Cat)
                 {
                     SaveData.instance.LoadUserCat();
                 }
