@@ -1342,7 +1342,7 @@ public class BuyDiamondWindow : MonoBehaviour
                     }
                     // StageSave uses mode 0 for normal stages and 1 for difficult ones, with a
                     // 1-based stage number.
-                    bool ret = SaveData.instance.StageSave(0, i + 1, SaveData.instance.data.stageStars[i]);
+                    SaveData.instance.StageSave(0, i + 1, SaveData.instance.data.stageStars[i]);
                 }
                 // Only the normal-mode unlock recalculates the level from stars; the difficult
                 // branch does not.
@@ -1370,7 +1370,7 @@ public class BuyDiamondWindow : MonoBehaviour
                             SaveData.instance.stageStarsData.difficult[i] = itemId;
                         }
                     }
-                    bool ret = SaveData.instance.StageSave(1, i + 1, SaveData.instance.stageStarsData.difficult[i]);
+                    SaveData.instance.StageSave(1, i + 1, SaveData.instance.stageStarsData.difficult[i]);
                 }
                 if (reloadScene == true)
                 {
