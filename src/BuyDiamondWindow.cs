@@ -577,11 +577,10 @@ public class BuyDiamondWindow : MonoBehaviour
         int diamondBefore,
         int diamondAfter)
     {
-        JsonOperation json = null;
         // Field names in this request do not match the parameters: stageNumber is sent as
         // coin_type, diamond amounts as coin_*, and item counts as user_state01-03. The server
         // reads them under these names.
-        json = JsonManager.Create(@"http://api.example:8080/jewels12web/rest/history/insertUserItems",
+        JsonOperation json = JsonManager.Create(@"http://api.example:8080/jewels12web/rest/history/insertUserItems",
             "device_id", Global.deviceId,
             "item_category", itemCategory.ToString(),
             "item_id", itemId.ToString(),
