@@ -717,67 +717,67 @@ public class BuyDiamondWindow : MonoBehaviour
     /// </summary>
     public static int GetItemNum(Category category, bool eventInclude)
     {
-        int num = 0;
+        int itemNum = 0;
         switch (category)
         {
             case Category.Cat:
-                num = BuyCatMax;
+                itemNum = BuyCatMax;
                 break;
             case Category.Bed:
-                num = BedMax;
+                itemNum = BedMax;
                 break;
             case Category.Bowl:
-                num = BowlMax;
+                itemNum = BowlMax;
                 break;
             case Category.Board:
-                num = BoardMax;
+                itemNum = BoardMax;
                 break;
             case Category.Floor:
-                num = FloorMax;
+                itemNum = FloorMax;
                 break;
             case Category.Curtain:
-                num = CurtainMax;
+                itemNum = CurtainMax;
                 break;
             case Category.Food:
-                num = FoodMax;
+                itemNum = FoodMax;
                 break;
             case Category.Wall:
-                num = WallMax;
+                itemNum = WallMax;
                 break;
             case Category.Window:
-                num = WindowMax;
+                itemNum = WindowMax;
                 break;
             case Category.Mat:
-                num = MatMax;
+                itemNum = MatMax;
                 break;
             case Category.Dangle:
-                num = DangleMax;
+                itemNum = DangleMax;
                 break;
             case Category.Toy:
-                num = ToyMax;
+                itemNum = ToyMax;
                 break;
             case Category.Ball:
-                num = BallMax;
+                itemNum = BallMax;
                 break;
             case Category.Stand:
-                num = StandMax;
+                itemNum = StandMax;
                 break;
             case Category.Sofa:
-                num = SofaMax;
+                itemNum = SofaMax;
                 break;
             case Category.Slide:
-                num = SlideMax;
+                itemNum = SlideMax;
                 break;
             case Category.EventShop:
-                num = EventShopMax;
+                itemNum = EventShopMax;
                 break;
         }
         
         if (eventInclude == true)
         {
-            num += GetEventItemNum(category);
+            itemNum += GetEventItemNum(category);
         }
-        return num;
+        return itemNum;
     }
 
     /// <summary>
