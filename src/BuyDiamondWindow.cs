@@ -577,11 +577,10 @@ public class BuyDiamondWindow : MonoBehaviour
         int diamondBefore,
         int diamondAfter)
     {
-        JsonOperation json = null;
         // Field names in this request do not match the parameters: stageNumber is sent as
         // coin_type, diamond amounts as coin_*, and item counts as user_state01-03. The server
         // reads them under these names.
-        json = JsonManager.Create(@"http://api.example:8080/jewels12web/rest/history/insertUserItems",
+        JsonOperation json = JsonManager.Create(@"http://api.example:8080/jewels12web/rest/history/insertUserItems",
             "device_id", Global.deviceId,
             "item_category", itemCategory.ToString(),
             "item_id", itemId.ToString(),
@@ -718,67 +717,67 @@ public class BuyDiamondWindow : MonoBehaviour
     /// </summary>
     public static int GetItemNum(Category category, bool eventInclude)
     {
-        int num = 0;
+        int itemNum = 0;
         switch (category)
         {
             case Category.Cat:
-                num = BuyCatMax;
+                itemNum = BuyCatMax;
                 break;
             case Category.Bed:
-                num = BedMax;
+                itemNum = BedMax;
                 break;
             case Category.Bowl:
-                num = BowlMax;
+                itemNum = BowlMax;
                 break;
             case Category.Board:
-                num = BoardMax;
+                itemNum = BoardMax;
                 break;
             case Category.Floor:
-                num = FloorMax;
+                itemNum = FloorMax;
                 break;
             case Category.Curtain:
-                num = CurtainMax;
+                itemNum = CurtainMax;
                 break;
             case Category.Food:
-                num = FoodMax;
+                itemNum = FoodMax;
                 break;
             case Category.Wall:
-                num = WallMax;
+                itemNum = WallMax;
                 break;
             case Category.Window:
-                num = WindowMax;
+                itemNum = WindowMax;
                 break;
             case Category.Mat:
-                num = MatMax;
+                itemNum = MatMax;
                 break;
             case Category.Dangle:
-                num = DangleMax;
+                itemNum = DangleMax;
                 break;
             case Category.Toy:
-                num = ToyMax;
+                itemNum = ToyMax;
                 break;
             case Category.Ball:
-                num = BallMax;
+                itemNum = BallMax;
                 break;
             case Category.Stand:
-                num = StandMax;
+                itemNum = StandMax;
                 break;
             case Category.Sofa:
-                num = SofaMax;
+                itemNum = SofaMax;
                 break;
             case Category.Slide:
-                num = SlideMax;
+                itemNum = SlideMax;
                 break;
             case Category.EventShop:
-                num = EventShopMax;
+                itemNum = EventShopMax;
                 break;
         }
         
         if (eventInclude == true)
         {
-            num += GetEventItemNum(category);
+            itemNum += GetEventItemNum(category);
         }
-        return num;
+        return itemNum;
     }
 
     /// <summary>
@@ -1342,7 +1341,7 @@ public class BuyDiamondWindow : MonoBehaviour
                     }
                     // StageSave uses mode 0 for normal stages and 1 for difficult ones, with a
                     // 1-based stage number.
-                    bool ret = SaveData.instance.StageSave(0, i + 1, SaveData.instance.data.stageStars[i]);
+                    SaveData.instance.StageSave(0, i + 1, SaveData.instance.data.stageStars[i]);
                 }
                 // Only the normal-mode unlock recalculates the level from stars; the difficult
                 // branch does not.
@@ -1370,7 +1369,7 @@ public class BuyDiamondWindow : MonoBehaviour
                             SaveData.instance.stageStarsData.difficult[i] = itemId;
                         }
                     }
-                    bool ret = SaveData.instance.StageSave(1, i + 1, SaveData.instance.stageStarsData.difficult[i]);
+                    SaveData.instance.StageSave(1, i + 1, SaveData.instance.stageStarsData.difficult[i]);
                 }
                 if (reloadScene == true)
                 {
@@ -1397,11 +1396,11 @@ public class BuyDiamondWindow : MonoBehaviour
                 // onto ORMAccess.CategoryType starting at 1, e.g. Cat 41 -> 1, Bed 42 -> 2, Slide
                 // 56 -> 16. Inserting or renumbering a value between Cat and Slide, or in the
                 // ORMAccess enum, shifts every mapping after it.
-                ORMAccess.CategoryType ct = (ORMAccess.CategoryType)((int)category - 41 + 1);
-                MainManager.instance.GetCatGift(ct, itemId, scale);
+                ORMAccess.CategoryType categoryType = (ORMAccess.CategoryType)((int)category - (int)Category.Cat + 1);
+                MainManager.instance.GetCatGift(categoryType, itemId, scale);
                 // A new cat also needs the user's cat list reloaded into SaveData; other furniture
                 // does not.
-                if (ct == ORMAccess.CategoryType.Cat)
+                if (categoryType == ORMAccess.CategoryType.Cat)
                 {
                     SaveData.instance.LoadUserCat();
                 }
