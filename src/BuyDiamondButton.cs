@@ -708,7 +708,7 @@ public class BuyDiamondButton : MonoBehaviour {
 		// are taken as after-purchase values.
 		int addItem = AddItem(itemList[itemNo].category, itemList[itemNo].addNum);
 
-		int price = GetCurrencyNum(itemList[itemNo].currency);
+		int balance = GetCurrencyNum(itemList[itemNo].currency);
    		int currencyId = GetCurrencyItemId(itemList[itemNo].currency);
 		
 		// GetItemType can swap ContinueTicket for EventContinueTicket, but that swap changes only
@@ -743,7 +743,7 @@ public class BuyDiamondButton : MonoBehaviour {
 			BuyDiamondWindow.SendUserItemsData(addItemId,currencyId,paymentType,itemList[itemNo].addNum,
 			                                   addItem-itemList[itemNo].addNum,
 			                                   addItem,itemList[itemNo].itemPrice,
-			                                   price+itemList[itemNo].itemPrice,price);
+			                                   balance+itemList[itemNo].itemPrice,balance);
 			break;
 		}
 	}

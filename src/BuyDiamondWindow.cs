@@ -143,8 +143,8 @@ public class BuyDiamondWindow : MonoBehaviour
     public const string CoinNameEn = "Coin";
     public const string EventCoinNameJp = "小判";
     public const string EventCoinNameEn = "Koban";
-    public const string hammmerNameJp = "ねこじゃらし";
-    public const string hammmerNameEn = "Setaria";
+    public const string hammerNameJp = "ねこじゃらし";
+    public const string hammerNameEn = "Setaria";
 
     [HideInInspector] private const string text2Jp = "ネコ缶と交換しますか？";
     [HideInInspector] private const string text2En = "Do you want to use this?";
