@@ -9,7 +9,7 @@ public class WalletView : MonoBehaviour
 
 	void Update()
 	{
-		SaveData.UserData d = SaveData.instance.data;
-		label.text = "Cat food " + d.diamondPoint + " / Coin " + d.coinNum + " / Koban " + d.eventCoinNum;
+		SaveData.UserData data = SaveData.instance.data;
+		label.text = "Cat food " + data.diamondPoint + " / Coin " + data.coinNum + " / Koban " + data.eventCoinNum;
 	}
 }
