@@ -3349,14 +3349,14 @@ public class StageModeManager : GameManager
 	{
 		clearBlockARestLabel.text = "x" + blockManager.clearBlockATotal;
 
-		bool flag = blockManager.clearBlockATotal > 0;
+		bool visible = blockManager.clearBlockATotal > 0;
 
 		// missionList holds the visible icons in the order they appeared. An icon is added or
 		// removed only when its visibility changes, and the row is relaid after each change.
-		if (clearBlockA.activeSelf != flag) {
-			clearBlockA.SetActive(flag);
+		if (clearBlockA.activeSelf != visible) {
+			clearBlockA.SetActive(visible);
 
-			if (flag) {
+			if (visible) {
 				missionList.Add(clearBlockA);
 			} else {
 				missionList.Remove(clearBlockA);
@@ -3366,12 +3366,12 @@ public class StageModeManager : GameManager
 		}
 
 		clearBlockBRestLabel.text = "x" + blockManager.clearBlockBTotal;
-		flag = blockManager.clearBlockBTotal > 0;
+		visible = blockManager.clearBlockBTotal > 0;
 
-		if (clearBlockB.activeSelf != flag) {
-			clearBlockB.SetActive(flag);
+		if (clearBlockB.activeSelf != visible) {
+			clearBlockB.SetActive(visible);
 
-			if (flag) {
+			if (visible) {
 				missionList.Add(clearBlockB);
 			} else {
 				missionList.Remove(clearBlockB);
@@ -3381,12 +3381,12 @@ public class StageModeManager : GameManager
 		}
 
 		clearBlockCRestLabel.text = "x" + blockManager.clearBlockCTotal;
-		flag = blockManager.clearBlockCTotal > 0;
+		visible = blockManager.clearBlockCTotal > 0;
 
-		if (clearBlockC.activeSelf != flag) {
-			clearBlockC.SetActive(flag);
+		if (clearBlockC.activeSelf != visible) {
+			clearBlockC.SetActive(visible);
 
-			if (flag) {
+			if (visible) {
 				missionList.Add(clearBlockC);
 			} else {
 				missionList.Remove(clearBlockC);
@@ -3396,12 +3396,12 @@ public class StageModeManager : GameManager
 		}
 
 		plateRestLabel.text = "x" + blockManager.plateTotal;
-		flag = blockManager.plateTotal > 0;
+		visible = blockManager.plateTotal > 0;
 
-		if (plateIcon.activeSelf != flag) {
-			plateIcon.SetActive(flag);
+		if (plateIcon.activeSelf != visible) {
+			plateIcon.SetActive(visible);
 
-			if (flag) {
+			if (visible) {
 				missionList.Add(plateIcon);
 			} else {
 				missionList.Remove(plateIcon);
@@ -3411,12 +3411,12 @@ public class StageModeManager : GameManager
 		}
 
 		enemyRestLabel.text = "x" + blockManager.enemyTotal;
-		flag = blockManager.enemyTotal > 0;
+		visible = blockManager.enemyTotal > 0;
 
-		if (enemyIcon.activeSelf != flag) {
-			enemyIcon.SetActive(flag);
+		if (enemyIcon.activeSelf != visible) {
+			enemyIcon.SetActive(visible);
 
-			if (flag) {
+			if (visible) {
 				missionList.Add(enemyIcon);
 			} else {
 				missionList.Remove(enemyIcon);
@@ -3428,12 +3428,12 @@ public class StageModeManager : GameManager
 		flowerRestLabel.text = blockManager.flowerCurrent + "/" + blockManager.flowerNeed;
 		// Flowers and clovers show current/need and count as a mission while current is below
 		// need. With a need of 0 they never show.
-		flag = blockManager.flowerCurrent < blockManager.flowerNeed;
+		visible = blockManager.flowerCurrent < blockManager.flowerNeed;
 
-		if (flowerIcon.activeSelf != flag) {
-			flowerIcon.SetActive(flag);
+		if (flowerIcon.activeSelf != visible) {
+			flowerIcon.SetActive(visible);
 
-			if (flag) {
+			if (visible) {
 				missionList.Add(flowerIcon);
 			} else {
 				missionList.Remove(flowerIcon);
@@ -3443,12 +3443,12 @@ public class StageModeManager : GameManager
 		}
 
 		ribbonRestLabel.text = "x" + blockManager.ribbonTotal;
-		flag = blockManager.ribbonTotal > 0;
+		visible = blockManager.ribbonTotal > 0;
 
-		if (ribbonIcon.activeSelf != flag) {
-			ribbonIcon.SetActive(flag);
+		if (ribbonIcon.activeSelf != visible) {
+			ribbonIcon.SetActive(visible);
 
-			if (flag) {
+			if (visible) {
 				missionList.Add(ribbonIcon);
 			} else {
 				missionList.Remove(ribbonIcon);
@@ -3458,12 +3458,12 @@ public class StageModeManager : GameManager
 		}
         
 		loopPlateRestLabel.text = "x" + blockManager.loopPlateTotal;
-		flag = blockManager.loopPlateTotal > 0;
+		visible = blockManager.loopPlateTotal > 0;
 
-		if (loopPlateIcon.activeSelf != flag) {
-			loopPlateIcon.SetActive(flag);
+		if (loopPlateIcon.activeSelf != visible) {
+			loopPlateIcon.SetActive(visible);
 
-			if (flag) {
+			if (visible) {
 				missionList.Add(loopPlateIcon);
 			} else {
 				missionList.Remove(loopPlateIcon);
@@ -3473,12 +3473,12 @@ public class StageModeManager : GameManager
 		}
 
 		cloverRestLabel.text = blockManager.cloverCurrent + "/" + blockManager.cloverNeed;
-		flag = blockManager.cloverCurrent < blockManager.cloverNeed;
+		visible = blockManager.cloverCurrent < blockManager.cloverNeed;
 
-		if (cloverIcon.activeSelf != flag) {
-			cloverIcon.SetActive(flag);
+		if (cloverIcon.activeSelf != visible) {
+			cloverIcon.SetActive(visible);
 
-			if (flag) {
+			if (visible) {
 				missionList.Add(cloverIcon);
 			} else {
 				missionList.Remove(cloverIcon);
@@ -3498,12 +3498,12 @@ public class StageModeManager : GameManager
 			// leaves colorMissionList.
 			rest = colorRestTotals[i] - blockManager.colorReleaseCounts[i];
 			colorRestLabels[i].text = "x" + rest;
-			flag = rest > 0;
+			visible = rest > 0;
 
-			if (colorIcons[i].activeSelf != flag) {
-				colorIcons[i].SetActive(flag);
+			if (colorIcons[i].activeSelf != visible) {
+				colorIcons[i].SetActive(visible);
 
-				if (flag) {
+				if (visible) {
 					colorMissionList.Add(colorIcons[i]);
 				} else {
 					colorMissionList.Remove(colorIcons[i]);
@@ -3513,13 +3513,13 @@ public class StageModeManager : GameManager
 			}
 		}
 
-		bool flag2 = false;
+		bool scoreTargetMet = false;
 		// While unmet, the score target stays in missionList, which keeps CheckClear from passing.
 		// Its icon is neither toggled nor laid out here.
 		if (scoreStar1 > 0) {
 			restScoreLabel.text = score.currentValue + "/" + scoreStar1;
-			flag = score.currentValue < scoreStar1;
-			flag2 = !flag;
+			visible = score.currentValue < scoreStar1;
+			scoreTargetMet = !visible;
 
 			bool missionListInFlag = false;
 
@@ -3530,20 +3530,20 @@ public class StageModeManager : GameManager
 				}
 			}
 				
-			if (flag && !missionListInFlag) {
+			if (visible && !missionListInFlag) {
 				missionList.Add(restScoreRoot);
-			} else if (!flag) {
+			} else if (!visible) {
 				if (missionListInFlag) {
 					missionList.Remove(restScoreRoot);
 				}
 			}
 		} else {
-			flag2 = true;
+			scoreTargetMet = true;
 		}
 
 		// Once the target is met, or the stage has none, the small labels give way to the large
 		// score label.
-		if (flag2) {
+		if (scoreTargetMet) {
 			restScoreLabel.gameObject.SetActive(false);
 			restScoreLabelMax.gameObject.SetActive(false);
 			restScoreLabelBig.text = score.currentValue.ToString();
