@@ -3574,13 +3574,13 @@ public class StageModeManager : GameManager
 		// Reset first, so saving a replayed or improved stage never leaves a true from an earlier
 		// save.
 		firstClearFlag = false;
-		int num = WorldManager.GetStageStarsCount();
+		int storedStarCount = WorldManager.GetStageStarsCount();
 		List<int> previousStarsforList = WorldManager.GetStageStars();
 		// The stage is a first clear when its index equals the number of stored star entries.
-		// firstClearFlag stays false on the last stage: with 100 stages, clearing stage 99 (num
+		// firstClearFlag stays false on the last stage: with 100 stages, clearing stage 99 (storedStarCount
 		// 98) sets it, clearing stage 100 does not.
-		if (CheckFirstClear(num)) {
-			if (num + 1 < WorldManager.GetStageTotal()) {
+		if (CheckFirstClear(storedStarCount)) {
+			if (storedStarCount + 1 < WorldManager.GetStageTotal()) {
 				firstClearFlag = true;
 			}
 
@@ -3592,7 +3592,7 @@ public class StageModeManager : GameManager
 				// Normal-mode clear of stage 7 sends 2; stages not listed send nothing.
 				int[,] cpaData = new int[5,2] {{5, 1}, {7, 2}, {10, 3}, {20, 4}, {35, 5}};
 				for (int i = 0, length = cpaData.GetLength(0); i < length; i++) {
-					if (cpaData[i, 0] == num + 1) {
+					if (cpaData[i, 0] == storedStarCount + 1) {
 						cpaFlag = true;
 						cpaNum = cpaData[i, 1];
 						break;
@@ -3605,24 +3605,24 @@ public class StageModeManager : GameManager
 			}
 		}
 
-		int i1 = 0;
+		int index = 0;
 		List<int> list = new List<int>();
 		// Rebuilds the star list. Indices below the stored count keep their old value, index
-		// stageNumber-1 takes starTotal, and the loop stops once i1 reaches the end of what has
+		// stageNumber-1 takes starTotal, and the loop stops once index reaches the end of what has
 		// been built. Stored [3,2,1] with stageNumber 4 and starTotal 2 gives [3,2,1,2]. Stored
 		// [3,2,1] with stageNumber 2 and starTotal 3 gives [3,3,1].
 		while (true) {
-			if (i1 == stageNumber - 1) {
+			if (index == stageNumber - 1) {
 				list.Add(starTotal);
-			} else if (i1 < num) {
-				list.Add(previousStarsforList[i1]);
+			} else if (index < storedStarCount) {
+				list.Add(previousStarsforList[index]);
 			}
 
-			if (i1 >= list.Count) {
+			if (index >= list.Count) {
 				break;
 			}
 
-			i1++;
+			index++;
 		}
 		
 		WorldManager.SaveStarData(list, stageNumber, starTotal);
