@@ -4683,58 +4683,58 @@ public class StageModeManager : GameManager
 			return;
 		}
 
-		Tbl_User_Item get_userItemInfo = null;
+		Tbl_User_Item userItemInfo = null;
 		bool specialCatExist = false;
 		int specialCatNo = -1;
 		bool continueSpecialCatFlag = false;
-		int specialCatStageNo = 0;
-		List<int> tempNoList = new List<int>();
+		int specialCatIndex = 0;
+		List<int> indexList = new List<int>();
 		List<SpecialCat> specialCatDataList = new List<SpecialCat>();
 
-		List<Mst_Cat> list1 = SaveData.instance.oRMAccessMst.GetMstCatStageConditionAll(-4);
-		List<Mst_Cat> list2 = SaveData.instance.oRMAccessMst.GetMstCatStageConditionAll(-5);
+		List<Mst_Cat> stageCatList = SaveData.instance.oRMAccessMst.GetMstCatStageConditionAll(-4);
+		List<Mst_Cat> continueCatList = SaveData.instance.oRMAccessMst.GetMstCatStageConditionAll(-5);
 
 		#region 特殊ネコのデータ作成
-		for (int i = 0, length = list1.Count; i < length; i++) {
-			if (list1[i] == null) {
+		for (int i = 0, length = stageCatList.Count; i < length; i++) {
+			if (stageCatList[i] == null) {
 				continue;
 			}
 			// For these rows condition_patterns1 holds the lowest stage and its value the percent
 			// chance. Rows from the second list are flagged as continue cats.
-			specialCatDataList.Add(new SpecialCat(list1[i].id, false, list1[i].condition_patterns1, list1[i].condition_patterns1_value));
+			specialCatDataList.Add(new SpecialCat(stageCatList[i].id, false, stageCatList[i].condition_patterns1, stageCatList[i].condition_patterns1_value));
 		}
 
-		for (int i = 0, length = list2.Count; i < length; i++) {
-			if (list2[i] == null) {
+		for (int i = 0, length = continueCatList.Count; i < length; i++) {
+			if (continueCatList[i] == null) {
 				continue;
 			}
-			specialCatDataList.Add(new SpecialCat(list2[i].id, true, list2[i].condition_patterns1, list2[i].condition_patterns1_value));
+			specialCatDataList.Add(new SpecialCat(continueCatList[i].id, true, continueCatList[i].condition_patterns1, continueCatList[i].condition_patterns1_value));
 		}
 		#endregion
 
 		for (int i = 0, length = specialCatDataList.Count; i < length; i++) {
-			tempNoList.Add(i);
+			indexList.Add(i);
 		}
 
-		for (int i = 0, length = tempNoList.Count; i < length; i++) {
+		for (int i = 0, length = indexList.Count; i < length; i++) {
 			// Indices are drawn without replacement, and the loop bound is fixed at the start, so
 			// every entry is tried once in random order.
-			specialCatStageNo = tempNoList[UnityEngine.Random.Range(0, tempNoList.Count)];
-			tempNoList.Remove(specialCatStageNo);
-			get_userItemInfo = SaveData.instance.oRMAccess.GetDataItemOne(ORMAccess.CategoryType.Cat, specialCatDataList[specialCatStageNo].catNo, 0);
+			specialCatIndex = indexList[UnityEngine.Random.Range(0, indexList.Count)];
+			indexList.Remove(specialCatIndex);
+			userItemInfo = SaveData.instance.oRMAccess.GetDataItemOne(ORMAccess.CategoryType.Cat, specialCatDataList[specialCatIndex].catNo, 0);
 
 			// Owned cats are skipped. The first unowned one decides: if the stage is too low or
 			// the roll misses, no other cat is tried.
-			if (get_userItemInfo == null) {
+			if (userItemInfo == null) {
 				int rnd = UnityEngine.Random.Range(0, 100);
 				// Range(0, 100) gives 0 to 99, so a percentage of 30 passes on 30 rolls in 100.
-				if (stageNo < specialCatDataList[specialCatStageNo].stageNo || rnd >= specialCatDataList[specialCatStageNo].percentage) {
+				if (stageNo < specialCatDataList[specialCatIndex].stageNo || rnd >= specialCatDataList[specialCatIndex].percentage) {
 					return;
 				}
 
 				specialCatExist = true;
-				specialCatNo = specialCatDataList[specialCatStageNo].catNo;
-				continueSpecialCatFlag = specialCatDataList[specialCatStageNo].continueCatFlag;
+				specialCatNo = specialCatDataList[specialCatIndex].catNo;
+				continueSpecialCatFlag = specialCatDataList[specialCatIndex].continueCatFlag;
 				break;
 			}
 		}
