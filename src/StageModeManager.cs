@@ -4645,18 +4645,18 @@ public class StageModeManager : GameManager
 	/// <summary>
 	/// ゲージがスターに到着した時の演出処理
 	/// </summary>
-	void SetStarTween(GameObject target, float dispRatio, float ratioStar, ref bool flag) {
+	void SetStarTween(GameObject target, float dispRatio, float ratioStar, ref bool starReached) {
 		if (target == null) {
 			return;
 		}
 
 		// Each star's effect fires once, when the gauge first reaches its ratio.
-		if (dispRatio < ratioStar || flag) {
+		if (dispRatio < ratioStar || starReached) {
 			return;
 		}
 
 		target.SetActive(true);
-		flag = true;
+		starReached = true;
 	}
 	#endregion
 
@@ -4810,7 +4810,7 @@ public class StageModeManager : GameManager
 	List<string> SetColorData()
 	{
 		List<string> list = new List<string>();
-		bool flag = false;
+		bool hasColorTarget = false;
 
 		int colorReleaseCount = 0;
 
@@ -4818,7 +4818,7 @@ public class StageModeManager : GameManager
 		{
 			if (colorRestTotals[i] > 0)
 			{
-				flag = true;
+				hasColorTarget = true;
 			}
 			colorReleaseCount = blockManager.colorReleaseCounts[i];
 			// Keys pair up per colour: colour i sends its target as state(2i+1) and its released
@@ -4830,7 +4830,7 @@ public class StageModeManager : GameManager
 			list.Add(colorReleaseCount.ToString());
 		}
 
-		if (flag)
+		if (hasColorTarget)
 		{
 			return list;
 		}
@@ -5249,29 +5249,29 @@ public class StageModeManager : GameManager
 
 		// Only types 0, 45 and 46 qualify, and only when they can be swapped and released and are
 		// not already releasing.
-		bool flag = block.type == 0 || block.type == 45 || block.type == 46;
+		bool exchangeableType = block.type == 0 || block.type == 45 || block.type == 46;
 
-		return block.releaseFlag || !flag || !blockManager.blockAttributeList[block.type].swapPossible || !block.swapPossibleCustom || !blockManager.blockAttributeList[block.type].releasePossible || block.releasePossibleStop;
+		return block.releaseFlag || !exchangeableType || !blockManager.blockAttributeList[block.type].swapPossible || !block.swapPossibleCustom || !blockManager.blockAttributeList[block.type].releasePossible || block.releasePossibleStop;
 	}
 
 	/// <summary>
 	/// 箱入れ交換の対象ブロックの強調表示を切り替える機能
 	/// </summary>
-	void SetExchangeTargetSelect(bool flag)
+	void SetExchangeTargetSelect(bool selecting)
 	{
 		// Every call starts with an empty selection.
 		exchangeTargetBlock = new List<Block>();
 
 		// Only switches selection off. Switching it on is left to ExchangeTargetSelectStart, so
 		// highlighting and accepting taps are separate steps.
-		if (!flag) {
-			exchangeTargetSelect = flag;
+		if (!selecting) {
+			exchangeTargetSelect = selecting;
 		}
 
 		for (int y = 0; y < blockManager.blockTotalY; y ++) {
 			for (int x = 0; x < blockManager.blockTotalX; x ++) {
 				if (!CheckNotExchangeTargetBlock(blockManager.blocks[y, x])) {
-					if (flag) {
+					if (selecting) {
                         blockManager.blocks[y, x].bonusParticle.GetComponent<Renderer>().material = blockManager.slowBlockExplosionMaterial;
 						blockManager.blocks[y, x].bonusParticle.Play();
 					} else {
