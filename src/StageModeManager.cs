@@ -3924,7 +3924,7 @@ public class StageModeManager : GameManager
 
 			// コンティニューチケット使用ログをサーバーに送る
 			int ticketNum = (!StageData.EventTicketFlag) ? SaveData.instance.data.continuePoint : SaveData.instance.data.eventContinueTicket;
-			int ticketId = (!StageData.EventTicketFlag) ? 3 : 33;
+			int ticketId = (!StageData.EventTicketFlag) ? (int)BuyDiamondWindow.Category.ContinueTicket : (int)BuyDiamondWindow.Category.EventContinueTicket;
 
 			int specialCatNum = 0;
 			// Logs 2 for a rare continue cat, 1 for a rare stage cat, 0 otherwise.
@@ -4221,7 +4221,7 @@ public class StageModeManager : GameManager
 
 		// ハンマーの使用ログを送信する
 		JsonOperation operation = JsonManager.Create("http://app3.api.example:8080/jewels12web/rest/history/insertUserItems", new string[] {	"device_id", Global.deviceId, 
-			                                                                                              	"item_category", 11.ToString(), 
+			                                                                                              	"item_category", ((int)BuyDiamondWindow.Category.Hammer).ToString(), 
 			                                                                                              	"item_id", 1.ToString(), 
 			                                                                                              	"coin_type", WorldManager.GetStageNumberAsServer().ToString(),
 				                                                                                            "coin_usage", 0.ToString(),
@@ -4348,7 +4348,7 @@ public class StageModeManager : GameManager
 						return;
 					}
 
-					blockManager.blocks[yy, xx].TypeChangeTweenStart (2);
+					blockManager.blocks[yy, xx].TypeChangeTweenStart (BlockManager.RainbowType);
 					hammerParticle.transform.position = blockManager.blocks [yy, xx].transform.position;
 					hammerParticle.Play ();
 					break;
@@ -4359,7 +4359,7 @@ public class StageModeManager : GameManager
 			useRainbowFlag = false;
 
 			JsonOperation operation = JsonManager.Create("http://app3.api.example:8080/jewels12web/rest/history/insertUserItems", new string[] {	"device_id", Global.deviceId, 
-				                                                                                              	"item_category", 12.ToString(), 
+				                                                                                              	"item_category", ((int)BuyDiamondWindow.Category.Rainbow).ToString(), 
 				                                                                                              	"item_id", 1.ToString(), 
 				                                                                                              	"coin_type", WorldManager.GetStageNumberAsServer().ToString(),
 																  	"coin_usage", 0.ToString(),
@@ -4435,7 +4435,7 @@ public class StageModeManager : GameManager
 		SaveData.instance.data.diamondPoint++;
 		SaveData.instance.Save();
 
-		BuyDiamondWindow.SendUserItemsData (21, 2, WorldManager.GetStageNumberAsServer(), 1, SaveData.instance.data.diamondPoint - 1, SaveData.instance.data.diamondPoint, 0, 0, 0);
+		BuyDiamondWindow.SendUserItemsData ((int)BuyDiamondWindow.Category.Diamond, 2, WorldManager.GetStageNumberAsServer(), 1, SaveData.instance.data.diamondPoint - 1, SaveData.instance.data.diamondPoint, 0, 0, 0);
 	}
     #endregion
 
