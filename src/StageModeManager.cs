@@ -2833,10 +2833,9 @@ public class StageModeManager : GameManager
     /// <param name="comparedList">Compared list.</param>
     public static bool CheckConditionAll(Mst_Cat mst_cat, List<int> comparedList)
 	{
-		bool result = false;
 		// Conditions are chained. The second and third are only checked when the earlier ones pass
 		// and their pattern is above -1; a failing first condition ends the check.
-		result = CheckCondition(mst_cat.condition_patterns1, mst_cat.condition_patterns1_value, comparedList);
+		bool result = CheckCondition(mst_cat.condition_patterns1, mst_cat.condition_patterns1_value, comparedList);
 		if (result && mst_cat.condition_patterns2 > -1)
 		{
 			result = CheckCondition(mst_cat.condition_patterns2, mst_cat.condition_patterns2_value, comparedList);
@@ -3328,7 +3327,7 @@ public class StageModeManager : GameManager
 		// of 0 and stay hidden; the targets come from consecutive stage data fields starting at
 		// Num1.
 		for (int i = 0; i < blockManager.spriteNames.Count; i++) {
-			colorIcons.Add(GameObject.Instantiate(colorIconOriginal) as GameObject);
+			colorIcons.Add(GameObject.Instantiate(colorIconOriginal));
 			colorIcons[i].transform.parent = colorIconOriginal.transform.parent;
 			colorIcons[i].transform.localPosition = colorIconOriginal.transform.localPosition;
 			colorIcons[i].transform.localScale = colorIconOriginal.transform.localScale;
@@ -4568,10 +4567,7 @@ public class StageModeManager : GameManager
 		float moveRadius = star1.transform.localPosition.x;
 		float moveRadius2 = star2.transform.localPosition.y;
 
-		float firstRatio = 0;
-		float secondRatio = 0;
-
-		firstRatio = scoreStar1 / (float)scoreStar3;
+		float firstRatio = scoreStar1 / (float)scoreStar3;
 		star1Ratio = firstRatio;
 		Vector3 vec = star1.transform.localPosition;
 		vec.x = Mathf.Cos(firstRatio * Mathf.PI) * moveRadius;
@@ -4580,7 +4576,7 @@ public class StageModeManager : GameManager
 		#endregion
 
 		#region スター2の位置を設定する処理
-		secondRatio = scoreStar2 / (float)scoreStar3;
+		float secondRatio = scoreStar2 / (float)scoreStar3;
 		star2Ratio = secondRatio;
 		vec = star2.transform.localPosition;
 		vec.x = Mathf.Cos(secondRatio * Mathf.PI) * moveRadius;
