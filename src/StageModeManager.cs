@@ -2968,10 +2968,9 @@ public class StageModeManager : GameManager
 
 						if (id > 0)
 						{
-							float temp = tempMaxFurnitureBonus;
 							// Each ID step is worth 0.5%: a Bed with ID 5 gives (5 - 1) × 0.005 =
-							// 0.02. Any deduction from the event-shop check is kept through temp.
-							tempMaxFurnitureBonus = id * 0.005f + temp;
+							// 0.02. Any deduction from the event-shop check is kept.
+							tempMaxFurnitureBonus += id * 0.005f;
 						}
 					}
 
