@@ -2930,7 +2930,7 @@ public class StageModeManager : GameManager
 	{
 		List<Tbl_User_Item> itemList = SaveData.instance.oRMAccess.GetDataItemList(categoryType);
 
-		float tempMaxFurnitureBonus = 0;
+		float itemFurnitureBonus = 0;
         float maxFurnitureBonus = 0;
 
         if (itemList != null)
@@ -2943,10 +2943,10 @@ public class StageModeManager : GameManager
 					id = itemList[i].item_id;
 					// Reset per item. CheckEventShopFurnitureBonus may push it below 0 before the
 					// ID bonus is added.
-					tempMaxFurnitureBonus = 0;
+					itemFurnitureBonus = 0;
 
 					// イベントショップの家具でなければ ID からボーナスを計算する
-					if (!CheckEventShopFurnitureBonus(categoryType, id, ref tempMaxFurnitureBonus)) {
+					if (!CheckEventShopFurnitureBonus(categoryType, id, ref itemFurnitureBonus)) {
 						// Board, Mat and the categories from Dangle to Slide use the ID as is. The
 						// others count from ID 2, so their ID 1 gives no bonus.
 						switch (categoryType) {
@@ -2970,14 +2970,14 @@ public class StageModeManager : GameManager
 						{
 							// Each ID step is worth 0.5%: a Bed with ID 5 gives (5 - 1) × 0.005 =
 							// 0.02. Any deduction from the event-shop check is kept.
-							tempMaxFurnitureBonus += id * 0.005f;
+							itemFurnitureBonus += id * 0.005f;
 						}
 					}
 
 					// Only the best item per category counts; the caller sums the categories.
-					if (maxFurnitureBonus < tempMaxFurnitureBonus)
+					if (maxFurnitureBonus < itemFurnitureBonus)
 					{
-						maxFurnitureBonus = tempMaxFurnitureBonus;
+						maxFurnitureBonus = itemFurnitureBonus;
 					}
 				}
 			}
