@@ -2833,10 +2833,9 @@ public class StageModeManager : GameManager
     /// <param name="comparedList">Compared list.</param>
     public static bool CheckConditionAll(Mst_Cat mst_cat, List<int> comparedList)
 	{
-		bool result = false;
 		// Conditions are chained. The second and third are only checked when the earlier ones pass
 		// and their pattern is above -1; a failing first condition ends the check.
-		result = CheckCondition(mst_cat.condition_patterns1, mst_cat.condition_patterns1_value, comparedList);
+		bool result = CheckCondition(mst_cat.condition_patterns1, mst_cat.condition_patterns1_value, comparedList);
 		if (result && mst_cat.condition_patterns2 > -1)
 		{
 			result = CheckCondition(mst_cat.condition_patterns2, mst_cat.condition_patterns2_value, comparedList);
@@ -2931,7 +2930,7 @@ public class StageModeManager : GameManager
 	{
 		List<Tbl_User_Item> itemList = SaveData.instance.oRMAccess.GetDataItemList(categoryType);
 
-		float tempMaxFurnitureBonus = 0;
+		float itemFurnitureBonus = 0;
         float maxFurnitureBonus = 0;
 
         if (itemList != null)
@@ -2944,10 +2943,10 @@ public class StageModeManager : GameManager
 					id = itemList[i].item_id;
 					// Reset per item. CheckEventShopFurnitureBonus may push it below 0 before the
 					// ID bonus is added.
-					tempMaxFurnitureBonus = 0;
+					itemFurnitureBonus = 0;
 
 					// イベントショップの家具でなければ ID からボーナスを計算する
-					if (!CheckEventShopFurnitureBonus(categoryType, id, ref tempMaxFurnitureBonus)) {
+					if (!CheckEventShopFurnitureBonus(categoryType, id, ref itemFurnitureBonus)) {
 						// Board, Mat and the categories from Dangle to Slide use the ID as is. The
 						// others count from ID 2, so their ID 1 gives no bonus.
 						switch (categoryType) {
@@ -2969,17 +2968,16 @@ public class StageModeManager : GameManager
 
 						if (id > 0)
 						{
-							float temp = tempMaxFurnitureBonus;
 							// Each ID step is worth 0.5%: a Bed with ID 5 gives (5 - 1) × 0.005 =
-							// 0.02. Any deduction from the event-shop check is kept through temp.
-							tempMaxFurnitureBonus = id * 0.005f + temp;
+							// 0.02. Any deduction from the event-shop check is kept.
+							itemFurnitureBonus += id * 0.005f;
 						}
 					}
 
 					// Only the best item per category counts; the caller sums the categories.
-					if (maxFurnitureBonus < tempMaxFurnitureBonus)
+					if (maxFurnitureBonus < itemFurnitureBonus)
 					{
-						maxFurnitureBonus = tempMaxFurnitureBonus;
+						maxFurnitureBonus = itemFurnitureBonus;
 					}
 				}
 			}
@@ -3328,7 +3326,7 @@ public class StageModeManager : GameManager
 		// of 0 and stay hidden; the targets come from consecutive stage data fields starting at
 		// Num1.
 		for (int i = 0; i < blockManager.spriteNames.Count; i++) {
-			colorIcons.Add(GameObject.Instantiate(colorIconOriginal) as GameObject);
+			colorIcons.Add(GameObject.Instantiate(colorIconOriginal));
 			colorIcons[i].transform.parent = colorIconOriginal.transform.parent;
 			colorIcons[i].transform.localPosition = colorIconOriginal.transform.localPosition;
 			colorIcons[i].transform.localScale = colorIconOriginal.transform.localScale;
@@ -3349,14 +3347,14 @@ public class StageModeManager : GameManager
 	{
 		clearBlockARestLabel.text = "x" + blockManager.clearBlockATotal;
 
-		bool flag = blockManager.clearBlockATotal > 0;
+		bool visible = blockManager.clearBlockATotal > 0;
 
 		// missionList holds the visible icons in the order they appeared. An icon is added or
 		// removed only when its visibility changes, and the row is relaid after each change.
-		if (clearBlockA.activeSelf != flag) {
-			clearBlockA.SetActive(flag);
+		if (clearBlockA.activeSelf != visible) {
+			clearBlockA.SetActive(visible);
 
-			if (flag) {
+			if (visible) {
 				missionList.Add(clearBlockA);
 			} else {
 				missionList.Remove(clearBlockA);
@@ -3366,12 +3364,12 @@ public class StageModeManager : GameManager
 		}
 
 		clearBlockBRestLabel.text = "x" + blockManager.clearBlockBTotal;
-		flag = blockManager.clearBlockBTotal > 0;
+		visible = blockManager.clearBlockBTotal > 0;
 
-		if (clearBlockB.activeSelf != flag) {
-			clearBlockB.SetActive(flag);
+		if (clearBlockB.activeSelf != visible) {
+			clearBlockB.SetActive(visible);
 
-			if (flag) {
+			if (visible) {
 				missionList.Add(clearBlockB);
 			} else {
 				missionList.Remove(clearBlockB);
@@ -3381,12 +3379,12 @@ public class StageModeManager : GameManager
 		}
 
 		clearBlockCRestLabel.text = "x" + blockManager.clearBlockCTotal;
-		flag = blockManager.clearBlockCTotal > 0;
+		visible = blockManager.clearBlockCTotal > 0;
 
-		if (clearBlockC.activeSelf != flag) {
-			clearBlockC.SetActive(flag);
+		if (clearBlockC.activeSelf != visible) {
+			clearBlockC.SetActive(visible);
 
-			if (flag) {
+			if (visible) {
 				missionList.Add(clearBlockC);
 			} else {
 				missionList.Remove(clearBlockC);
@@ -3396,12 +3394,12 @@ public class StageModeManager : GameManager
 		}
 
 		plateRestLabel.text = "x" + blockManager.plateTotal;
-		flag = blockManager.plateTotal > 0;
+		visible = blockManager.plateTotal > 0;
 
-		if (plateIcon.activeSelf != flag) {
-			plateIcon.SetActive(flag);
+		if (plateIcon.activeSelf != visible) {
+			plateIcon.SetActive(visible);
 
-			if (flag) {
+			if (visible) {
 				missionList.Add(plateIcon);
 			} else {
 				missionList.Remove(plateIcon);
@@ -3411,12 +3409,12 @@ public class StageModeManager : GameManager
 		}
 
 		enemyRestLabel.text = "x" + blockManager.enemyTotal;
-		flag = blockManager.enemyTotal > 0;
+		visible = blockManager.enemyTotal > 0;
 
-		if (enemyIcon.activeSelf != flag) {
-			enemyIcon.SetActive(flag);
+		if (enemyIcon.activeSelf != visible) {
+			enemyIcon.SetActive(visible);
 
-			if (flag) {
+			if (visible) {
 				missionList.Add(enemyIcon);
 			} else {
 				missionList.Remove(enemyIcon);
@@ -3428,12 +3426,12 @@ public class StageModeManager : GameManager
 		flowerRestLabel.text = blockManager.flowerCurrent + "/" + blockManager.flowerNeed;
 		// Flowers and clovers show current/need and count as a mission while current is below
 		// need. With a need of 0 they never show.
-		flag = blockManager.flowerCurrent < blockManager.flowerNeed;
+		visible = blockManager.flowerCurrent < blockManager.flowerNeed;
 
-		if (flowerIcon.activeSelf != flag) {
-			flowerIcon.SetActive(flag);
+		if (flowerIcon.activeSelf != visible) {
+			flowerIcon.SetActive(visible);
 
-			if (flag) {
+			if (visible) {
 				missionList.Add(flowerIcon);
 			} else {
 				missionList.Remove(flowerIcon);
@@ -3443,12 +3441,12 @@ public class StageModeManager : GameManager
 		}
 
 		ribbonRestLabel.text = "x" + blockManager.ribbonTotal;
-		flag = blockManager.ribbonTotal > 0;
+		visible = blockManager.ribbonTotal > 0;
 
-		if (ribbonIcon.activeSelf != flag) {
-			ribbonIcon.SetActive(flag);
+		if (ribbonIcon.activeSelf != visible) {
+			ribbonIcon.SetActive(visible);
 
-			if (flag) {
+			if (visible) {
 				missionList.Add(ribbonIcon);
 			} else {
 				missionList.Remove(ribbonIcon);
@@ -3458,12 +3456,12 @@ public class StageModeManager : GameManager
 		}
         
 		loopPlateRestLabel.text = "x" + blockManager.loopPlateTotal;
-		flag = blockManager.loopPlateTotal > 0;
+		visible = blockManager.loopPlateTotal > 0;
 
-		if (loopPlateIcon.activeSelf != flag) {
-			loopPlateIcon.SetActive(flag);
+		if (loopPlateIcon.activeSelf != visible) {
+			loopPlateIcon.SetActive(visible);
 
-			if (flag) {
+			if (visible) {
 				missionList.Add(loopPlateIcon);
 			} else {
 				missionList.Remove(loopPlateIcon);
@@ -3473,12 +3471,12 @@ public class StageModeManager : GameManager
 		}
 
 		cloverRestLabel.text = blockManager.cloverCurrent + "/" + blockManager.cloverNeed;
-		flag = blockManager.cloverCurrent < blockManager.cloverNeed;
+		visible = blockManager.cloverCurrent < blockManager.cloverNeed;
 
-		if (cloverIcon.activeSelf != flag) {
-			cloverIcon.SetActive(flag);
+		if (cloverIcon.activeSelf != visible) {
+			cloverIcon.SetActive(visible);
 
-			if (flag) {
+			if (visible) {
 				missionList.Add(cloverIcon);
 			} else {
 				missionList.Remove(cloverIcon);
@@ -3498,12 +3496,12 @@ public class StageModeManager : GameManager
 			// leaves colorMissionList.
 			rest = colorRestTotals[i] - blockManager.colorReleaseCounts[i];
 			colorRestLabels[i].text = "x" + rest;
-			flag = rest > 0;
+			visible = rest > 0;
 
-			if (colorIcons[i].activeSelf != flag) {
-				colorIcons[i].SetActive(flag);
+			if (colorIcons[i].activeSelf != visible) {
+				colorIcons[i].SetActive(visible);
 
-				if (flag) {
+				if (visible) {
 					colorMissionList.Add(colorIcons[i]);
 				} else {
 					colorMissionList.Remove(colorIcons[i]);
@@ -3513,13 +3511,13 @@ public class StageModeManager : GameManager
 			}
 		}
 
-		bool flag2 = false;
+		bool scoreTargetMet = false;
 		// While unmet, the score target stays in missionList, which keeps CheckClear from passing.
 		// Its icon is neither toggled nor laid out here.
 		if (scoreStar1 > 0) {
 			restScoreLabel.text = score.currentValue + "/" + scoreStar1;
-			flag = score.currentValue < scoreStar1;
-			flag2 = !flag;
+			visible = score.currentValue < scoreStar1;
+			scoreTargetMet = !visible;
 
 			bool missionListInFlag = false;
 
@@ -3530,20 +3528,20 @@ public class StageModeManager : GameManager
 				}
 			}
 				
-			if (flag && !missionListInFlag) {
+			if (visible && !missionListInFlag) {
 				missionList.Add(restScoreRoot);
-			} else if (!flag) {
+			} else if (!visible) {
 				if (missionListInFlag) {
 					missionList.Remove(restScoreRoot);
 				}
 			}
 		} else {
-			flag2 = true;
+			scoreTargetMet = true;
 		}
 
 		// Once the target is met, or the stage has none, the small labels give way to the large
 		// score label.
-		if (flag2) {
+		if (scoreTargetMet) {
 			restScoreLabel.gameObject.SetActive(false);
 			restScoreLabelMax.gameObject.SetActive(false);
 			restScoreLabelBig.text = score.currentValue.ToString();
@@ -3574,13 +3572,13 @@ public class StageModeManager : GameManager
 		// Reset first, so saving a replayed or improved stage never leaves a true from an earlier
 		// save.
 		firstClearFlag = false;
-		int num = WorldManager.GetStageStarsCount();
+		int storedStarCount = WorldManager.GetStageStarsCount();
 		List<int> previousStarsforList = WorldManager.GetStageStars();
 		// The stage is a first clear when its index equals the number of stored star entries.
-		// firstClearFlag stays false on the last stage: with 100 stages, clearing stage 99 (num
+		// firstClearFlag stays false on the last stage: with 100 stages, clearing stage 99 (storedStarCount
 		// 98) sets it, clearing stage 100 does not.
-		if (CheckFirstClear(num)) {
-			if (num + 1 < WorldManager.GetStageTotal()) {
+		if (CheckFirstClear(storedStarCount)) {
+			if (storedStarCount + 1 < WorldManager.GetStageTotal()) {
 				firstClearFlag = true;
 			}
 
@@ -3592,7 +3590,7 @@ public class StageModeManager : GameManager
 				// Normal-mode clear of stage 7 sends 2; stages not listed send nothing.
 				int[,] cpaData = new int[5,2] {{5, 1}, {7, 2}, {10, 3}, {20, 4}, {35, 5}};
 				for (int i = 0, length = cpaData.GetLength(0); i < length; i++) {
-					if (cpaData[i, 0] == num + 1) {
+					if (cpaData[i, 0] == storedStarCount + 1) {
 						cpaFlag = true;
 						cpaNum = cpaData[i, 1];
 						break;
@@ -3605,24 +3603,24 @@ public class StageModeManager : GameManager
 			}
 		}
 
-		int i1 = 0;
+		int index = 0;
 		List<int> list = new List<int>();
 		// Rebuilds the star list. Indices below the stored count keep their old value, index
-		// stageNumber-1 takes starTotal, and the loop stops once i1 reaches the end of what has
+		// stageNumber-1 takes starTotal, and the loop stops once index reaches the end of what has
 		// been built. Stored [3,2,1] with stageNumber 4 and starTotal 2 gives [3,2,1,2]. Stored
 		// [3,2,1] with stageNumber 2 and starTotal 3 gives [3,3,1].
 		while (true) {
-			if (i1 == stageNumber - 1) {
+			if (index == stageNumber - 1) {
 				list.Add(starTotal);
-			} else if (i1 < num) {
-				list.Add(previousStarsforList[i1]);
+			} else if (index < storedStarCount) {
+				list.Add(previousStarsforList[index]);
 			}
 
-			if (i1 >= list.Count) {
+			if (index >= list.Count) {
 				break;
 			}
 
-			i1++;
+			index++;
 		}
 		
 		WorldManager.SaveStarData(list, stageNumber, starTotal);
@@ -3924,7 +3922,7 @@ public class StageModeManager : GameManager
 
 			// コンティニューチケット使用ログをサーバーに送る
 			int ticketNum = (!StageData.EventTicketFlag) ? SaveData.instance.data.continuePoint : SaveData.instance.data.eventContinueTicket;
-			int ticketId = (!StageData.EventTicketFlag) ? 3 : 33;
+			int ticketId = (!StageData.EventTicketFlag) ? (int)BuyDiamondWindow.Category.ContinueTicket : (int)BuyDiamondWindow.Category.EventContinueTicket;
 
 			int specialCatNum = 0;
 			// Logs 2 for a rare continue cat, 1 for a rare stage cat, 0 otherwise.
@@ -4221,7 +4219,7 @@ public class StageModeManager : GameManager
 
 		// ハンマーの使用ログを送信する
 		JsonOperation operation = JsonManager.Create("http://app3.api.example:8080/jewels12web/rest/history/insertUserItems", new string[] {	"device_id", Global.deviceId, 
-			                                                                                              	"item_category", 11.ToString(), 
+			                                                                                              	"item_category", ((int)BuyDiamondWindow.Category.Hammer).ToString(), 
 			                                                                                              	"item_id", 1.ToString(), 
 			                                                                                              	"coin_type", WorldManager.GetStageNumberAsServer().ToString(),
 				                                                                                            "coin_usage", 0.ToString(),
@@ -4348,7 +4346,7 @@ public class StageModeManager : GameManager
 						return;
 					}
 
-					blockManager.blocks[yy, xx].TypeChangeTweenStart (2);
+					blockManager.blocks[yy, xx].TypeChangeTweenStart (BlockManager.RainbowType);
 					hammerParticle.transform.position = blockManager.blocks [yy, xx].transform.position;
 					hammerParticle.Play ();
 					break;
@@ -4359,7 +4357,7 @@ public class StageModeManager : GameManager
 			useRainbowFlag = false;
 
 			JsonOperation operation = JsonManager.Create("http://app3.api.example:8080/jewels12web/rest/history/insertUserItems", new string[] {	"device_id", Global.deviceId, 
-				                                                                                              	"item_category", 12.ToString(), 
+				                                                                                              	"item_category", ((int)BuyDiamondWindow.Category.Rainbow).ToString(), 
 				                                                                                              	"item_id", 1.ToString(), 
 				                                                                                              	"coin_type", WorldManager.GetStageNumberAsServer().ToString(),
 																  	"coin_usage", 0.ToString(),
@@ -4435,7 +4433,7 @@ public class StageModeManager : GameManager
 		SaveData.instance.data.diamondPoint++;
 		SaveData.instance.Save();
 
-		BuyDiamondWindow.SendUserItemsData (21, 2, WorldManager.GetStageNumberAsServer(), 1, SaveData.instance.data.diamondPoint - 1, SaveData.instance.data.diamondPoint, 0, 0, 0);
+		BuyDiamondWindow.SendUserItemsData ((int)BuyDiamondWindow.Category.Diamond, 2, WorldManager.GetStageNumberAsServer(), 1, SaveData.instance.data.diamondPoint - 1, SaveData.instance.data.diamondPoint, 0, 0, 0);
 	}
     #endregion
 
@@ -4568,10 +4566,7 @@ public class StageModeManager : GameManager
 		float moveRadius = star1.transform.localPosition.x;
 		float moveRadius2 = star2.transform.localPosition.y;
 
-		float firstRatio = 0;
-		float secondRatio = 0;
-
-		firstRatio = scoreStar1 / (float)scoreStar3;
+		float firstRatio = scoreStar1 / (float)scoreStar3;
 		star1Ratio = firstRatio;
 		Vector3 vec = star1.transform.localPosition;
 		vec.x = Mathf.Cos(firstRatio * Mathf.PI) * moveRadius;
@@ -4580,7 +4575,7 @@ public class StageModeManager : GameManager
 		#endregion
 
 		#region スター2の位置を設定する処理
-		secondRatio = scoreStar2 / (float)scoreStar3;
+		float secondRatio = scoreStar2 / (float)scoreStar3;
 		star2Ratio = secondRatio;
 		vec = star2.transform.localPosition;
 		vec.x = Mathf.Cos(secondRatio * Mathf.PI) * moveRadius;
@@ -4645,18 +4640,18 @@ public class StageModeManager : GameManager
 	/// <summary>
 	/// ゲージがスターに到着した時の演出処理
 	/// </summary>
-	void SetStarTween(GameObject target, float dispRatio, float ratioStar, ref bool flag) {
+	void SetStarTween(GameObject target, float dispRatio, float ratioStar, ref bool starReached) {
 		if (target == null) {
 			return;
 		}
 
 		// Each star's effect fires once, when the gauge first reaches its ratio.
-		if (dispRatio < ratioStar || flag) {
+		if (dispRatio < ratioStar || starReached) {
 			return;
 		}
 
 		target.SetActive(true);
-		flag = true;
+		starReached = true;
 	}
 	#endregion
 
@@ -4683,58 +4678,58 @@ public class StageModeManager : GameManager
 			return;
 		}
 
-		Tbl_User_Item get_userItemInfo = null;
+		Tbl_User_Item userItemInfo = null;
 		bool specialCatExist = false;
 		int specialCatNo = -1;
 		bool continueSpecialCatFlag = false;
-		int specialCatStageNo = 0;
-		List<int> tempNoList = new List<int>();
+		int specialCatIndex = 0;
+		List<int> indexList = new List<int>();
 		List<SpecialCat> specialCatDataList = new List<SpecialCat>();
 
-		List<Mst_Cat> list1 = SaveData.instance.oRMAccessMst.GetMstCatStageConditionAll(-4);
-		List<Mst_Cat> list2 = SaveData.instance.oRMAccessMst.GetMstCatStageConditionAll(-5);
+		List<Mst_Cat> stageCatList = SaveData.instance.oRMAccessMst.GetMstCatStageConditionAll(-4);
+		List<Mst_Cat> continueCatList = SaveData.instance.oRMAccessMst.GetMstCatStageConditionAll(-5);
 
 		#region 特殊ネコのデータ作成
-		for (int i = 0, length = list1.Count; i < length; i++) {
-			if (list1[i] == null) {
+		for (int i = 0, length = stageCatList.Count; i < length; i++) {
+			if (stageCatList[i] == null) {
 				continue;
 			}
 			// For these rows condition_patterns1 holds the lowest stage and its value the percent
 			// chance. Rows from the second list are flagged as continue cats.
-			specialCatDataList.Add(new SpecialCat(list1[i].id, false, list1[i].condition_patterns1, list1[i].condition_patterns1_value));
+			specialCatDataList.Add(new SpecialCat(stageCatList[i].id, false, stageCatList[i].condition_patterns1, stageCatList[i].condition_patterns1_value));
 		}
 
-		for (int i = 0, length = list2.Count; i < length; i++) {
-			if (list2[i] == null) {
+		for (int i = 0, length = continueCatList.Count; i < length; i++) {
+			if (continueCatList[i] == null) {
 				continue;
 			}
-			specialCatDataList.Add(new SpecialCat(list2[i].id, true, list2[i].condition_patterns1, list2[i].condition_patterns1_value));
+			specialCatDataList.Add(new SpecialCat(continueCatList[i].id, true, continueCatList[i].condition_patterns1, continueCatList[i].condition_patterns1_value));
 		}
 		#endregion
 
 		for (int i = 0, length = specialCatDataList.Count; i < length; i++) {
-			tempNoList.Add(i);
+			indexList.Add(i);
 		}
 
-		for (int i = 0, length = tempNoList.Count; i < length; i++) {
+		for (int i = 0, length = indexList.Count; i < length; i++) {
 			// Indices are drawn without replacement, and the loop bound is fixed at the start, so
 			// every entry is tried once in random order.
-			specialCatStageNo = tempNoList[UnityEngine.Random.Range(0, tempNoList.Count)];
-			tempNoList.Remove(specialCatStageNo);
-			get_userItemInfo = SaveData.instance.oRMAccess.GetDataItemOne(ORMAccess.CategoryType.Cat, specialCatDataList[specialCatStageNo].catNo, 0);
+			specialCatIndex = indexList[UnityEngine.Random.Range(0, indexList.Count)];
+			indexList.Remove(specialCatIndex);
+			userItemInfo = SaveData.instance.oRMAccess.GetDataItemOne(ORMAccess.CategoryType.Cat, specialCatDataList[specialCatIndex].catNo, 0);
 
 			// Owned cats are skipped. The first unowned one decides: if the stage is too low or
 			// the roll misses, no other cat is tried.
-			if (get_userItemInfo == null) {
+			if (userItemInfo == null) {
 				int rnd = UnityEngine.Random.Range(0, 100);
 				// Range(0, 100) gives 0 to 99, so a percentage of 30 passes on 30 rolls in 100.
-				if (stageNo < specialCatDataList[specialCatStageNo].stageNo || rnd >= specialCatDataList[specialCatStageNo].percentage) {
+				if (stageNo < specialCatDataList[specialCatIndex].stageNo || rnd >= specialCatDataList[specialCatIndex].percentage) {
 					return;
 				}
 
 				specialCatExist = true;
-				specialCatNo = specialCatDataList[specialCatStageNo].catNo;
-				continueSpecialCatFlag = specialCatDataList[specialCatStageNo].continueCatFlag;
+				specialCatNo = specialCatDataList[specialCatIndex].catNo;
+				continueSpecialCatFlag = specialCatDataList[specialCatIndex].continueCatFlag;
 				break;
 			}
 		}
@@ -4810,7 +4805,7 @@ public class StageModeManager : GameManager
 	List<string> SetColorData()
 	{
 		List<string> list = new List<string>();
-		bool flag = false;
+		bool hasColorTarget = false;
 
 		int colorReleaseCount = 0;
 
@@ -4818,7 +4813,7 @@ public class StageModeManager : GameManager
 		{
 			if (colorRestTotals[i] > 0)
 			{
-				flag = true;
+				hasColorTarget = true;
 			}
 			colorReleaseCount = blockManager.colorReleaseCounts[i];
 			// Keys pair up per colour: colour i sends its target as state(2i+1) and its released
@@ -4830,7 +4825,7 @@ public class StageModeManager : GameManager
 			list.Add(colorReleaseCount.ToString());
 		}
 
-		if (flag)
+		if (hasColorTarget)
 		{
 			return list;
 		}
@@ -5249,29 +5244,29 @@ public class StageModeManager : GameManager
 
 		// Only types 0, 45 and 46 qualify, and only when they can be swapped and released and are
 		// not already releasing.
-		bool flag = block.type == 0 || block.type == 45 || block.type == 46;
+		bool exchangeableType = block.type == 0 || block.type == 45 || block.type == 46;
 
-		return block.releaseFlag || !flag || !blockManager.blockAttributeList[block.type].swapPossible || !block.swapPossibleCustom || !blockManager.blockAttributeList[block.type].releasePossible || block.releasePossibleStop;
+		return block.releaseFlag || !exchangeableType || !blockManager.blockAttributeList[block.type].swapPossible || !block.swapPossibleCustom || !blockManager.blockAttributeList[block.type].releasePossible || block.releasePossibleStop;
 	}
 
 	/// <summary>
 	/// 箱入れ交換の対象ブロックの強調表示を切り替える機能
 	/// </summary>
-	void SetExchangeTargetSelect(bool flag)
+	void SetExchangeTargetSelect(bool selecting)
 	{
 		// Every call starts with an empty selection.
 		exchangeTargetBlock = new List<Block>();
 
 		// Only switches selection off. Switching it on is left to ExchangeTargetSelectStart, so
 		// highlighting and accepting taps are separate steps.
-		if (!flag) {
-			exchangeTargetSelect = flag;
+		if (!selecting) {
+			exchangeTargetSelect = selecting;
 		}
 
 		for (int y = 0; y < blockManager.blockTotalY; y ++) {
 			for (int x = 0; x < blockManager.blockTotalX; x ++) {
 				if (!CheckNotExchangeTargetBlock(blockManager.blocks[y, x])) {
-					if (flag) {
+					if (selecting) {
                         blockManager.blocks[y, x].bonusParticle.GetComponent<Renderer>().material = blockManager.slowBlockExplosionMaterial;
 						blockManager.blocks[y, x].bonusParticle.Play();
 					} else {
