@@ -26,7 +26,7 @@ public class DiamondShop
 	/// <summary>
 	/// シェア先（LINE / Twitter）を選び直す
 	/// </summary>
-	public static void ResultSocialLineFlagRnadomShuffle()
+	public static void ResultSocialLineFlagRandomShuffle()
 	{
 		ResultSocialLineFlag = UnityEngine.Random.Range(0, 2) == 0;
 	}

@@ -132,7 +132,7 @@ public class StageModeManager : GameManager
 	/// </summary>
 	const int CountTime = 3;
 
-	Vector3 vecTemp;
+	Vector3 missionIconPosition;
 	/// <summary>
 	/// Static, so the first-clear state set by SaveStarData can still be read by the result
 	/// buttons; Retry, RetrySameStage and StageBack reset it once used.
@@ -429,7 +429,7 @@ public class StageModeManager : GameManager
 	public UISprite gameOverSprite;
 	Vector3 gameOverSpriteDefaultScale;
 	bool gameOverAnimationFlag;
-	bool gameOverStartFalg;
+	bool gameOverStartFlag;
 
 	/// <summary>
 	/// アプリをおすすめするボタン
@@ -1208,7 +1208,7 @@ public class StageModeManager : GameManager
 	/// <summary>
 	/// スコア増減の間隔
 	/// </summary>
-	float EnemyScoreTimeAnswer;
+	float EnemyScoreInterval;
 
 	/// <summary>
 	/// 前回の残時間
@@ -3175,9 +3175,9 @@ public class StageModeManager : GameManager
     /// </summary>
     void GameOverAnimation()
     {
-        // Runs only after OpenGameOver or Stalemate sets gameOverStartFalg. The first call shows
+        // Runs only after OpenGameOver or Stalemate sets gameOverStartFlag. The first call shows
         // the banner, and its tween calls back into the second, which opens the game over window.
-        if (!gameOverStartFalg)
+        if (!gameOverStartFlag)
         {
             return;
         }
@@ -3194,7 +3194,7 @@ public class StageModeManager : GameManager
         else
         {
             gameOverAnimationFlag = false;
-            gameOverStartFalg = false;
+            gameOverStartFlag = false;
             gameOverSprite.gameObject.SetActive(false);
             OpenGameOverWindow();
         }
@@ -3205,7 +3205,7 @@ public class StageModeManager : GameManager
     /// </summary>
     void Stalemate()
     {
-        gameOverStartFalg = true;
+        gameOverStartFlag = true;
         GameOverAnimation();
     }
 
@@ -3223,7 +3223,7 @@ public class StageModeManager : GameManager
         }
         else
         {
-            gameOverStartFalg = true;
+            gameOverStartFlag = true;
         }
     }
 
@@ -3561,9 +3561,9 @@ public class StageModeManager : GameManager
 				continue;
 			}
 
-			vecTemp = list[i].transform.localPosition;
-			vecTemp.x = layoutLeftPos + layoutWidth * i;
-			list[i].transform.localPosition = vecTemp;
+			missionIconPosition = list[i].transform.localPosition;
+			missionIconPosition.x = layoutLeftPos + layoutWidth * i;
+			list[i].transform.localPosition = missionIconPosition;
 		}
 	}
 
@@ -4844,7 +4844,7 @@ public class StageModeManager : GameManager
 	{
 		social.SetActive(false);
 
-		DiamondShop.ResultSocialLineFlagRnadomShuffle();
+		DiamondShop.ResultSocialLineFlagRandomShuffle();
 		snsButton.gameObject.SetActive(DiamondShop.ResultSocialFlag && !StageData.EndlessEventFlag && !StageData.OldMapEventFlag && !BattleFlag);
 
 		snsButton.text = !MainManager.instance.GetLanguageIsJapanese(false) ? (WorldManager.worldMode == WorldManager.Mode.Difficult ? "Difficult " : string.Empty) + "Stage " + WorldManager.GetStageNumber() + " I was clear.\nLet's play together.\n\nAndroid\n" + DiamondShop.ResultSocialURL + "\n\niOS\n" + DiamondShop.ResultSocialURLiOS + "\n\n#catlife_game" : (WorldManager.worldMode == WorldManager.Mode.Difficult ? "裏" : string.Empty) + "ステージ" + WorldManager.GetStageNumber() + "をクリアしたよ！！\n\nいっしょにあそぼう！！\n\nAndroid\n" + DiamondShop.ResultSocialURL + "\n\niOS\n" + DiamondShop.ResultSocialURLiOS + "\n\n#catlife_game";
@@ -5378,7 +5378,7 @@ public class StageModeManager : GameManager
 	{
 		// The interval is EnemyScoreTime ± EnemyScoreTimeErratic. With 0.7 and 0.5 it falls
 		// between 0.2 and 1.2 seconds of gauge time.
-		EnemyScoreTimeAnswer = EnemyScoreTime + Random.value * EnemyScoreTimeErratic * 2 - EnemyScoreTimeErratic;
+		EnemyScoreInterval = EnemyScoreTime + Random.value * EnemyScoreTimeErratic * 2 - EnemyScoreTimeErratic;
 	}
 
 	/// <summary>
@@ -5428,8 +5428,8 @@ public class StageModeManager : GameManager
 		enemyScoreTimer += prevRestTime - timeGauge.restTime;
 		prevRestTime = timeGauge.restTime;
 
-		if (enemyScoreTimer >= EnemyScoreTimeAnswer) {
-			enemyScoreTimer -= EnemyScoreTimeAnswer;
+		if (enemyScoreTimer >= EnemyScoreInterval) {
+			enemyScoreTimer -= EnemyScoreInterval;
 			// Each step adds the enemy's score per second times EnemyScoreTime: 10000 over 60 s
 			// gives 116 per step, whatever the random interval.
 			enemyDispScore += (int)(EnemyScore / timeGauge.maxTime * EnemyScoreTime);
