@@ -140,9 +140,9 @@ public class ShopTests
 	// Rows with their own rules
 
 	[Theory]
-	[InlineData("BedButton", ORMAccess.CategoryType.Bed, 3, (int)Category.Bed, 10)]
-	[InlineData("CatButton", ORMAccess.CategoryType.Cat, 22, (int)Category.Cat, 8)]
-	[InlineData("BowlButton", ORMAccess.CategoryType.Bowl, 1, (int)Category.Bowl, 5)]
+	[InlineData("BedButton", ORMAccess.CategoryType.Bed, 3, 42, 10)]
+	[InlineData("CatButton", ORMAccess.CategoryType.Cat, 22, 41, 8)]
+	[InlineData("BowlButton", ORMAccess.CategoryType.Bowl, 1, 43, 5)]
 	public void RoomItemsAndTheExchangeCatGoIntoTheOwnedItems(string button, ORMAccess.CategoryType category, int id, int shopCategory, int price)
 	{
 		Shop(10);

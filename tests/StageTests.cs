@@ -174,7 +174,7 @@ public class StageTests
 		int moves = stage.restTouchClear;
 		Assert.True(moves > 5);
 		Assert.Equal(new[] { "+3000", "+" + (moves - 5) * 3000 }, shown);
-		Assert.Equal(stage.blockManager.colorReleaseCounts.Sum() * stage.blockManager.releaseScore + moves * 3000, stage.score.currentValue);
+		Assert.Equal(stage.blockManager.colorReleaseCounts.Sum() * 100 + moves * 3000, stage.score.currentValue);
 	}
 
 	[Fact]
