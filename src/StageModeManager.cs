@@ -3347,14 +3347,14 @@ public class StageModeManager : GameManager
 	{
 		clearBlockARestLabel.text = "x" + blockManager.clearBlockATotal;
 
-		bool visible = blockManager.clearBlockATotal > 0;
+		bool pending = blockManager.clearBlockATotal > 0;
 
 		// missionList holds the visible icons in the order they appeared. An icon is added or
 		// removed only when its visibility changes, and the row is relaid after each change.
-		if (clearBlockA.activeSelf != visible) {
-			clearBlockA.SetActive(visible);
+		if (clearBlockA.activeSelf != pending) {
+			clearBlockA.SetActive(pending);
 
-			if (visible) {
+			if (pending) {
 				missionList.Add(clearBlockA);
 			} else {
 				missionList.Remove(clearBlockA);
@@ -3364,12 +3364,12 @@ public class StageModeManager : GameManager
 		}
 
 		clearBlockBRestLabel.text = "x" + blockManager.clearBlockBTotal;
-		visible = blockManager.clearBlockBTotal > 0;
+		pending = blockManager.clearBlockBTotal > 0;
 
-		if (clearBlockB.activeSelf != visible) {
-			clearBlockB.SetActive(visible);
+		if (clearBlockB.activeSelf != pending) {
+			clearBlockB.SetActive(pending);
 
-			if (visible) {
+			if (pending) {
 				missionList.Add(clearBlockB);
 			} else {
 				missionList.Remove(clearBlockB);
@@ -3379,12 +3379,12 @@ public class StageModeManager : GameManager
 		}
 
 		clearBlockCRestLabel.text = "x" + blockManager.clearBlockCTotal;
-		visible = blockManager.clearBlockCTotal > 0;
+		pending = blockManager.clearBlockCTotal > 0;
 
-		if (clearBlockC.activeSelf != visible) {
-			clearBlockC.SetActive(visible);
+		if (clearBlockC.activeSelf != pending) {
+			clearBlockC.SetActive(pending);
 
-			if (visible) {
+			if (pending) {
 				missionList.Add(clearBlockC);
 			} else {
 				missionList.Remove(clearBlockC);
@@ -3394,12 +3394,12 @@ public class StageModeManager : GameManager
 		}
 
 		plateRestLabel.text = "x" + blockManager.plateTotal;
-		visible = blockManager.plateTotal > 0;
+		pending = blockManager.plateTotal > 0;
 
-		if (plateIcon.activeSelf != visible) {
-			plateIcon.SetActive(visible);
+		if (plateIcon.activeSelf != pending) {
+			plateIcon.SetActive(pending);
 
-			if (visible) {
+			if (pending) {
 				missionList.Add(plateIcon);
 			} else {
 				missionList.Remove(plateIcon);
@@ -3409,12 +3409,12 @@ public class StageModeManager : GameManager
 		}
 
 		enemyRestLabel.text = "x" + blockManager.enemyTotal;
-		visible = blockManager.enemyTotal > 0;
+		pending = blockManager.enemyTotal > 0;
 
-		if (enemyIcon.activeSelf != visible) {
-			enemyIcon.SetActive(visible);
+		if (enemyIcon.activeSelf != pending) {
+			enemyIcon.SetActive(pending);
 
-			if (visible) {
+			if (pending) {
 				missionList.Add(enemyIcon);
 			} else {
 				missionList.Remove(enemyIcon);
@@ -3426,12 +3426,12 @@ public class StageModeManager : GameManager
 		flowerRestLabel.text = blockManager.flowerCurrent + "/" + blockManager.flowerNeed;
 		// Flowers and clovers show current/need and count as a mission while current is below
 		// need. With a need of 0 they never show.
-		visible = blockManager.flowerCurrent < blockManager.flowerNeed;
+		pending = blockManager.flowerCurrent < blockManager.flowerNeed;
 
-		if (flowerIcon.activeSelf != visible) {
-			flowerIcon.SetActive(visible);
+		if (flowerIcon.activeSelf != pending) {
+			flowerIcon.SetActive(pending);
 
-			if (visible) {
+			if (pending) {
 				missionList.Add(flowerIcon);
 			} else {
 				missionList.Remove(flowerIcon);
@@ -3441,12 +3441,12 @@ public class StageModeManager : GameManager
 		}
 
 		ribbonRestLabel.text = "x" + blockManager.ribbonTotal;
-		visible = blockManager.ribbonTotal > 0;
+		pending = blockManager.ribbonTotal > 0;
 
-		if (ribbonIcon.activeSelf != visible) {
-			ribbonIcon.SetActive(visible);
+		if (ribbonIcon.activeSelf != pending) {
+			ribbonIcon.SetActive(pending);
 
-			if (visible) {
+			if (pending) {
 				missionList.Add(ribbonIcon);
 			} else {
 				missionList.Remove(ribbonIcon);
@@ -3456,12 +3456,12 @@ public class StageModeManager : GameManager
 		}
         
 		loopPlateRestLabel.text = "x" + blockManager.loopPlateTotal;
-		visible = blockManager.loopPlateTotal > 0;
+		pending = blockManager.loopPlateTotal > 0;
 
-		if (loopPlateIcon.activeSelf != visible) {
-			loopPlateIcon.SetActive(visible);
+		if (loopPlateIcon.activeSelf != pending) {
+			loopPlateIcon.SetActive(pending);
 
-			if (visible) {
+			if (pending) {
 				missionList.Add(loopPlateIcon);
 			} else {
 				missionList.Remove(loopPlateIcon);
@@ -3471,12 +3471,12 @@ public class StageModeManager : GameManager
 		}
 
 		cloverRestLabel.text = blockManager.cloverCurrent + "/" + blockManager.cloverNeed;
-		visible = blockManager.cloverCurrent < blockManager.cloverNeed;
+		pending = blockManager.cloverCurrent < blockManager.cloverNeed;
 
-		if (cloverIcon.activeSelf != visible) {
-			cloverIcon.SetActive(visible);
+		if (cloverIcon.activeSelf != pending) {
+			cloverIcon.SetActive(pending);
 
-			if (visible) {
+			if (pending) {
 				missionList.Add(cloverIcon);
 			} else {
 				missionList.Remove(cloverIcon);
@@ -3496,12 +3496,12 @@ public class StageModeManager : GameManager
 			// leaves colorMissionList.
 			rest = colorRestTotals[i] - blockManager.colorReleaseCounts[i];
 			colorRestLabels[i].text = "x" + rest;
-			visible = rest > 0;
+			pending = rest > 0;
 
-			if (colorIcons[i].activeSelf != visible) {
-				colorIcons[i].SetActive(visible);
+			if (colorIcons[i].activeSelf != pending) {
+				colorIcons[i].SetActive(pending);
 
-				if (visible) {
+				if (pending) {
 					colorMissionList.Add(colorIcons[i]);
 				} else {
 					colorMissionList.Remove(colorIcons[i]);
@@ -3516,8 +3516,8 @@ public class StageModeManager : GameManager
 		// Its icon is neither toggled nor laid out here.
 		if (scoreStar1 > 0) {
 			restScoreLabel.text = score.currentValue + "/" + scoreStar1;
-			visible = score.currentValue < scoreStar1;
-			scoreTargetMet = !visible;
+			pending = score.currentValue < scoreStar1;
+			scoreTargetMet = !pending;
 
 			bool missionListInFlag = false;
 
@@ -3528,9 +3528,9 @@ public class StageModeManager : GameManager
 				}
 			}
 				
-			if (visible && !missionListInFlag) {
+			if (pending && !missionListInFlag) {
 				missionList.Add(restScoreRoot);
-			} else if (!visible) {
+			} else if (!pending) {
 				if (missionListInFlag) {
 					missionList.Remove(restScoreRoot);
 				}
@@ -4220,7 +4220,7 @@ public class StageModeManager : GameManager
 		// ハンマーの使用ログを送信する
 		JsonOperation operation = JsonManager.Create("http://app3.api.example:8080/jewels12web/rest/history/insertUserItems", new string[] {	"device_id", Global.deviceId, 
 			                                                                                              	"item_category", ((int)BuyDiamondWindow.Category.Hammer).ToString(), 
-			                                                                                              	"item_id", 1.ToString(), 
+			                                                                                              	"item_id", ((int)BuyDiamondWindow.ItemId.Use).ToString(), 
 			                                                                                              	"coin_type", WorldManager.GetStageNumberAsServer().ToString(),
 				                                                                                            "coin_usage", 0.ToString(),
 		  		                                                                                            "coin_before", 0.ToString(), "coin_after", 0.ToString(),
@@ -4358,7 +4358,7 @@ public class StageModeManager : GameManager
 
 			JsonOperation operation = JsonManager.Create("http://app3.api.example:8080/jewels12web/rest/history/insertUserItems", new string[] {	"device_id", Global.deviceId, 
 				                                                                                              	"item_category", ((int)BuyDiamondWindow.Category.Rainbow).ToString(), 
-				                                                                                              	"item_id", 1.ToString(), 
+				                                                                                              	"item_id", ((int)BuyDiamondWindow.ItemId.Use).ToString(), 
 				                                                                                              	"coin_type", WorldManager.GetStageNumberAsServer().ToString(),
 																  	"coin_usage", 0.ToString(),
 				                                                                                              	"coin_before", 0.ToString(), "coin_after", 0.ToString(),
@@ -4433,7 +4433,7 @@ public class StageModeManager : GameManager
 		SaveData.instance.data.diamondPoint++;
 		SaveData.instance.Save();
 
-		BuyDiamondWindow.SendUserItemsData ((int)BuyDiamondWindow.Category.Diamond, 2, WorldManager.GetStageNumberAsServer(), 1, SaveData.instance.data.diamondPoint - 1, SaveData.instance.data.diamondPoint, 0, 0, 0);
+		BuyDiamondWindow.SendUserItemsData ((int)BuyDiamondWindow.Category.Diamond, (int)BuyDiamondWindow.ItemId.Get, WorldManager.GetStageNumberAsServer(), 1, SaveData.instance.data.diamondPoint - 1, SaveData.instance.data.diamondPoint, 0, 0, 0);
 	}
     #endregion
 
